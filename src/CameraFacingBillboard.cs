@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CameraFacingBillboard : MonoBehaviour
+{
+    public Camera m_Camera;
+	
+	/// <summary>
+	/// Runs every frame and sets the rotation with Vector3.up as the up direction.
+	/// </summary>
+	void Update()
+	{
+		transform.LookAt(transform.position,Vector3.up);
+	}
+	
+}

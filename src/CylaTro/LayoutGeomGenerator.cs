@@ -1,0 +1,430 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+namespace CylaTro {
+    /// <summary>
+    /// Builds the table of named preset regions that LayoutGeom.GetGeom looks up.
+    /// </summary>
+    public static class LayoutGeomGenerator {
+
+        public static Dictionary<string, LayoutGeom> LoadLayoutGeoms() {
+
+            var allLayoutGeoms = new Dictionary<string, LayoutGeom>();
+
+
+            AddBasicGeoms(ref allLayoutGeoms);
+
+            return allLayoutGeoms;
+
+
+        }
+
+        /// <summary>
+        /// Each preset must be a fresh instance because the table stores references. Reusing one
+        /// object under two names would make them share state. Adding a duplicate key throws, so
+        /// every name must be unique. All centres here are offsets: ResetCenter adds 100 to X and
+        /// Y, so (0,0,0) becomes (100,100,0).
+        /// </summary>
+        private static void AddBasicGeoms(ref Dictionary<string, LayoutGeom> allLayoutGeoms) {
+
+            // Uses the field defaults: a play-area region that avoids edges, with centre X and Y
+            // of 100, which ResetCenter moves to 200. Unknown names fall back to this entry.
+            var defaultGeom = new LayoutGeom();
+            allLayoutGeoms.Add("default", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            // The radius comes from the reference body at placement time, so no Radius is set
+            // here.
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Zone;
+            defaultGeom.AvoidEdges = false;
+
+            allLayoutGeoms.Add("zone", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            defaultGeom.AvoidEdges = false;
+            // The play area placer ignores the centre except for the InnerRadius test. With
+            // InnerRadius 0, any point is accepted.
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+
+            allLayoutGeoms.Add("playarea", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            defaultGeom.AvoidEdges = true;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+
+            allLayoutGeoms.Add("playareaship", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            defaultGeom.AvoidEdges = true;
+            // Play-area points must lie more than 70 from the centre, which ResetCenter puts at
+            // (100,100,0) with zero offset. This pushes bodies toward the edges.
+            defaultGeom.InnerRadius = new RandomDouble(70);
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+
+            allLayoutGeoms.Add("playareaedges", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            // A full ball of radius 150 with no inner hole, since InnerRadius defaults to 0. The
+            // strict "greater than 0" test only rejects the exact centre.
+            defaultGeom.Radius = new RandomDouble(150, 150);
+
+            allLayoutGeoms.Add("cluster", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(150, 150);
+            // The ClusterA-B presets are shells: a point is kept when A < distance < B from the
+            // centre.
+            defaultGeom.InnerRadius = new RandomDouble(50, 50);
+
+            allLayoutGeoms.Add("cluster50-150", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(150, 150);
+            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+
+            allLayoutGeoms.Add("cluster30-150", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(180, 180);
+            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+
+            allLayoutGeoms.Add("cluster30-180", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(30);
+            defaultGeom.InnerRadius = new RandomDouble(0);
+
+            allLayoutGeoms.Add("cluster00-30", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(90);
+            defaultGeom.InnerRadius = new RandomDouble(0);
+
+            allLayoutGeoms.Add("cluster00-90", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(120);
+            defaultGeom.InnerRadius = new RandomDouble(0);
+
+            allLayoutGeoms.Add("cluster00-120", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(180, 180);
+            defaultGeom.InnerRadius = new RandomDouble(60, 60);
+
+            allLayoutGeoms.Add("cluster60-180", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(60, 60);
+            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+
+            allLayoutGeoms.Add("cluster30-60", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(180, 180);
+            defaultGeom.InnerRadius = new RandomDouble(80, 80);
+
+            allLayoutGeoms.Add("cluster80-180", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            // Centre Y -50 with height 100 covers Y offsets from -100 to 0, before the +100 from
+            // ResetCenter.
+            defaultGeom.CenterY = new RandomDouble(-50);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.XThickness = new RandomDouble(200);
+            defaultGeom.YThickness = new RandomDouble(100);
+            defaultGeom.ZThickness = new RandomDouble(200);
+
+
+            allLayoutGeoms.Add("backhalf", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            // Centre Y -80 with height 160 covers Y offsets from -160 to 0.
+            defaultGeom.CenterY = new RandomDouble(-80);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.XThickness = new RandomDouble(200);
+            defaultGeom.YThickness = new RandomDouble(160);
+            defaultGeom.ZThickness = new RandomDouble(200);
+
+
+            allLayoutGeoms.Add("backhalfextended", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            defaultGeom.CenterY = new RandomDouble(0);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.XThickness = new RandomDouble(200);
+            // With ZThickness 200 and CompressZ on, Z is drawn in ±100 and then scaled by the
+            // settings Z factor.
+            defaultGeom.YThickness = new RandomDouble(30);
+            defaultGeom.ZThickness = new RandomDouble(200);
+
+
+            allLayoutGeoms.Add("middlerowthin", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            defaultGeom.CenterY = new RandomDouble(-70);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.XThickness = new RandomDouble(200);
+            defaultGeom.YThickness = new RandomDouble(20);
+            defaultGeom.ZThickness = new RandomDouble(200);
+
+
+            allLayoutGeoms.Add("backrowthin", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            // The radius is drawn from a three-argument RandomDouble each time ResetValues runs,
+            // so the spread changes from one layout to the next.
+            defaultGeom.Radius = new RandomDouble(0, 80, 5);
+
+            allLayoutGeoms.Add("nearcenter", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            // A radius of 1 places bodies almost exactly at the centre while still drawing at
+            // random.
+            defaultGeom.Radius = new RandomDouble(1);
+
+            allLayoutGeoms.Add("atcenter", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            // X offset 200 becomes 300 after the +100 in ResetCenter.
+            defaultGeom.CenterX = new RandomDouble(200, 200);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(20);
+
+            allLayoutGeoms.Add("farright", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(-200, -200);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(20);
+
+            allLayoutGeoms.Add("farleft", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(100);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(1);
+
+            allLayoutGeoms.Add("middleright", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(-100);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(1);
+
+            allLayoutGeoms.Add("middleleft", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            defaultGeom.CenterY = new RandomDouble(90);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.Radius = new RandomDouble(10);
+
+            allLayoutGeoms.Add("atmiddleedge", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(10);
+            defaultGeom.CenterY = new RandomDouble(80);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.Radius = new RandomDouble(5);
+
+            allLayoutGeoms.Add("atmiddleedgeish", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            // Point regions skip sampling and place every body on the centre, so several bodies
+            // using this preset will overlap.
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Point;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0);
+            defaultGeom.CenterY = new RandomDouble(0);
+            defaultGeom.CenterZ = new RandomDouble(0);
+
+            allLayoutGeoms.Add("point", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(90);
+            defaultGeom.CenterY = new RandomDouble(90);
+            defaultGeom.CenterZ = new RandomDouble(0);
+            defaultGeom.Radius = new RandomDouble(10);
+
+            allLayoutGeoms.Add("atcorner", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            // The .01 on both radii makes neighbouring shells share the boundary values, e.g.
+            // 30.01 is the outer limit of "close" and the inner limit of "close1".
+            defaultGeom.Radius = new RandomDouble(30.01);
+            defaultGeom.InnerRadius = new RandomDouble(15.01);
+
+            allLayoutGeoms.Add("close", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(60.01);
+            defaultGeom.InnerRadius = new RandomDouble(30.01);
+
+            allLayoutGeoms.Add("close1", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(1, 5);
+
+            allLayoutGeoms.Add("center", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(160, 160);
+            defaultGeom.InnerRadius = new RandomDouble(100);
+            // A shell between 100 and 160 that, in 3D, is cut to a slab within 10 of the reference
+            // plane. In 2D only the shell test applies.
+            defaultGeom.TruncateSphere = true;
+            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(100);
+            // Inner and outer radius are equal, and the shell test uses strict comparisons on both
+            // sides, so no sample can be accepted for this preset.
+            defaultGeom.InnerRadius = new RandomDouble(100);
+            defaultGeom.TruncateSphere = true;
+            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring100", defaultGeom);
+
+            defaultGeom = new LayoutGeom();
+            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            defaultGeom.AvoidEdges = false;
+            defaultGeom.CenterX = new RandomDouble(0, 0);
+            defaultGeom.CenterY = new RandomDouble(0, 0);
+            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            defaultGeom.Radius = new RandomDouble(260);
+            defaultGeom.InnerRadius = new RandomDouble(30);
+            defaultGeom.TruncateSphere = true;
+            // A wide flat disc from 30 to 260. With AvoidEdges off, points can land outside the
+            // play area.
+            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("innerring", defaultGeom);
+        }
+
+
+    }
+}
