@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using org.telberen.WelnonexLevelData;
 
 /// <summary>
 /// Moves this object in a straight line to a target over a set time; it only advances when

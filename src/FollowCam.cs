@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 
-using org.telberen.WelnonexLevelData;
 
 /// <summary>
 /// Positions the camera behind TargetObject looking at ViewTargetObject, easing both the look point

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using org.telberen.WelnonexLevelData;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using MammothGui;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TouchScript.Gestures;
 using UnityEngine;
 using UnityGravityGE;
 
@@ -909,7 +908,7 @@ public class InputControl : MonoBehaviour {
 			if (Time.time - tabPressTime > deBounceTime) {
 				Game.CurrentGame.MoveToNextShip();
 				Game.CurrentGame.CurrentInputMode = Game.InputMode.Aim;
-				Camera.mainCamera.GetComponent<ZoomTo>().Goto(Game.CurrentGame.CurrentShip.displayGraphic);
+				Camera.mainCamera.GetComponent<ZoomTo>().Goto(((Ship)Game.CurrentGame.CurrentShip).displayGraphic);
 				tabPressTime = Time.time;
 			}
 		} else if (Input.GetKey(KeyCode.LeftControl)) {
@@ -985,7 +984,7 @@ public class InputControl : MonoBehaviour {
 			Game.CurrentGame.NextDebugMode();
 			
 			// Clear the screen.
-	        if ( Game.CurrentGame.DebugMode == GameModel.DebugModes.None ) {
+	        if ( Game.CurrentGame.DebugMode == GameModel.DebugModes.Off ) {
 	            this.DebugInfoText.text = string.Empty;
 	        }
 		}
@@ -1023,7 +1022,7 @@ public class InputControl : MonoBehaviour {
 			this.DebugInfoText.text = Game.CurrentGame.GetDebugInfo() + "\r\nTime" + Time.time + "\r\n" + sb.ToString() ;
 		} else if (Game.CurrentGame.DebugMode == GameModel.DebugModes.Log) {
 			Game.CurrentGame.WriteLog();
-		} else if (Game.CurrentGame.DebugMode != GameModel.DebugModes.None ) {
+		} else if (Game.CurrentGame.DebugMode != GameModel.DebugModes.Off ) {
 			this.DebugInfoText.text = Game.CurrentGame.GetDebugInfo() + "\r\nTime" + Time.time;
 		}
 	}

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using org.telberen.WelnonexLevelData;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 
-using org.telberen.WelnonexLevelData;
 
 /// <summary>
 /// A 3D menu button that flies the hero and camera to a target location, highlights on hover, and

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using org.telberen.WelnonexLevelData;
 
 /// <summary>
 /// Prev or next button that steps the tug controller and highlights on hover.

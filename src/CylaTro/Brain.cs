@@ -580,7 +580,7 @@ namespace CylaTro
                     // Records the first bullet's squared distance to the target at the first
                     // iteration it leaves the InFlight state.
                     if ((firedFromInitContact == false)
-                        && (currentSystemModel.Bullets[0].CurrentState != BulletModel.State.InFlight))
+                        && (currentSystemModel.Bullets[0].CurrentState != BulletModel.State.Alive))
                     {
                         firedFromInitContact = true;
                         closestInitDistance = currentSystemModel.Bullets[0].GetDistanceSquaredTo(targetShipSim);
@@ -634,7 +634,7 @@ namespace CylaTro
             // Taken from the first bullet, or 0 when none remain.
             shotAttempt.TimerForContact = currentSystemModel.Bullets.Count==0
                                     ? 0.0 
-                                    : currentSystemModel.Bullets[0].TimerForContact;
+                                    : ((BulletSim)currentSystemModel.Bullets[0]).TimerForContact;
             shotAttempt.DamageScore = damage;
 
             return shotAttempt;

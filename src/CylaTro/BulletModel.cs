@@ -259,7 +259,7 @@ namespace CylaTro
 						((BulletModel)otherBody).PerformBulletKill(this,alpha);
 					}
 				}
-				else if (otherBody.BulletCollisionResponse == BulletCollisionResponseType.Die)
+				else if (otherBody.BulletCollisionResponse == BulletCollisionResponseType.Kill)
 				{
 					if (BulletType == BulletTypes.Grenade)
 					{
@@ -385,7 +385,7 @@ namespace CylaTro
 
 		public override void Die()
 		{
-			if (CurrentState == ObjectStates.Alive)
+			if (CurrentState == State.Alive)
 			{
 				Explode();
 				ReleaseBabies();

@@ -19,7 +19,7 @@ namespace CylaTro {
 		/// </summary>
 		public bool ColideOnce = true;
 		
-		public enum FieldTypes { Shockwave, Fireball, Nova };
+		public enum FieldTypes { Shockwave, Fireball, Nova, BlackHole };
 		public enum FieldDisplayTypes { NotVisible, Blast, Shockwave };
 		
 		public static int IdCounter = 1;
@@ -179,7 +179,7 @@ namespace CylaTro {
 						collidedWith.Add(otherBody);
 					}
 				}  else if (!collidedWith.Contains(otherBody) && 
-					otherBody.CurrentState == CelestialObject.CelestialState.Created) {
+					otherBody.CurrentState == CelestialObject.State.Alive) {
 					
 					// The body's unborn children are marked too, so they are not hit again once
 					// they appear.

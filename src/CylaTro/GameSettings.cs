@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TouchScript;
 using UnityEngine;
 using System.Text;
 

@@ -107,7 +107,7 @@ namespace CylaTro {
 
         }
 
-        public static LayoutGeom GetGeom(string geomName, double X, double Y, double Z) {
+        public static LayoutGeom GetGeom(string geomName, double X, double Y = 0, double Z = 0) {
 
             // For an unknown name, the stored "default" is returned as is and the given centre is
             // ignored.

@@ -45,7 +45,7 @@ namespace CylaTro
          /// previous break. If a line has no space, the character at the limit is removed and
          /// replaced by the break. Null or empty input gives an empty string.
          /// </summary>
-         public static string AddLineBreaks(string theWords, int maxChar)
+         public static string AddLineBreaks(this string theWords, int maxChar)
          {
              int breakIndex;
              bool foundSpace;

@@ -19,6 +19,7 @@ namespace CylaTro
             GunFlash,
             Sparkle,
             PowupShard,
+            FireBurst,
         }
         
         private ParticleTypes particleType = ParticleTypes.Debris;

@@ -160,7 +160,7 @@ namespace CylaTro
 		/// </summary>
 		static void ApplyWildCards(GameSettings settingsToUse, StarSystemModel system)
 		{
-			if (settingsToUse.WildcardPlanets != GameSettings.WildCardPlanetsMode.None)
+			if (settingsToUse.WildcardPlanets != GameSettings.WildCardPlanetsMode.Off)
 			{
 				double chanceForExtraPlanet = 0.06;
 				int numberOfChecks = 2;

@@ -407,7 +407,7 @@ namespace CylaTro
                     // == 0 shell, added to an empty list.
                     muzzleFlash.ShotId = bullets[0].ShotId;
                     muzzleFlash.SetVelocityRadial(0, 0, 0);
-                    ShipModel.PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
+                    PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
                     appearanceList.Add(muzzleFlash);
                 }
 
@@ -433,7 +433,7 @@ namespace CylaTro
                         bullet.PlanarAngleRad = this.CurrentFiringSolution.AngleRad + deltaRadAngle * 0.5 * (bulletId + Randomizer.LinearRangeDouble(-0.2, 0.2));
                         bullet.AngleOfAttackRad = this.CurrentFiringSolution.AimUpAngleRad;
                         bullet.OwningPlayer = this.OwningPlayer;
-                        ShipModel.PlaceBodyJustRelativeAtAngle(bullet, bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 1.1);
+                        PlaceBodyJustRelativeAtAngle(bullet, bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 1.1);
                         bullet.SetVelocityRadial(bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 9 + Randomizer.LinearRangeDouble(-0.1, 0.1));
                         bullet.CollisionDamage = 15;
                         // The five revolver shots are staggered in time at 0.1, 4.1, 8.1, 12.1 and
@@ -504,7 +504,7 @@ namespace CylaTro
                         bullet.PlanarAngleRad = this.CurrentFiringSolution.AngleRad + deltaRadAngle * planarRandomizer;
                         double attackAngleRandomizer = Randomizer.LinearRangeDouble(-0.5, 0.5);
                         bullet.AngleOfAttackRad = this.CurrentFiringSolution.AimUpAngleRad + deltaRadAngle * attackAngleRandomizer;
-                        ShipModel.PlaceBodyJustRelativeAtAngle(bullet, bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 1.1);
+                        PlaceBodyJustRelativeAtAngle(bullet, bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 1.1);
                         bullet.SetVelocityRadial(bullet.PlanarAngleRad, bullet.AngleOfAttackRad, 5 + Randomizer.LinearRangeDouble(-1.01, 1.01)); // Not affected by power setting.
                         bullet.Fire();
                         bullet.CollisionDamage = 10;
@@ -750,7 +750,7 @@ namespace CylaTro
                     muzzleFlash.Is3D = true;
                     muzzleFlash.ShotId = bullets[0].ShotId;
                     muzzleFlash.SetVelocityRadial(0, 0, 0);
-                    ShipModel.PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
+                    PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
                     appearanceList.Add(muzzleFlash);
                 }
 
@@ -894,7 +894,7 @@ namespace CylaTro
                     muzzleFlash.Is3D = true;
                     muzzleFlash.ShotId = bullets[0].ShotId;
                     muzzleFlash.SetVelocityRadial(0, 0, 0);
-                    ShipModel.PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
+                    PlaceBodyJustRelativeAtAngle(muzzleFlash, CurrentFiringSolution.AngleRad, CurrentFiringSolution.AimUpAngleRad, 1.1);
                     appearanceList.Add(muzzleFlash);
                 }
             }
@@ -963,7 +963,7 @@ namespace CylaTro
                 double phaseDiff = 0;
                 if (otherBody is PlanetModel)
                 {
-                    if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Planet)
+                    if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Star)
                     {
                         // Rocky bodies bounce the ship and deal impact damage. The second
                         // parameter differs between bodies: 0.2 for large ones, 0.8 for the Moon

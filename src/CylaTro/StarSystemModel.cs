@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WelnonexUnityDisplay;
 using UnityEngine;
 
 namespace CylaTro
@@ -1063,7 +1062,7 @@ namespace CylaTro
 
 			foreach (FieldModel field in _fields) {
 				field.AdvanceTime (Constants.Instance.TimeStep);
-				if (field.CurrentState == CelestialObject.CelestialState.Alive) {
+				if (field.CurrentState == CelestialObject.State.Alive) {
 					foreach (CelestialObject test in Ships) {
 						field.CollideWith (test);
 					}
@@ -1082,7 +1081,7 @@ namespace CylaTro
 			}
 
 			foreach (CelestialObject body in Bullets) {//1b Get gravitational accelerations
-				if (body.CurrentState == CelestialObject.CelestialState.Alive) {
+				if (body.CurrentState == CelestialObject.State.Alive) {
 					foreach (CelestialObject attractor in Planets) {
 						if (attractor.IsGravitational ()) {
 							body.AddAccelerationDueTo (attractor);	
@@ -1167,12 +1166,12 @@ namespace CylaTro
 				}
 			}
 			foreach (CelestialObject body in Bullets) {
-				if (body.CurrentState == CelestialObject.CelestialState.Alive) {//only move if active
+				if (body.CurrentState == CelestialObject.State.Alive) {//only move if active
 					body.Move (Constants.Instance.TimeStep);
 				}
 			} 
 			foreach (CelestialObject body in Collectables) {
-				if ((body.CurrentState == CelestialObject.CelestialState.Alive) && body.CanMove) {//only move if active
+				if ((body.CurrentState == CelestialObject.State.Alive) && body.CanMove) {//only move if active
 					((CollectableModel)body).Age (Constants.Instance.TimeStep);
 					body.Move (Constants.Instance.TimeStep);
 					// Collectables age before they move and are kept inside the box by
@@ -1184,7 +1183,7 @@ namespace CylaTro
 
 
 			foreach (CelestialObject mainBody in Ships) {//2 SEE WHICH PLANETS COLLIDE
-				if (mainBody.CurrentState == CelestialObject.CelestialState.Alive) {
+				if (mainBody.CurrentState == CelestialObject.State.Alive) {
 					foreach (CelestialObject secbody in Planets) {
 						mainBody.CollideWith (secbody);
 					}
@@ -1194,7 +1193,7 @@ namespace CylaTro
 				}
 			}
 			foreach (CelestialObject mainBody in Bullets) {//2 SEE WHICH PLANETS COLLIDE
-				if (mainBody.CurrentState == CelestialObject.CelestialState.Alive) {
+				if (mainBody.CurrentState == CelestialObject.State.Alive) {
 					foreach (CelestialObject secbody in Planets) {
 						mainBody.CollideWith (secbody);
 					}
@@ -1227,9 +1226,9 @@ namespace CylaTro
 			// collisions are not tested until the next iteration. Bullets from the same shot never
 			// collide with each other.
 			for (int i = Bullets.Count, j = 0; j < i; j++) {
-				if (Bullets [j].CurrentState == CelestialObject.CelestialState.Alive) { 
+				if (Bullets [j].CurrentState == CelestialObject.State.Alive) { 
 					for (int k = j + 1; k < i; k++) {
-						if ((Bullets [k].CurrentState == CelestialObject.CelestialState.Alive) && (Bullets [j].ShotId != Bullets [k].ShotId)) {
+						if ((Bullets [k].CurrentState == CelestialObject.State.Alive) && (Bullets [j].ShotId != Bullets [k].ShotId)) {
 							Bullets [j].CollideWith (Bullets [k]);
 						}
 					}
@@ -1480,7 +1479,7 @@ namespace CylaTro
 		public void UpdateBulletClosestApproach ()
 		{
 			foreach (CelestialObject body in Bullets) {
-				if (body.CurrentState == CelestialObject.CelestialState.Alive) {
+				if (body.CurrentState == CelestialObject.State.Alive) {
 					foreach (ShipModel ship in Ships) {
 						body.UpdateClosestApproachSquared (ship);
 					}

@@ -1,4 +1,3 @@
-using WelnonexUnityEngine;
 
 
 
@@ -42,20 +41,20 @@ namespace CylaTro
 
 
 
-            this.systemHeight = model.SystemHeight;
+            this._systemHeight = model.SystemHeight;
 
 
 
-            this.systemWidth = model.SystemWidth;
+            this._systemWidth = model.SystemWidth;
 
 
 
             // SystemHeight is assigned a second time here, which leaves the same value in place.
-            this.systemHeight = model.SystemHeight;
+            this._systemHeight = model.SystemHeight;
 
 
 
-            this.systemBoundaryRadius = model.SystemBoundaryRadius;
+            this.SystemBoundaryRadius = model.SystemBoundaryRadius;
 
 
 

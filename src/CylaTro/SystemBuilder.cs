@@ -2,7 +2,6 @@ using CylaTro;
 
 
 
-using WelnonexUnityEngine;
 
 
 

@@ -168,7 +168,7 @@ namespace UnityGravityGE
 				Debug.Log("Ship Display: " + DebugInfo().ToString());
 
 				// pick the correct one
-				if (ShipType == ShipTypes.Speedster)
+				if (ShipType == ShipTypes.Saucer)
 				{
 					zDisplaceFrac = 0.25f;
 					zDisplaceHealthFrac = 0.6f;
@@ -360,7 +360,7 @@ namespace UnityGravityGE
 				// Click and flash components are cached only for human speedsters; the later
 				// highlight code reads them for any human ship, so a human turret or cargo relies
 				// on those paths not being reached.
-				if (ShipType == ShipTypes.Speedster)
+				if (ShipType == ShipTypes.Saucer)
 				{
 					displayGraphic.GetComponent<ClickToSelect>().TargetShip = this;
 
@@ -546,7 +546,7 @@ namespace UnityGravityGE
 				shipBeamHalf.transform.localScale = new Vector3(beamScale, beamScale, beamScale2);
 				shipBeamHalf.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamScale2);
 
-				if (Game.CurrentGame.CurrentInputMode == GameModel.InputMode.Attack 
+				if (Game.CurrentGame.CurrentInputMode == Game.InputMode.Aim 
 					&& Game.CurrentGame.CurrentShip != null && Game.CurrentGame.CurrentShip.Id == Id)
 				{
 					// probably showing moves
@@ -596,7 +596,7 @@ namespace UnityGravityGE
 					// stays at full size for ghostFadePauseTime and then shrinks.
 					ghostLastVisible = Time.time;
 				}
-				else if (Game.CurrentGame.CurrentInputMode == GameModel.InputMode.Move 
+				else if (Game.CurrentGame.CurrentInputMode == Game.InputMode.Move 
 					&& Game.CurrentGame.CurrentShip != null && Game.CurrentGame.CurrentShip.Id == Id )
 				{
 					// probably showing attacks
@@ -623,7 +623,7 @@ namespace UnityGravityGE
 							shipBeamFull.SetActive(false);
 
 							// deal with clicking it - need to do if mouse is over it
-							if (Game.CurrentGame.CurrentInputMode == GameModel.InputMode.ZoomOut && 
+							if (Game.CurrentGame.CurrentInputMode == Game.InputMode.ZoomOut && 
 								clickToSelectHalf.IsMouseOver)
 							{
 								displayGraphicFlashColour.HoldFlash();
@@ -638,7 +638,7 @@ namespace UnityGravityGE
 						{
 							shipBeamHalf.SetActive(false);
 							shipBeamFull.SetActive(true);
-							if (Game.CurrentGame.CurrentInputMode == GameModel.InputMode.ZoomOut && 
+							if (Game.CurrentGame.CurrentInputMode == Game.InputMode.ZoomOut && 
 								clickToSelectFull.IsMouseOver)
 							{
 								displayGraphicFlashColour.HoldFlash();
