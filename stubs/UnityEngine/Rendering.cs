@@ -68,7 +68,7 @@ namespace UnityEngine
         public Material material
         {
             get { return materials.Length > 0 ? materials[0] : null; }
-            set { sharedMaterial = value; instanced = true; }
+            set { sharedMaterial = value; }
         }
 
         public Material[] materials
@@ -83,7 +83,7 @@ namespace UnityEngine
                 }
                 return shared;
             }
-            set { sharedMaterials = value; instanced = true; }
+            set { sharedMaterials = value; }
         }
 
         internal override void OnCloned() { shared = (Material[])shared.Clone(); instanced = false; }
