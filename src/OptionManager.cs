@@ -915,9 +915,11 @@ public class OptionManager : MonoBehaviour {
 				return "Graphics: " + AppManager.GameOptions.GraphicsLevelIncr().ToString();
 			case 5:
 				PlayBeep1();
+				CampaignProgress.GetProgress().ResetProgress();
 				return "Reset Progress";
 			case 6:
 				PlayBeep1();
+				CampaignProgress.GetProgress().UnLockAll();
 				return "Unlock All";
 		}
 		return null;

@@ -543,8 +543,8 @@ public class SectorGui : MonoBehaviour {
 	
 	public void StartClicked()
 	{
-		// Launches using levelName from SetLevelName, which is separate from selectedLevel.
-		UnityGameManager.SetCampaign(levelName);      
+		// Launches the level picked with LevelGui.
+		UnityGameManager.SetCampaign(selectedLevel);      
         UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 2);
         // "MainScene" must be in the build's scene list.
         Application.LoadLevel("MainScene");

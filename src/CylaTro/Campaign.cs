@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace CylaTro
 {
 	/// <summary>
-	/// Singleton holding campaign levels by name and scores derived from saved progress, built once
-	/// when first used.
+	/// Singleton holding campaign levels by name and scores derived from saved progress, built when
+	/// first used and again whenever progress is saved.
 	/// </summary>
 	public class Campaign
 	{
@@ -254,7 +254,7 @@ namespace CylaTro
 			return new Score();
 		}
 
-		private void RegenerateScores()
+		public void RegenerateScores()
 		{
 			Scores.Clear();
 			foreach (Level l in Levels.Values)

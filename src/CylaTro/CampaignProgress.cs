@@ -150,6 +150,7 @@ namespace CylaTro
 			}
 			// Saved every time, even when the score did not improve.
 			SaveProgress(levelName,levelProgress[levelName]);
+			Campaign.Current().RegenerateScores();
 		}
 
 		public void ResetProgress()
@@ -168,6 +169,7 @@ namespace CylaTro
 			// Same starting unlock as a fresh read, so a reset player can still begin.
 			levelProgress["MammothSchool.1"]=0;
 			SaveProgress("MammothSchool.1",0);
+			Campaign.Current().RegenerateScores();
 		}
 		
 		public void UnLockAll()
@@ -181,6 +183,7 @@ namespace CylaTro
 					SaveProgress(l,0);
 				}
 			}
+			Campaign.Current().RegenerateScores();
 		}
 
 		public override string ToString()

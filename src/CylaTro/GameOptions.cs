@@ -117,7 +117,7 @@ namespace CylaTro
         }
         public float PanInertiaFactor
         {
-            get { return panInertia * 1f; }
+            get { return panInertiaFactor; }
         }
 #endregion PanInertia
 

@@ -1755,7 +1755,7 @@ namespace CylaTro
 
 
 		#region these are not used
-		public string EventSetToUse = "targets1"; 
+		public string EventSetToUse = "default"; 
 		#endregion
 
 		#endregion
