@@ -9,7 +9,7 @@ public class CameraFacingBillboard : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		transform.LookAt(transform.position,Vector3.up);
+		transform.LookAt(transform.position + m_Camera.transform.rotation * Vector3.forward,Vector3.up);
 	}
 	
 }
