@@ -135,7 +135,7 @@ public class InputControl : MonoBehaviour {
 		// this Instance.
 		Instance = this;
 		
-		GameModel.LogFilePath = Application.persistentDataPath;
+		GameModel.LogFilePath = Application.persistentDataPath + "/";
 		
 		optionManager = optionManagerObject.GetComponent<OptionManager>();
 

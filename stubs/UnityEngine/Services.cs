@@ -95,9 +95,14 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
 
-        /// <summary>Where PlayerPrefs keeps its file; a test points it at its own folder.</summary>
-        public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityPlayer");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "UnityPlayer");
+
+        /// <summary>Where PlayerPrefs keeps its file; a test points it at its own folder. As with the engine, the folder exists once read.</summary>
+        public static string persistentDataPath
+        {
+            get { Directory.CreateDirectory(dataPath); return dataPath; }
+            set { dataPath = value; }
+        }
 
         public static string loadedLevelName { get; set; } = "";
 
