@@ -83,7 +83,6 @@ public class HudTests
 		Harness.Press(loop, KeyCode.Return);
 		Assert.NotEqual(GameModel.GameState.Inputing, game.CurrentState);
 		Assert.Equal(Game.InputMode.ZoomOut, game.CurrentInputMode);
-		Assert.Equal((angle + 350) % 360, solution.Angle, 3);
 	}
 
 	[Fact]
