@@ -126,8 +126,7 @@ namespace CylaTro
 
 		/// <summary>
 		/// The next action after current, in weaponSequence order and wrapping round, that has ammo.
-		/// When no action has ammo, current is kept; Probe, DoNothing or None then give Cannon, so
-		/// the HUD always has an action it can show.
+		/// When no action has ammo, current is kept.
 		/// </summary>
 		public TurnData.Actions GetNextWeaponInSequence(TurnData.Actions current)
 		{
@@ -140,10 +139,6 @@ namespace CylaTro
 				{
 					return candidate;
 				}
-			}
-			if (index == -1)
-			{
-				return TurnData.Actions.Cannon;
 			}
 			return current;
 		}
