@@ -204,15 +204,14 @@ namespace CylaTro
         }
 
         /// <summary>
-        /// Like GenerateSystem, but reuses the existing players. Unlike GenerateSystem, it assumes
-        /// CurrentShip is not null.
+        /// Like GenerateSystem, but reuses the existing players and leaves the start of input to
+        /// its caller, NextSubGame. Unlike GenerateSystem, it assumes CurrentShip is not null.
         /// </summary>
         public void GenerateSystemNoNewPlayers(GameSettings settingsToUse)
         {
             currentSystem.GenerateFromGameSettingsWithExistingPlayers(settingsToUse,this);
             
             currentPlayer = players[0];
-            StartInputtingMode();
             CurrentShip.IsShowingFiringSolution = true;
         }
 
