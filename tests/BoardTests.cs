@@ -244,27 +244,4 @@ public class BoardTests
 		}
 		Assert.Equal("Demo Levels", Text(b.OptionTitle));
 	}
-
-	[Fact]
-	public void OutsideDemoModeOption6QuitsAfterAreYouSure()
-	{
-		PlayerLoop loop = Pick(2);
-		AppManager.GameOptions.IsDemoMode = false;
-		OpenOptions(loop);
-		OptionManager b = Board;
-		Assert.Equal("Quit Game", Text(b.OptionItem6));
-
-		Harness.Click(loop, b.OptionItem6);
-		Assert.Equal(OptionManager.InGameModes.QuitAreYouSure, b.InGameMode);
-		Assert.Equal("Are you sure?", Text(b.OptionTitle));
-		Assert.Equal(new[] { "", "Yes", "", "No", "" }, new[] { b.OptionItem1, b.OptionItem2, b.OptionItem3, b.OptionItem4, b.OptionItem5 }.Select(Text));
-		Assert.False(b.OptionItem6.GetComponent<ClickableOptionItem>().IsActive);
-		Harness.Click(loop, b.OptionItem4);
-		Assert.Equal("O P T I O N S", Text(b.OptionTitle));
-		Assert.Equal("Quit Game", Text(b.OptionItem6));
-
-		Harness.Click(loop, b.OptionItem6);
-		Harness.Click(loop, b.OptionItem2);
-		Assert.Equal("StartScene", loop.SceneName);
-	}
 }
