@@ -30,14 +30,11 @@ namespace UnityEngine
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetColor(string property, Color value) { colors[property] = value; }
         public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
         public void SetFloat(string property, float value) { floats[property] = value; }
-        public float GetFloat(string property) { float f; return floats.TryGetValue(property, out f) ? f : 0f; }
         public void SetTexture(string property, Texture value) { textures[property] = value; }
-        public Texture GetTexture(string property) { Texture t; return textures.TryGetValue(property, out t) ? t : null; }
         public void SetTextureOffset(string property, Vector2 value) { offsets[property] = value; }
         public Vector2 GetTextureOffset(string property) { Vector2 v; return offsets.TryGetValue(property, out v) ? v : Vector2.zero; }
     }
@@ -117,7 +114,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, Color = 2 }
 
     public class Camera : Behaviour
     {

@@ -9,11 +9,11 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Delete, Home, Menu, LeftControl, Plus, Minus, Comma, Period,
+        Backspace, Tab, Return, Escape, Delete, Home, Menu, LeftControl, Plus, Minus, Comma, Period,
         UpArrow, DownArrow, LeftArrow, RightArrow, Z, X, F10, F12, Mouse0
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -88,7 +88,7 @@ namespace UnityEngine
         public static int height { get; set; } = 768;
     }
 
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, WindowsWebPlayer, OSXWebPlayer }
+    public enum RuntimePlatform { LinuxPlayer, WindowsWebPlayer, OSXWebPlayer }
 
     public static class Application
     {
@@ -154,7 +154,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Values[key] = value;
-            Directory.CreateDirectory(Application.persistentDataPath);
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, int> kv in values) lines.Add(kv.Key + "\t" + kv.Value);
             File.WriteAllLines(FilePath, lines);
