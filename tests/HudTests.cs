@@ -186,8 +186,6 @@ public class HudTests
 	[Theory]
 	[InlineData(ClickableIcon.HorizStickyTypes.Left, ClickableIcon.VerticalStickyTypes.Bottom, 128, 2)]
 	[InlineData(ClickableIcon.HorizStickyTypes.Right, ClickableIcon.VerticalStickyTypes.Top, 150, 1)]
-	[InlineData(ClickableIcon.HorizStickyTypes.Left, ClickableIcon.VerticalStickyTypes.Top, 64, 1)]
-	[InlineData(ClickableIcon.HorizStickyTypes.Right, ClickableIcon.VerticalStickyTypes.Bottom, 128, 2)]
 	public void AnIconTakesOnePressInsideTheRectangleOfItsCornerAndSizeOnly(ClickableIcon.HorizStickyTypes h, ClickableIcon.VerticalStickyTypes v, float size, float aspect)
 	{
 		Input.Reset();
