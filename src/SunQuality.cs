@@ -26,6 +26,8 @@ public class SunQuality : MonoBehaviour, IChangeQuality
 		switch (level)
 		{
 			case 0:
+			case 5:
+			case 6:
 				ParticleHolderLarge.SetActive(true);
 				ParticleHolderMed.SetActive(true);
 				ParticleHolderMedFlow.SetActive(true);
@@ -63,22 +65,6 @@ public class SunQuality : MonoBehaviour, IChangeQuality
 				ParticleHolderMedFlow.SetActive(true);
 				ParticleHolderSmall.SetActive(true);
 				ParticleHolderSmallFlow.SetActive(false);
-				break;
-
-			case 5:
-				ParticleHolderLarge.SetActive(true);
-				ParticleHolderMed.SetActive(true);
-				ParticleHolderMedFlow.SetActive(true);
-				ParticleHolderSmall.SetActive(true);
-				ParticleHolderSmallFlow.SetActive(true);
-				break;
-
-			case 6:
-				ParticleHolderLarge.SetActive(true);
-				ParticleHolderMed.SetActive(true);
-				ParticleHolderMedFlow.SetActive(true);
-				ParticleHolderSmall.SetActive(true);
-				ParticleHolderSmallFlow.SetActive(true);
 				break;
 		}
 	}

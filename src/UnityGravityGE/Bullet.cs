@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using CylaTro;
 
 // Make sure that you use the class name to match the file name. thanks...
@@ -129,28 +127,22 @@ namespace UnityGravityGE {
 
 			// Rockets, gun bullets and bombs have prefabs of their own, and shells glow. The numbers
 			// follow the owner's Id as the ships do; any other Id gets the first.
+			UnityEngine.Object prefab;
 			if (this.BulletType == BulletTypes.Rocket) {
-				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-					ForOwner(canvas.rocket1, canvas.rocket2, canvas.rocket3, canvas.rocket4),
-					position, UnityEngine.Quaternion.identity);
+				prefab = ForOwner(canvas.rocket1, canvas.rocket2, canvas.rocket3, canvas.rocket4);
 				this.displayFlame = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 					canvas.flameThrust, position, UnityEngine.Quaternion.identity);
 			}
 			else if (this.BulletType == BulletTypes.Bullet) {
-				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-					ForOwner(canvas.gunBullet1, canvas.gunBullet2, canvas.gunBullet3, canvas.gunBullet4),
-					position, UnityEngine.Quaternion.identity);
+				prefab = ForOwner(canvas.gunBullet1, canvas.gunBullet2, canvas.gunBullet3, canvas.gunBullet4);
 			}
 			else if (this.BulletType == BulletTypes.Grenade || this.BulletType == BulletTypes.GrenadeFragment) {
-				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-					ForOwner(canvas.bomb1, canvas.bomb2, canvas.bomb3, canvas.bomb4),
-					position, UnityEngine.Quaternion.identity);
+				prefab = ForOwner(canvas.bomb1, canvas.bomb2, canvas.bomb3, canvas.bomb4);
 			}
 			else {
-				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
-					ForOwner(canvas.glowBullet1, canvas.glowBullet2, canvas.glowBullet3, canvas.glowBullet4),
-					position, UnityEngine.Quaternion.identity);
+				prefab = ForOwner(canvas.glowBullet1, canvas.glowBullet2, canvas.glowBullet3, canvas.glowBullet4);
 			}
+			this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab, position, UnityEngine.Quaternion.identity);
 			if (this.displayGraphic.GetComponent<UnityEngine.AudioSource>() != null) {
 				this.soundSource = this.displayGraphic.GetComponent<UnityEngine.AudioSource>();
 			}
