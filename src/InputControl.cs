@@ -68,6 +68,7 @@ public class InputControl : MonoBehaviour {
 	
 	private float f12PressTime;
 	private float tabPressTime;
+	private float returnPressTime;
 	private float lctrlPressTime;
 	private float mouseClickTime;
 	private float mainTouchTime;
@@ -895,10 +896,14 @@ public class InputControl : MonoBehaviour {
 	}
 	
 	private void DoKeyboardInput() {
-		// Keys are checked with GetKey, so Return, Escape and the menu keys act on every frame
-		// they are held; only Tab and left Control are debounced.
+		// Keys are checked with GetKey, so Escape and the menu keys act on every frame they are
+		// held; Return, Tab and left Control are debounced, and Return, like the all-done icon,
+		// ends the turn only while the player is inputting.
 		if (Input.GetKey(KeyCode.Return)) {
-			DoAllDone();
+			if (Time.time - returnPressTime > deBounceTime && Game.CurrentGame.CurrentState == GameModel.GameState.Inputing) {
+				DoAllDone();
+				returnPressTime = Time.time;
+			}
 		} else if (Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Delete)) {
 			DoZoomOutFromShip();
 		} else if (Input.GetKey(KeyCode.Menu) || Input.GetKey(KeyCode.Home) || Input.GetKey(KeyCode.Backspace)) {

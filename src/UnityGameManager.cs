@@ -35,10 +35,9 @@ public class UnityGameManager : MonoBehaviour
     public GameObject GridParticles;
     public Material[] skyboxMats;
     /// <summary>
-    /// Starts at 0, so a saved level of 0 never triggers UpdateGraphicsLevel until the level
-    /// changes.
+    /// Starts at -1, which no level has, so the level in force is applied when a scene starts.
     /// </summary>
-    private int graphicsLevelWas = 0;
+    private int graphicsLevelWas = -1;
 
     void Update()
     {

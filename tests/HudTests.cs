@@ -80,9 +80,13 @@ public class HudTests
 		Assert.Equal(10, solution.MoveAngle, 3);
 		Assert.Equal(60, solution.MoveDistance, 3);
 
-		Harness.Press(loop, KeyCode.Return);
-		Assert.NotEqual(GameModel.GameState.Inputing, game.CurrentState);
+		// Return held for a while ends the turn once: the shot is fired and paid for once.
+		WeaponCollection stock = ship.OwningPlayer.WeaponsAvailable;
+		int ammo = stock.GetAmmoCount(solution.ChosenAction);
+		Hold(loop, KeyCode.Return, 30);
 		Assert.Equal(Game.InputMode.ZoomOut, game.CurrentInputMode);
+		Assert.True(loop.RunUntil(() => game.CurrentState == GameModel.GameState.Upkeep, 3000));
+		Assert.Equal(ammo - 1, stock.GetAmmoCount(solution.ChosenAction));
 	}
 
 	[Fact]

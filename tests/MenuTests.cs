@@ -169,11 +169,20 @@ public class MenuTests
 		Assert.Equal(0, CampaignProgress.GetProgress().GetScore("MammothSchool.1"));
 		Assert.False(Campaign.Current().GetScoreForLevel("MammothSchool.4").IsVisible);
 
-		// Unlock All opens every level, and the next run reads it back.
+		// Unlock All opens every level, and the next run reads it back and shows every tile.
 		Harness.Click(loop, board.OptionItem6);
 		Harness.NewRun(Application.persistentDataPath);
 		Assert.Equal(0, CampaignProgress.GetProgress().GetScore("MammothSchool.3"));
 		Assert.Equal(0, CampaignProgress.GetProgress().GetScore("TargetPractice.12"));
+		loop = new PlayerLoop("StartScene");
+		loop.Run(2);
+		foreach (string name in new[] { "MammothSchool", "TargetPractice" })
+		{
+			SectorGui sector = OpenSector(loop, name);
+			Assert.All(sector.Levels, l => Assert.True(l.activeInHierarchy));
+			Harness.Click(loop, sector.BackButton);
+			Assert.True(loop.RunUntil(() => sector.collider.enabled, 150));
+		}
 	}
 
 	[Fact]

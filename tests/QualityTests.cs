@@ -14,8 +14,10 @@ public class QualityTests
 	[Fact]
 	public void RaisingAndLoweringTheGraphicsLevelSwitchesGridSkyAndEveryBodysDetail()
 	{
-		// A level with a star, a planet, a ship and collectables, started as the sector board does.
+		// A level with a star, a planet, a ship and collectables, started as the sector board does,
+		// after level 0 was chosen on the master options board.
 		PlayerLoop loop = Harness.Start("StartScene");
+		AppManager.GameOptions.GraphicsLevel = 0;
 		UnityGameManager.SetCampaign("MammothSchool.1");
 		Application.LoadLevel("MainScene");
 		loop.Run(5);
@@ -31,6 +33,7 @@ public class QualityTests
 		// surface material, ship controllers, star layers shown, collectable glow and particles, debug spheres.
 		var levels = new (int, bool, bool, bool, CameraClearFlags, bool, bool, string, bool, int, bool, bool, int)[]
 		{
+			(0, false, true, false, CameraClearFlags.Color, true, true, "BasicMat", true, 5, true, true, bodies),
 			(3, false, true, false, CameraClearFlags.Skybox, false, true, "MedMat", true, 3, true, false, 0),
 			(5, false, true, true, CameraClearFlags.Skybox, true, true, "AdvMat", true, 5, true, true, 0),
 			(1, true, false, false, CameraClearFlags.Color, false, false, "BasicMat", false, 1, false, false, 0),

@@ -8,12 +8,12 @@ using Xunit;
 /// <summary>Jobs 3, 4, 5 and 7: a turn resolves, the AI fires, a level ends, its score is kept.</summary>
 public class TurnTests
 {
-	/// <summary>MainScene started on a campaign level, as the sector's Start button leaves it.</summary>
+	/// <summary>MainScene started on a campaign level, as the sector's Start button leaves it, and run past Return's debounce time.</summary>
 	static PlayerLoop StartLevel(string level)
 	{
 		PlayerLoop loop = Harness.Start("MainScene");
 		UnityGameManager.SetCampaign(level);
-		loop.Run(2);
+		loop.Run(20);
 		return loop;
 	}
 
@@ -23,8 +23,8 @@ public class TurnTests
 		Game game = Game.CurrentGame;
 		int turn = game.TurnCount;
 		Harness.Press(loop, KeyCode.Return);
-		Assert.True(loop.RunUntil(() => game.TurnCount > turn
-			&& (game.CurrentState == GameModel.GameState.Inputing || game.CurrentState >= GameModel.GameState.FinishedSubGame), 3000));
+		Assert.True(loop.RunUntil(() => game.CurrentState >= GameModel.GameState.FinishedSubGame
+			|| (game.TurnCount > turn && game.CurrentState == GameModel.GameState.Inputing), 3000));
 	}
 
 	/// <summary>Every target of the level destroyed, as hits by the player's ship would leave them.</summary>
@@ -112,29 +112,33 @@ public class TurnTests
 	[Fact]
 	public void AWonLevelsScoreAndTheLevelItUnlocksAreThereAfterARestartAndALaterLossKeepsTheBest()
 	{
-		PlayerLoop loop = StartLevel("TargetPractice.2");
+		PlayerLoop loop = StartLevel("MammothSchool.1");
 		string prefs = Application.persistentDataPath;
-		Assert.False(Campaign.Current().GetScoreForLevel("TargetPractice.3").IsVisible);
+		Assert.False(Campaign.Current().GetScoreForLevel("MammothSchool.2").IsVisible);
+		Game.CurrentGame.TurnCount = 5; // won on turn 6, when the score has begun to fall with turns
 		DestroyTargets(Game.CurrentGame);
 		EndTurn(loop);
-		int score = Game.CurrentGame.GetCurrentScore();
+		// The scoreboard shows the score that the game saved.
+		int score = CampaignProgress.GetProgress().GetScore("MammothSchool.1");
 		Assert.True(score > 0);
+		OptionManager board = Scene.AllObjects().First(o => o.name == "OptionManager").GetComponent<OptionManager>();
+		Assert.Equal("Score: " + score + "    best: " + score, board.OptionScoreTitle.GetComponent<TextMesh>().text);
 
 		Harness.NewRun(prefs);
-		Assert.Equal(score, CampaignProgress.GetProgress().GetScore("TargetPractice.2"));
-		Campaign.Score won = Campaign.Current().GetScoreForLevel("TargetPractice.2");
+		Assert.Equal(score, CampaignProgress.GetProgress().GetScore("MammothSchool.1"));
+		Campaign.Score won = Campaign.Current().GetScoreForLevel("MammothSchool.1");
 		Assert.True(won.IsComplete);
 		Assert.InRange(won.Paws, 1, 3);
-		Assert.True(Campaign.Current().GetScoreForLevel("TargetPractice.3").IsVisible);
+		Assert.True(Campaign.Current().GetScoreForLevel("MammothSchool.2").IsVisible);
 
 		// Played again and lost: the loss scores 0, and the best stays.
 		loop = new PlayerLoop("MainScene");
-		UnityGameManager.SetCampaign("TargetPractice.2");
-		loop.Run(2);
+		UnityGameManager.SetCampaign("MammothSchool.1");
+		loop.Run(20);
 		Game.CurrentGame.TurnCount = 11;
 		EndTurn(loop);
 		Assert.Equal(Stats.GameStats.GameResult.Loss, Game.CurrentGame.CurrentGameResult);
 		Harness.NewRun(prefs);
-		Assert.Equal(score, CampaignProgress.GetProgress().GetScore("TargetPractice.2"));
+		Assert.Equal(score, CampaignProgress.GetProgress().GetScore("MammothSchool.1"));
 	}
 }

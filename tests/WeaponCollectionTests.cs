@@ -110,7 +110,7 @@ public class WeaponCollectionTests
 			WeaponCollection.GetSpecialPayloadForCollectable("MegaDestructive").OrderBy(a => a));
 
 		PlayerLoop loop = Harness.Start("MainScene");
-		loop.Run(2);
+		loop.Run(20);
 		Game game = Game.CurrentGame;
 		Player human = game.CurrentPlayer;
 		CollectableModel pack = game.CurrentSystem.CreateCollectable(5, CollectableModel.CollectableTypes.WeaponPack);

@@ -301,8 +301,8 @@ namespace CylaTro
 						val = true;
 					}
 				}
-				// Levels with no prerequisites are always visible.
-				if (l.prerequisteLevels.Count == 0)
+				// Levels with no prerequisites, or unlocked or won themselves, are always visible.
+				if (l.prerequisteLevels.Count == 0 || Scores[l.Name].Number >= 0)
 				{
 					val=true;
 				}

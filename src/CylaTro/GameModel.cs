@@ -464,7 +464,8 @@ namespace CylaTro
 
         /// <summary>
         /// End-of-turn events run before the state test below. They can finish the game and move
-        /// the state off Upkeep, so the test picks either the next turn or the score board.
+        /// the state off Upkeep, so the test picks either the next turn or the score board. Only a
+        /// next turn advances the turn count, so the board's score is the one the game saved.
         /// </summary>
         public virtual void StateChange_EndUpkeep()
         {
@@ -477,7 +478,6 @@ namespace CylaTro
 
             UpdateNumberOfGamesNotification();
             CheckForEndTurnEvents();
-            turnCount++;
 
             // Hyperspace flags and radii are reset for every ship, so the next upkeep can animate
             // again from stored sizes.
@@ -492,6 +492,7 @@ namespace CylaTro
 
             if (CurrentState == GameState.Upkeep)
             {
+                turnCount++;
                 MoveToFirstShip();
                 StartInputtingMode();
             }
