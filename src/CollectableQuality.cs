@@ -23,6 +23,8 @@ public class CollectableQuality : MonoBehaviour, IChangeQuality
 		switch (level)
 		{
 			case 0:
+			case 5:
+			case 6:
 				if (Glow != null) Glow.SetActive(true);
 				if (Particles != null) Particles.SetActive(true);
 				break;
@@ -37,12 +39,6 @@ public class CollectableQuality : MonoBehaviour, IChangeQuality
 			case 4:
 				if (Glow != null) Glow.SetActive(true);
 				if (Particles != null) Particles.SetActive(false);
-				break;
-
-			case 5:
-			case 6:
-				if (Glow != null) Glow.SetActive(true);
-				if (Particles != null) Particles.SetActive(true);
 				break;
 		}
 	}

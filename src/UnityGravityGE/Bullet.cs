@@ -143,9 +143,7 @@ namespace UnityGravityGE {
 				prefab = ForOwner(canvas.glowBullet1, canvas.glowBullet2, canvas.glowBullet3, canvas.glowBullet4);
 			}
 			this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab, position, UnityEngine.Quaternion.identity);
-			if (this.displayGraphic.GetComponent<UnityEngine.AudioSource>() != null) {
-				this.soundSource = this.displayGraphic.GetComponent<UnityEngine.AudioSource>();
-			}
+			this.soundSource = this.displayGraphic.GetComponent<UnityEngine.AudioSource>();
 
 			// The blast sound follows the size of the blast.
 			if (firedAction == TurnData.Actions.Antimatter_Cannon || firedAction == TurnData.Actions.Fusion_Bomb) {
