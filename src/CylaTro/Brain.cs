@@ -342,9 +342,10 @@ namespace CylaTro
 
                 ShotAttempts[firingShip.Id].Add(localShot);
 
-                // Removes this attempt's bullets and particles and returns the ship, so each
-                // attempt starts from the same ship position.
+                // Removes this attempt's bullets, fields and particles and returns the ship, so
+                // each attempt starts from the same ship position and scores only its own damage.
                 currentSystemModel.Bullets.Clear();
+                currentSystemModel.Fields.Clear();
                 currentSystemModel.Particles.Clear();
                 firingSimShip.TeleportTo(resetX, resetY, resetZ);
 

@@ -334,8 +334,8 @@ namespace CylaTro
 					else
 					{
 						TeleportTo(Randomizer.LinearRangeOfInt(0,100),Randomizer.LinearRangeOfInt(0,100));
+						ShotStats.teleports++;
 					}
-					ShotStats.teleports++;
 				}
 			}
 		}

@@ -729,7 +729,10 @@ namespace CylaTro
 
 		public double GetVelocityAngle()
 		{
-			// Adding π turns the Atan2 result from (−π, π] into the range (0, 2π].
+			// Adding π turns the Atan2 result from (−π, π] into the range (0, 2π], and so gives
+			// the direction opposite to the motion (as GetVelocityAngleAttack's sign does).
+			// BulletModel.Thrust emits exhaust along it, and AddForceAngle's negated force then
+			// pushes the body forward.
 			return (Math.Atan2(this.DeltaY, this.DeltaX)+Math.PI);
 		}
 		public double GetVelocityAngleAttack()
@@ -873,7 +876,8 @@ namespace CylaTro
 		
 		public void AbsorbSlowly(CelestialObject otherBody, double rate)
 		{
-			this.GrowShrinkFromMassChange(rate);
+			// No more than the other body's remaining mass is gained; past it, the other vanishes.
+			this.GrowShrinkFromMassChange(Math.Min(rate, otherBody.Mass));
 			otherBody.GrowShrinkFromMassChange(-rate);
 		}
 		

@@ -191,20 +191,20 @@ namespace CylaTro {
 					}
 					
 					// Ships and planets may lose a fraction of health instead of fixed damage; in
-					// those cases damageDone keeps its value from an earlier hit.
+					// those cases damageDone is the damage that fraction dealt.
 					if (otherBody is ShipModel && ReduceHealth_Ships) {
-						otherBody.FractionalDamage(damageFactor * HealthReductionFraction_Ships, this, out isKill);
+						damageDone = otherBody.FractionalDamage(damageFactor * HealthReductionFraction_Ships, this, out isKill);
 					} else if (otherBody is PlanetModel && (((PlanetModel)otherBody).PlanetType == 
 						PlanetModel.PlanetTypes.GasGiant || ((PlanetModel)otherBody).IsSolid()) && 
 						ReduceHealth_SolidPlanetsAndGasGiants) {
 						
-						otherBody.FractionalDamage(damageFactor * HealthReductionFraction_SolidPlanetsAndGasGiants, 
+						damageDone = otherBody.FractionalDamage(damageFactor * HealthReductionFraction_SolidPlanetsAndGasGiants, 
 							this, out isKill);
 					} else if (otherBody is PlanetModel && 
 						((PlanetModel)otherBody).PlanetType != PlanetModel.PlanetTypes.GasGiant && 
 						!((PlanetModel)otherBody).IsSolid() && ReduceHealth_OtherPlanets) {
 						
-						otherBody.FractionalDamage(damageFactor * HealthReductionFraction_OtherPlanets, 
+						damageDone = otherBody.FractionalDamage(damageFactor * HealthReductionFraction_OtherPlanets, 
 							this, out isKill);
 					} else {
 						damageDone = otherBody.Damage(GetDamageAmount(), this, out isKill);

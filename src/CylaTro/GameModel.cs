@@ -1077,12 +1077,12 @@ namespace CylaTro
         }
 
         /// <summary>
-        /// The loop runs DoItteration N-1 times. Particles get one move aged by N time steps, and
+        /// The loop runs DoItteration N times. Particles get one move aged by N time steps, and
         /// the counter advances by itterationsPerDisplay rather than by N.
         /// </summary>
         void DoNItterations(long N)
         {            
-            for (int i = 1; i < N; i++)
+            for (int i = 0; i < N; i++)
             {
                 DoItteration();                
             }
@@ -1799,12 +1799,16 @@ namespace CylaTro
                     }
                     break;
 
-                // This calls GetCurrentScore, which uses the score system.
+                // The score and paws come from the score system and the campaign's level, so
+                // only a campaign game, which has a score system, shows them.
                 case DebugModes.Stats:
                     sb.AppendLine("STATS: ");
                     sb.AppendLine("----------------------------");
-                    sb.AppendLine("GameScore=" + this.GetCurrentScore());
-                    sb.AppendLine("StarRating=" + this.GetCurrentPaws());
+                    if (scoreSystem != null)
+                    {
+                        sb.AppendLine("GameScore=" + this.GetCurrentScore());
+                        sb.AppendLine("StarRating=" + this.GetCurrentPaws());
+                    }
                     sb.AppendLine(stats.ToString());
                     break;
             }

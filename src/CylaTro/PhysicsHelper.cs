@@ -254,8 +254,8 @@ namespace CylaTro
         
         /// <summary>
         /// Older form of the collision solver that works on raw values. On an impact it moves both
-        /// positions to the point of contact and sets the post-collision velocities. error is
-        /// passed by value, so callers never see the codes set inside.
+        /// positions to the point of contact and sets the post-collision velocities. error is 0
+        /// after an impact, 1 after a miss or with no relative speed, and 2 for overlapping bodies.
         /// </summary>
         public static void Collision3D(double R
                     , double m1 , double m2
@@ -264,7 +264,7 @@ namespace CylaTro
                     , ref double x2 , ref double y2 , ref double z2
                     , ref double vx1 , ref double vy1 , ref double vz1
                     , ref double vx2 , ref double vy2 , ref double vz2
-                    , int error)
+                    , out int error)
         {
             double pi = Math.Acos(-1.0);          /*ratio of circumfrence of circle to diameter                            */
             error = 0;             /*is set to zero before anything is done to indicate no error           */
@@ -291,17 +291,33 @@ namespace CylaTro
             d = Math.Sqrt(x2 * x2 + y2 * y2 + z2 * z2);       /*distance between centres           */
             rd = Math.Sqrt(vx1 * vx1 + vy1 * vy1 + vz1 * vz1);         /*relative speed                     */
 
-            // Overlapping bodies are left exactly as they were passed in.
+            // Overlapping bodies are left exactly as they were passed in: the world-frame values
+            // are restored before returning.
             if(d < (r1 + r2))    /*sometimes overlap                  */
             {
+                x2 = x2 + x1;
+                y2 = y2 + y1;
+                z2 = z2 + z1;
+                
+                vx1 = vx1 + vx2;
+                vy1 = vy1 + vy2;
+                vz1 = vz1 + vz2;
+                
                 error = 2;
                 return;
             }
-            // This early return leaves x2 to z2 and vx1 to vz1 in their relative form, not
-            // restored to world values.
+            // As above, the world-frame values are restored before returning.
             if(rd == 0)                /*if relative speed zero return *
                                  * as error                          */
             {
+                x2 = x2 + x1;
+                y2 = y2 + y1;
+                z2 = z2 + z1;
+                
+                vx1 = vx1 + vx2;
+                vy1 = vy1 + vy2;
+                vz1 = vz1 + vz2;
+                
                 error = 1;
                 return;
             }

@@ -277,7 +277,15 @@ namespace CylaTro
                         }
                         else if(((PlanetModel)otherBody).PlanetType == PlanetTypes.GasGiant)
                         {
-                            Absorb(otherBody);
+                            // As on the gas giant's side below, the heavier body absorbs the other.
+                            if(Mass >= otherBody.Mass)
+                            {
+                                Absorb(otherBody);
+                            }
+                            else
+                            {
+                                otherBody.Absorb(this);
+                            }
                         }
                         else if(((PlanetModel)otherBody).IsSolid())
                         {

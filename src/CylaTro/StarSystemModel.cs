@@ -549,8 +549,9 @@ namespace CylaTro
 				tempDummy.TeleportBy (randomX, randomY, randomZ);
 
 				// Teleport does not use the 75 unit ship spacing. It needs only 5 units from
-				// planets and ships, and the object must lie fully inside the box.
-				if (!IsObjectOutsideInnerBoundary (tempDummy) && !TestForCollisionWithPlanets (tempDummy, _minDistance) && !TestForCollisionWithShips (tempDummy, _minDistance, _minDistance, false)) {
+				// planets and ships other than the object itself, and the object must lie fully
+				// inside the box.
+				if (!IsObjectOutsideInnerBoundary (tempDummy) && !TestForCollisionWithPlanets (tempDummy, _minDistance) && !TestForCollisionWithShips (tempDummy, _minDistance, _minDistance, false, thing)) {
 					thing.TeleportTo (tempDummy);
 					return true;
 				}
@@ -690,7 +691,8 @@ namespace CylaTro
 		public bool TestForCollisionWithShips (CelestialObject thing,
 		                                       double minDistance,
 		                                       double minDistanceForSameTeam,
-		                                       bool onlyCheckSameTeam)
+		                                       bool onlyCheckSameTeam,
+		                                       CelestialObject standsFor = null)
 		{
 			foreach (ShipModel other in Ships) {
 				// When onlyCheckSameTeam is set, enemy ships are skipped. A "collision" then means
@@ -700,8 +702,8 @@ namespace CylaTro
 				}
 				double requiredDistance = (other.OwningPlayer == thing.OwningPlayer) ? minDistanceForSameTeam : minDistance;
 				// thing != other stops an object from colliding with itself when it is already in
-				// the Ships list.
-				if (thing != other && thing.IsCollidingWith (other, requiredDistance) && thing != other) {
+				// the Ships list, and standsFor != other a copy from colliding with its original.
+				if (thing != other && thing.IsCollidingWith (other, requiredDistance) && thing != other && standsFor != other) {
 					return true;
 				}
 			}

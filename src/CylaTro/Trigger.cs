@@ -584,8 +584,8 @@ namespace CylaTro
 
 
         /// <summary>
-        /// This counts living players, not distinct teams, so teammates who are still alive each
-        /// add one.
+        /// Each player is one team, whose members are its ships, so this counts the players that
+        /// still have a ship.
         /// </summary>
         private int CountTeamsLeft(StarSystemModel system, GameModel game)
 

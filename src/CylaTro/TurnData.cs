@@ -51,7 +51,7 @@ namespace CylaTro
 
         /// <summary>
         /// Degree storage is the single source of truth, and the radian form is converted on every
-        /// read and write.
+        /// read and write. Writes go through Angle, so the heading is wrapped into 0..360.
         /// </summary>
         public double AngleRad
         {
@@ -61,7 +61,7 @@ namespace CylaTro
             }
             set
             {
-                this.angle = GeomHelper.ConvertRadiansToDegrees(value);
+                this.Angle = GeomHelper.ConvertRadiansToDegrees(value);
             }
         }
 
@@ -73,7 +73,7 @@ namespace CylaTro
             }
             set
             {
-                this.moveAngle = GeomHelper.ConvertRadiansToDegrees(value);
+                this.MoveAngle = GeomHelper.ConvertRadiansToDegrees(value);
             }
         }
 
@@ -237,6 +237,7 @@ namespace CylaTro
             td.MoveDistance = this.MoveDistance;
             td.MoveUpAngle = this.MoveUpAngle;
             td.Power = this.Power;
+            td.MoveSet = this.MoveSet;
 
             return td;
         }
