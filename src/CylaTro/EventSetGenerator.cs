@@ -222,7 +222,7 @@ namespace CylaTro
             EventSet.AllEventSets.Add("Min20Targets20Turns", newSetList);
 
 
-            // Min3plus1Targets16Turns
+            // Min3plus1Targets16Turns: 3 hits by turn 15 win; the crystal is the plus 1.
             //
             newSetList = new List<EventSet.GameEvent>();
 
@@ -235,7 +235,7 @@ namespace CylaTro
 
             newSetEvent = new EventSet.GameEvent();
             newSetEvent.Name = "Hit the targets";
-            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.ObjectsDestroyed, 40, 1);
+            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.ObjectsDestroyed, 3, 1);
             newSetEvent.trigger.TargetsDesc = "targets";
             newSetEvent.trigger.ActionDesc = "hit";
             newSetEvent.action = new GameAction(GameAction.ActionTypes.EndGameWinner);
@@ -245,7 +245,7 @@ namespace CylaTro
 
             newSetEvent = new EventSet.GameEvent();
             newSetEvent.Name = "Win - no turns left and objects destroyed";
-            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.TurnsElapsedObjectsDestroyed, 19, 20, 1);
+            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.TurnsElapsedObjectsDestroyed, 15, 3, 1);
             newSetEvent.trigger.TargetsDesc = "targets";
             newSetEvent.trigger.ActionDesc = "destroyed";
             newSetEvent.action = new GameAction(GameAction.ActionTypes.EndGameWinner);
@@ -267,7 +267,7 @@ namespace CylaTro
 
             newSetEvent = new EventSet.GameEvent();
             newSetEvent.Name = "Loss - no turns left";
-            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.TurnsElapsed, 19, 0);
+            newSetEvent.trigger = new Trigger(Trigger.TriggerTypes.TurnsElapsed, 15, 0);
             newSetEvent.action = new GameAction(GameAction.ActionTypes.EndGameLoss);
             newSetEvent.groupId = 1;
             newSetEvent.HasPublicNotification = false;

@@ -129,7 +129,7 @@ namespace CylaTro
 		private string[] powupsSetDesc = new string[] { "No weapon drops", "Weapon drops rare", "Weapon drops common", "Adundance of weapon drops" };
 		private PowupSchemes powupScheme = PowupSchemes.Rare;
 
-		private string[] weaponSetDesc = new string[] { "classic weapons", "very basic weapons.", "basic weapons", "lots of weapons", "rockets only", "guns only", "bombs only", "cannons only", "limited ammo", "one of each", "infinate weapons", "basic cannon", "random mix", "random set" };
+		private string[] weaponSetDesc = new string[] { "classic weapons", "very basic weapons.", "basic weapons", "lots of weapons", "rockets only", "guns only", "bombs only", "cannons only", "limited ammo", "one of each", "infinate weapons", "basic cannon", "destructive weapons", "random mix", "random set" };
 		private WeaponSets weaponSet = WeaponSets.Basic;
 
 		private string[] planetMovementDesc = new string[] {"stationary planets", "very slow planets", "slow planets", "medium speed planets", "faster planets", "super fast planets" };
@@ -148,7 +148,7 @@ namespace CylaTro
 
 		public WinMessageTypes WinMessage = WinMessageTypes.LevelMessage;
 
-		private string[] explosionsDesc = new string[] { "Standard Explosions", "Weak Explosions", "Strong Explosions", "Tiny Explosions", "Tiny and Weak Explosions", "Tiny but Strong Explosions", "Small Explosions", "Small and Weak Explosions", "Small but Strong Explosions", "Large Explosions", "Large but Weak Explosions", "Large and Strong Explosions", "Mammoth Explosions", "Mammoth but weak Explosions", "Mammoth and Strong Explosions" };
+		private string[] explosionsDesc = new string[] { "Standard Explosions", "Weak Explosions", "Strong Explosions", "Tiny and Weak Explosions", "Tiny Explosions", "Tiny but Strong Explosions", "Small and Weak Explosions", "Small Explosions", "Small but Strong Explosions", "Large but Weak Explosions", "Large Explosions", "Large and Strong Explosions", "Mammoth but weak Explosions", "Mammoth Explosions", "Mammoth and Strong Explosions" };
 		private int[] explosionsImage = new int[] { }; 
 
 		private int zFactorId = 2;
@@ -181,7 +181,8 @@ namespace CylaTro
 
 			public string GetDesc()
 			{
-				return enumValues[settingValue];
+				// A value the menu has no text for, such as a campaign level's weapon set, is blank.
+				return settingValue < enumValues.Length ? enumValues[settingValue] : string.Empty;
 			}
 
 			/// <summary>
@@ -439,7 +440,8 @@ namespace CylaTro
 					break;
 
 				case 1:
-					numberOfPlayersId = valueId;
+					// Goes through the setter so the menu's pick clears the player count override.
+					SetNumberOFPlayersId(valueId);
 					break;
 
 				case 2:
@@ -599,9 +601,8 @@ namespace CylaTro
 				powupScheme = PowupSchemes.None;
 				numberOfGames = 0;
 
-				// Writing the field directly changes only the type. PlanetMovementFactor and
-				// DoPlanetsMove keep their earlier values.
-				planetMovementType = PlanetMovementTypes.None;
+				// Set through the property so PlanetMovementFactor and DoPlanetsMove change with it.
+				PlanetMovementType = PlanetMovementTypes.None;
 				destructablePlanets = DestructablePlanetsMode.Fragile;
 
 				is3d = false;
@@ -633,7 +634,7 @@ namespace CylaTro
 				powupScheme = PowupSchemes.Abundant;
 				weaponPackSize = 3;
 
-				planetMovementType = PlanetMovementTypes.None;
+				PlanetMovementType = PlanetMovementTypes.None;
 				destructablePlanets = DestructablePlanetsMode.Weak;
 
 				is3d = false;
@@ -664,7 +665,7 @@ namespace CylaTro
 				weaponSet = WeaponSets.BasicCannonOnly;
 				powupScheme = PowupSchemes.None;
 
-				planetMovementType = PlanetMovementTypes.None;
+				PlanetMovementType = PlanetMovementTypes.None;
 				destructablePlanets = DestructablePlanetsMode.Normal;
 
 				is3d = false;
@@ -676,9 +677,7 @@ namespace CylaTro
 				// Always four players, whatever the human count.
 				NumberOfPlayers = 4;
 
-				// Writes the field directly, so ShipMovementFactor and DoShipsMove keep their
-				// earlier values. The property would recompute them.
-				shipMovementType = ShipMovementTypes.FastControlled;
+				ShipMovementType = ShipMovementTypes.FastControlled;
 				planetSize = 1;
 				stationSizeId = 3;
 				gravityFactor = 0;
@@ -690,7 +689,7 @@ namespace CylaTro
 				powupScheme = PowupSchemes.Abundant;
 				weaponPackSize = 3;
 
-				planetMovementType = PlanetMovementTypes.Fast;
+				PlanetMovementType = PlanetMovementTypes.Fast;
 
 				is3d = true;
 
@@ -713,9 +712,7 @@ namespace CylaTro
 				{
 					NumberOfPlayers = NumberOfHumans;
 				}
-				// Writes the field directly, so the movement factor is not recomputed. The other
-				// presets use the property.
-				shipMovementType = ShipMovementTypes.MediumControlled;
+				ShipMovementType = ShipMovementTypes.MediumControlled;
 				planetSize = 1;
 				stationSizeId = 4;
 				gravityFactor = 0;
@@ -899,8 +896,7 @@ namespace CylaTro
 			get
 			{
 				// The override flag starts true with a value of 1, so until the setter or menu
-				// index 1 is used this returns 1, not a list entry. SetValueOfIndex only changes
-				// the index and does not clear the flag.
+				// index 1 is used this returns 1, not a list entry.
 				if (NumberOfPlayersIsOverride)
 				{
 					return OverrideNumberOfPlayers;
@@ -1174,11 +1170,9 @@ namespace CylaTro
 				}
 				else
 				{
-					// Example: ship option index 5 (6 ships) with player option index 2 gives 6 *
-					// 2 = 12, which is not above maxTotalShips (16), so 6 is returned. The product
-					// uses the player option index, not the player count, so index 0 makes the
-					// product 0 and the list value is returned.
-					return (numberOfShipsPerPlayerList[numberOfShipsPerPlayerId] * numberOfPlayersId) > maxTotalShips ? maxTotalShips / numberOfPlayersId : numberOfShipsPerPlayerList[numberOfShipsPerPlayerId];
+					// Example: ship option index 5 (6 ships) with 4 players gives 6 * 4 = 24, which
+					// is above maxTotalShips (16), so 16 / 4 = 4 is returned.
+					return (numberOfShipsPerPlayerList[numberOfShipsPerPlayerId] * NumberOfPlayers) > maxTotalShips ? maxTotalShips / NumberOfPlayers : numberOfShipsPerPlayerList[numberOfShipsPerPlayerId];
 				}
 			}
 		}
@@ -1911,7 +1905,7 @@ namespace CylaTro
 			/// <summary>
 			/// After Classic (0), VeryBasic is pinned to 1 so the following members count up
 			/// through BasicCannonOnly (11). Desctructive takes 12 and RandomMix restarts at 13.
-			/// Menu indexes 0..13 cast straight to these values.
+			/// Menu indexes 0..14 cast straight to these values, which weaponSetDesc labels.
 			/// </summary>
 			Classic,
 			Desctructive = 12,

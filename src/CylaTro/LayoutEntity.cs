@@ -146,9 +146,10 @@ namespace CylaTro
             }
             else if (this.EntityType == EntityTypes.Ship)
             {
-                int playerIndex = this.PlayerNumber.Value;
-                // An out-of-range player number falls back to player 0 for creating the ship.
-                if (playerIndex >= game.Players.Count)
+                // Player numbers count from 1, so player 1 is the first player. One out of range,
+                // such as the default 0, falls back to the first player.
+                int playerIndex = this.PlayerNumber.Value - 1;
+                if (playerIndex < 0 || playerIndex >= game.Players.Count)
                 {
                     playerIndex = 0;
                 }
@@ -162,9 +163,7 @@ namespace CylaTro
 
                 sizeFactor = settingsToUse.StationSizeFactor;
                 celestialObject.BoundaryResponse = CelestialObject.BoundaryResponses.BounceInner;
-                // The owner is set again here from PlayerNumber minus 1, so this line and the
-                // creation call above can pick different players.
-                caster.OwningPlayer = game.Players[this.PlayerNumber.Value - 1];
+                caster.OwningPlayer = game.Players[playerIndex];
                 caster.OwningPlayer.AddShip(caster);
                 caster.ExplosivesSizeFactor = settingsToUse.GetExplosionSizeFactor();
                 caster.DoesDriftByGravity = settingsToUse.DoShipsMoveByGravity;

@@ -288,8 +288,8 @@ namespace CylaTro {
 
                 var rr = dummy.GetDistanceSquaredTo(CenterXValue, CenterYValue, CenterZValue);
 
-                // Both bounds are strict. When the inner radius equals the radius, as in
-                // "ring100", no point can pass and the body is never moved.
+                // Both bounds are strict. When the inner radius equals the radius, no point can
+                // pass and the body is never moved.
                 if (rr < RadiusValue * RadiusValue &&
                     rr > InnerRadiusValue * InnerRadiusValue) {
 

@@ -402,9 +402,9 @@ namespace CylaTro {
             defaultGeom.CenterX = new RandomDouble(0, 0);
             defaultGeom.CenterY = new RandomDouble(0, 0);
             defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(100);
-            // Inner and outer radius are equal, and the shell test uses strict comparisons on both
-            // sides, so no sample can be accepted for this preset.
+            // A thin shell from 100 to 105: the shell test is strict on both sides, so the outer
+            // radius must be above the inner one for any sample to be accepted.
+            defaultGeom.Radius = new RandomDouble(105);
             defaultGeom.InnerRadius = new RandomDouble(100);
             defaultGeom.TruncateSphere = true;
             defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);

@@ -142,10 +142,13 @@ namespace CylaTro
                             refLayerRefObject = layer.GetRandomMember();
                         }
                         // The reference object is taken as the member's position less 100 on X and
-                        // Y; Z is used unchanged.
-                        offsetX = refLayerRefObject.X - 100;
-                        offsetY = refLayerRefObject.Y - 100;
-                        offsetZ = refLayerRefObject.Z;
+                        // Y; Z is used unchanged. A layer with no members yet gives no offset.
+                        if (refLayerRefObject != null)
+                        {
+                            offsetX = refLayerRefObject.X - 100;
+                            offsetY = refLayerRefObject.Y - 100;
+                            offsetZ = refLayerRefObject.Z;
+                        }
                     }
                 }
             }
@@ -170,10 +173,13 @@ namespace CylaTro
                     {
                         refLayerRefObject = layer.GetRandomMember();
                     }
-                    offsetX = refLayerRefObject.X - 100;
-                    offsetY = refLayerRefObject.Y - 100;
-                    offsetZ = refLayerRefObject.Z;
-                    geom.ResetCenter(offsetX, offsetY, offsetZ);
+                    if (refLayerRefObject != null)
+                    {
+                        offsetX = refLayerRefObject.X - 100;
+                        offsetY = refLayerRefObject.Y - 100;
+                        offsetZ = refLayerRefObject.Z;
+                        geom.ResetCenter(offsetX, offsetY, offsetZ);
+                    }
                     objectToAdd.ReferenceBody = refLayerRefObject;
                     break;
                 }
@@ -417,7 +423,8 @@ namespace CylaTro
                         normalY = accelDueToOtherPlanets.AccY;
                         normalZ = accelDueToOtherPlanets.AccZ;
                     }
-                    else if (MovementType == MovementTypes.OrbitRef)
+                    // With no reference body there is nothing to orbit, so no orbital velocity.
+                    else if (MovementType == MovementTypes.OrbitRef && thing.ReferenceBody != null)
                     {
                         CelestialObject accelDueToRefBody = system.GetAccellerationDueTo(thing, thing.ReferenceBody);
                         orbitalVelocityScalar = velfactor * Math.Sqrt(accelDueToRefBody.GetAccelleration() * thing.GetDistanceTo(thing.ReferenceBody));

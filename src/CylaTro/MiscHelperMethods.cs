@@ -82,9 +82,8 @@ namespace CylaTro
                  int currentIndex = sinceLastnewline + maxChar;
                  if(currentIndex >= tempWord.Length)
                  {
-                     // Clamps to the last character so the backward search never reads past the
-                     // end of the string.
-                     currentIndex = tempWord.Length - 1;
+                     // The rest of the text fits on this line, so it needs no break.
+                     break;
                  }
                  foundSpace = false;
  
@@ -111,8 +110,8 @@ namespace CylaTro
                      tempWord = tempWord.Insert(breakIndex, "\r\n");
                  }
  
-                 // The next line is measured from the index of the inserted "\r\n".
-                 sinceLastnewline = breakIndex;
+                 // The next line starts after the inserted "\r\n".
+                 sinceLastnewline = breakIndex + 2;
                  if(sinceLastnewline + maxChar > tempWord.Length)
                  {
                      break;

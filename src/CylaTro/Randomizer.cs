@@ -131,13 +131,14 @@ namespace CylaTro
         /// <returns></returns>
         internal static int IntDist(int min, int max, double freakProb, int freakMin, int freakMax)
         {
+            // One draw each: the integer average of two draws would truncate toward min.
             if (Chance(freakProb))
             {
-                return (LinearRangeOfInt(freakMin, freakMax) + LinearRangeOfInt(freakMin, freakMax)) / 2;
+                return LinearRangeOfInt(freakMin, freakMax);
             }
             else
             {
-                return (LinearRangeOfInt(min, max) + LinearRangeOfInt(min, max)) / 2;
+                return LinearRangeOfInt(min, max);
             }
         }
     }

@@ -164,12 +164,12 @@ namespace CylaTro
 			{
 				double chanceForExtraPlanet = 0.06;
 				int numberOfChecks = 2;
-				if (settingsToUse.WildcardPlanets != GameSettings.WildCardPlanetsMode.Few)
+				if (settingsToUse.WildcardPlanets == GameSettings.WildCardPlanetsMode.Few)
 				{
 					numberOfChecks = 1;
 					chanceForExtraPlanet = 0.02;
 				}
-				else if (settingsToUse.WildcardPlanets != GameSettings.WildCardPlanetsMode.Lots)
+				else if (settingsToUse.WildcardPlanets == GameSettings.WildCardPlanetsMode.Lots)
 				{
 					numberOfChecks = 3;
 					chanceForExtraPlanet = 0.25;
