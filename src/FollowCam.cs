@@ -65,6 +65,7 @@ public class FollowCam : MonoBehaviour {
             if (MenuManager.GetComponent<MenuManagement>().CanIFlyTo(theNewTargetLocationName, requestingClickObjectName))
             {
                 isChangingView = false;
+                timeFactor = 0;
 
                 ViewTargetObject = theNewViewTargetObject;
                 Zoom = theNewZoom;
@@ -93,6 +94,7 @@ public class FollowCam : MonoBehaviour {
             {
                 NewViewTargetObject = theNewViewTargetObject;
                 GetComponent<CameraManager>().ChangeFieldOfView(theNewZoom);
+                newZoom = theNewZoom;
 
                 newDistanceBack = theNewDistanceBack;
                 newDisplaceVector = theNewDisplaceVector;
@@ -154,7 +156,6 @@ public class FollowCam : MonoBehaviour {
                 isChangingView = false;
 
                 ViewTargetObject = NewViewTargetObject;
-                // newZoom is never assigned here, so Zoom becomes 0 after a timed change.
                 Zoom = newZoom;
                 DistanceBack = newDistanceBack;
                 currentLocationName = targetLocationName;
@@ -178,7 +179,8 @@ public class FollowCam : MonoBehaviour {
         tempFwd = transform.forward;
         tempFwd.Normalize();
         // Offsets blend from the current to the new values by timeFactor; after arrival both ends
-        // are equal, so timeFactor staying at 1 has no further effect.
+        // are equal, so timeFactor staying at 1 has no further effect, and an instant change
+        // resets it to 0 so its own values apply.
         transform.position = transform.position - Mathf.Lerp(DistanceBack, newDistanceBack, timeFactor) * tempFwd;
 
         tempFwd = transform.up;

@@ -5,7 +5,7 @@ public class HealthBar : MonoBehaviour {
 	private GameObject currentHealthBar;
 	float health = 1f;
 	/// <summary>
-	/// -1 matches no index, so the first SetHealth always creates a bar.
+	/// -1 matches no index, so the first SetHealth, and the first after Clear, always creates a bar.
 	/// </summary>
 	int currentHealthIndex = -1;
 
@@ -51,5 +51,6 @@ public class HealthBar : MonoBehaviour {
 
 	public void Clear() {
 		if (currentHealthBar != null) Destroy (currentHealthBar);
+		currentHealthIndex = -1;
 	}
 }

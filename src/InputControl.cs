@@ -415,7 +415,9 @@ public class InputControl : MonoBehaviour {
 		
 		#region Debug code
 		
-		UpdateForDebug();			
+		if (Game.CurrentGame != null) {
+			UpdateForDebug();
+		}
 		
 		#endregion
 		
@@ -487,7 +489,7 @@ public class InputControl : MonoBehaviour {
 		
 		// Ship clicks registered this frame are consumed here and the list is always cleared
 		// after, so a click never carries into the next frame.
-		if (Game.CurrentGame.CurrentState == GameModel.GameState.Inputing && ! this.iconClick) {
+		if (Game.CurrentGame != null && Game.CurrentGame.CurrentState == GameModel.GameState.Inputing && ! this.iconClick) {
 			DoClickOnShips();
 		}
 		// Cleared every frame whether or not it was read; callers must note ship clicks during the

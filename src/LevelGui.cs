@@ -64,7 +64,7 @@ public class LevelGui : MonoBehaviour {
 			Hex.renderer.sharedMaterial = Mat3;
 		}else if (DoMouseOver && !isMouseOver ){
 			if (scoreValue.IsComplete){
-				// Complete levels use Mat2 here, whereas UpdateScore gives complete levels Mat1.
+				// Complete levels use Mat2 and unfinished ones Mat1, here as in UpdateScore.
 				Hex.renderer.material = Mat2;
 			} else {
 				Hex.renderer.material = Mat1;
@@ -91,9 +91,9 @@ public class LevelGui : MonoBehaviour {
 		if (scoreValue.IsVisible){
 			Hex.SetActive(true);
 			if (scoreValue.IsComplete){
-				Hex.renderer.material = Mat1;
-			}else{
 				Hex.renderer.material = Mat2;
+			}else{
+				Hex.renderer.material = Mat1;
 			}
 			Score.SetActive(true);
 			// Zero or negative scores show blank text.

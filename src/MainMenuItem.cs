@@ -115,8 +115,11 @@ public class MainMenuItem : MonoBehaviour {
     void DoClick(){
         clickTime = Time.time;
 
-        // The hero moves even when the camera move is then refused by CanIFlyTo.
-        HeroObject.GetComponent<FlyForMenu>().StartFlight(TargetLocation, flightTime);
+        // The hero moves only where CanIFlyTo lets the camera follow.
+        if (MenuManager.GetComponent<MenuManagement>().CanIFlyTo(targetLocName, ClickObjectName))
+        {
+            HeroObject.GetComponent<FlyForMenu>().StartFlight(TargetLocation, flightTime);
+        }
         TargetCamera.GetComponent<FollowCam>().ChangeViewTo(LookAtLocation, NewZoom, NewDistanceBack, NewDisplaceVector, NewDirectionAngle, flightTime, targetLocName, TargetLocation, ClickObjectName, specialEvent, specialEventDataName, specialEventDataValue, DoEventOnClick);
     }
 

@@ -225,9 +225,8 @@ public class ShipQuality : MonoBehaviour, IChangeQuality
 
 					if (Mammoth != null && MammothAdvMat != null) Mammoth.renderer.material = MammothAdvMat;
 					// Fur length grows with the ship's scale: a scale of (1,1,1) has magnitude of
-					// about 1.73, which gives a fur length of about 0.087. Mammoth is not
-					// null-checked on this line.
-					Mammoth.renderer.material.SetFloat("_FurLength", Ship.transform.localScale.magnitude * 0.05f);
+					// about 1.73, which gives a fur length of about 0.087.
+					if (Mammoth != null) Mammoth.renderer.material.SetFloat("_FurLength", Ship.transform.localScale.magnitude * 0.05f);
 					if (ControllerRight != null) ControllerRight.renderer.material = MedMat;
 					if (ControllerLeft != null) ControllerLeft.renderer.material = MedMat;
 					if (SaucerBottom != null) SaucerBottom.renderer.material = MedMat;

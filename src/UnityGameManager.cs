@@ -235,7 +235,7 @@ public class UnityGameManager : MonoBehaviour
                 break;
 
             case 5:
-                QualitySettings.currentLevel = QualityLevel.Fantastic;
+                QualitySettings.currentLevel = QualityLevel.Beautiful;
                 if (InstanceName == "MainScene")
                 { Camera.main.clearFlags = CameraClearFlags.Skybox; }
                 if (InstanceName == "MainScene")
@@ -248,7 +248,7 @@ public class UnityGameManager : MonoBehaviour
                 break;
 
             case 6:
-                QualitySettings.currentLevel = QualityLevel.Beautiful;
+                QualitySettings.currentLevel = QualityLevel.Fantastic;
                 if (InstanceName == "MainScene")
                 { Camera.main.clearFlags = CameraClearFlags.Skybox; }
                 if (InstanceName == "MainScene")

@@ -689,9 +689,9 @@ public class ZoomTo : MonoBehaviour
 
 		{
 
-		 // Raising the aim up angle swings the camera over the ship. At 0 it is 24 back and 24 up.
-		 // At pi/2 it sits level with the ship with no horizontal offset.
-		 tempFloat2 = (float) ( tempFloat * -8f * System.Math.Cos(tempTargetShip.CurrentFiringSolution.AimUpAngleRad));
+		 // Raising the up angle (aim, or move in Move mode) swings the camera over the ship. At 0 it
+		 // is 24 back and 24 up. At pi/2 it sits level with the ship with no horizontal offset.
+		 tempFloat2 = (float) ( tempFloat * -8f * System.Math.Cos(AimUpAngle));
 
 		X2 = (float) tempTargetShip.X + (float)(tempFloat2 * System.Math.Cos(angle)) ;
 

@@ -78,9 +78,12 @@ namespace UnityGravityGE
         /// <remarks>the canvas passed needs to correlate to the canvas used by the factory</remarks>
         public override void Clear(GameCanvasBase gc)
         {
-            // Only the main graphic is destroyed here; a debug sphere created at graphics level 0
-            // is left in the scene.
+            // The debug sphere created at graphics level 0 goes with the main graphic.
             UnityEngine.Object.Destroy(this.displayGraphic);
+            if (this.displayDebug != null)
+            {
+                UnityEngine.Object.Destroy(this.displayDebug);
+            }
         }
 
         /// <summary>

@@ -121,7 +121,7 @@ namespace UnityGravityGE {
 		/// <param name="gc">the canvas the field is displayed on</param>
 		/// <remarks>the canvas passed needs to correlate to the canvas used by the factory</remarks>
 		public override void Clear(GameCanvasBase gc) {
-			// Destroys both the main graphic and any debug sphere, unlike Collectable.Clear.
+			// Destroys both the main graphic and any debug sphere, as Collectable.Clear does.
 			UnityEngine.Object.Destroy(this.displayGraphic);
 			if (this.displayDebug != null) {
 				UnityEngine.Object.Destroy(this.displayDebug);

@@ -192,8 +192,8 @@ namespace UnityGravityGE
 		}
 		private GameObject GetRandomStar(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.star.Length - 1;
-			// Nine times in ten the pool is halved. With 9 star prefabs, maxVarients is 8 and
+			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.star.Length;
+			// Nine times in ten the pool is halved. With 9 star prefabs, maxVarients is 9 and
 			// usually drops to 4. Random.Range with ints excludes the upper bound, so that picks
 			// an index from 0 to 3.
 			if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.1f)
@@ -206,7 +206,7 @@ namespace UnityGravityGE
 		
 		private GameObject GetRandomPlanet(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.earthlike.Length - 1;
+			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.earthlike.Length;
 
 			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
 			return ((GameCanvasLink)gc).GameCanvasGUI.earthlike[planetToUse];
@@ -214,19 +214,19 @@ namespace UnityGravityGE
 
 		private GameObject GetRandomMoon(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.moon.Length - 1;
+			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.moon.Length;
 			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
 			return ((GameCanvasLink)gc).GameCanvasGUI.moon[planetToUse];
 		}
 		private GameObject GetRandomAsteroid(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.asteroid.Length - 1;
+			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.asteroid.Length;
 			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
 			return ((GameCanvasLink)gc).GameCanvasGUI.asteroid[planetToUse];
 		}
 		private GameObject GetRandomGasGiant(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.gasGiant.Length - 1;
+			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.gasGiant.Length;
 			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
 			return ((GameCanvasLink)gc).GameCanvasGUI.gasGiant[planetToUse];
 		}

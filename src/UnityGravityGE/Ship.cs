@@ -357,12 +357,14 @@ namespace UnityGravityGE
 				// and fiddle with touch controls
 				displayGraphic.GetComponent<ShipRef>().theShip = this;
 
-				// Click and flash components are cached only for human speedsters; the later
-				// highlight code reads them for any human ship, so a human turret or cargo relies
-				// on those paths not being reached.
-				if (ShipType == ShipTypes.Saucer)
+				// Click and flash components are cached for human saucers and turrets, the ships
+				// given beams; the later highlight code reads them for any human ship, so a human
+				// cargo ship relies on those paths not being reached. Only saucer models are
+				// clicked themselves.
+				if (ShipType == ShipTypes.Saucer || ShipType == ShipTypes.Turret)
 				{
-					displayGraphic.GetComponent<ClickToSelect>().TargetShip = this;
+					if (ShipType == ShipTypes.Saucer)
+						displayGraphic.GetComponent<ClickToSelect>().TargetShip = this;
 
 					if (OwningPlayer.IsHuman)
 					{
