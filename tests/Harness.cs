@@ -21,6 +21,15 @@ public static class Harness
 		return new PlayerLoop(scene);
 	}
 
+	/// <summary>MainScene started on a campaign level, as the sector's Start button leaves it, and run past Return's debounce time.</summary>
+	public static PlayerLoop StartLevel(string level)
+	{
+		PlayerLoop loop = Start("MainScene");
+		UnityGameManager.SetCampaign(level);
+		loop.Run(20);
+		return loop;
+	}
+
 	/// <summary>A new run of the program on the preferences kept in folder.</summary>
 	public static void NewRun(string folder)
 	{

@@ -10,15 +10,6 @@ using Xunit;
 /// <summary>The model's settings, level scripts, layouts and helpers, played or called directly.</summary>
 public class SettingsAndLevelsTests
 {
-	/// <summary>MainScene started on a campaign level, as the sector's Start button leaves it.</summary>
-	static PlayerLoop StartLevel(string level)
-	{
-		PlayerLoop loop = Harness.Start("MainScene");
-		UnityGameManager.SetCampaign(level);
-		loop.Run(20);
-		return loop;
-	}
-
 	/// <summary>The setting's label after each click on it, with what the settings then hold, for every label it has.</summary>
 	static List<(string label, T held)> Cycle<T>(GameSettings settings, int id, Func<T> held)
 	{
@@ -36,7 +27,7 @@ public class SettingsAndLevelsTests
 	[InlineData(false)]
 	public void TheCrystalLessonIsWonByItsThreeTargetsAndLostAfterItsSixteenTurns(bool targetsDestroyed)
 	{
-		PlayerLoop loop = StartLevel("MammothSchool.10");
+		PlayerLoop loop = Harness.StartLevel("MammothSchool.10");
 		Game game = Game.CurrentGame;
 		if (targetsDestroyed)
 			foreach (ShipModel target in game.CurrentSystem.Ships.Where(s => s.CheckLabel(1)).ToList()) target.Die();
@@ -88,7 +79,7 @@ public class SettingsAndLevelsTests
 	[Fact]
 	public void ALayoutsShipOfPlayerNumberZeroGoesToTheFirstPlayer()
 	{
-		StartLevel("MammothSchool.5");
+		Harness.StartLevel("MammothSchool.5");
 		Game game = Game.CurrentGame;
 		ShipModel ship = (ShipModel)LayoutEntity.GetEntity("ship0").GetNewEntity(game.GameSettings, game.CurrentSystem, game);
 		Assert.Same(game.Players[0], ship.OwningPlayer);
@@ -98,7 +89,7 @@ public class SettingsAndLevelsTests
 	[Fact]
 	public void TheFirearmLessonsTargetsAllLieOnItsRing()
 	{
-		StartLevel("MammothSchool.8");
+		Harness.StartLevel("MammothSchool.8");
 		List<CollectableModel> targets = Game.CurrentGame.CurrentSystem.Collectables.Where(c => c.CheckLabel(1)).ToList();
 		Assert.Equal(40, targets.Count);
 		// The ring's centre is the system's, at (100, 100).
@@ -108,7 +99,7 @@ public class SettingsAndLevelsTests
 	[Fact]
 	public void ALayerWhoseReferenceLayerHasNoMembersYetIsStillAdded()
 	{
-		StartLevel("MammothSchool.5");
+		Harness.StartLevel("MammothSchool.5");
 		Game game = Game.CurrentGame;
 		Layout layout = new Layout();
 		LayoutLayer moons = new LayoutLayer("moons", layout);
@@ -152,7 +143,7 @@ public class SettingsAndLevelsTests
 	[Fact]
 	public void LotsOfWildCardPlanetsAddMoreBodiesThanFew()
 	{
-		StartLevel("MammothSchool.5");
+		Harness.StartLevel("MammothSchool.5");
 		StarSystemModel system = Game.CurrentGame.CurrentSystem;
 		MethodInfo applyWildCards = typeof(Scenario).GetMethod("ApplyWildCards", BindingFlags.NonPublic | BindingFlags.Static);
 		Func<GameSettings.WildCardPlanetsMode, int> added = mode =>

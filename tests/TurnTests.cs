@@ -8,15 +8,6 @@ using Xunit;
 /// <summary>Jobs 3, 4, 5 and 7: a turn resolves, the AI fires, a level ends, its score is kept.</summary>
 public class TurnTests
 {
-	/// <summary>MainScene started on a campaign level, as the sector's Start button leaves it, and run past Return's debounce time.</summary>
-	static PlayerLoop StartLevel(string level)
-	{
-		PlayerLoop loop = Harness.Start("MainScene");
-		UnityGameManager.SetCampaign(level);
-		loop.Run(20);
-		return loop;
-	}
-
 	/// <summary>Return ends the humans' turn; frames run until the next turn's input or the game's end.</summary>
 	static void EndTurn(PlayerLoop loop)
 	{
@@ -37,7 +28,7 @@ public class TurnTests
 	[Fact]
 	public void AHumansTripleCannonShotSpendsOneShellAndItsShellsFlyUntilTheyHitOrLeave()
 	{
-		PlayerLoop loop = StartLevel("Demo.2");
+		PlayerLoop loop = Harness.StartLevel("Demo.2");
 		Game game = Game.CurrentGame;
 		Player human = game.CurrentPlayer;
 		human.CycleChosenAction(); // the weapon icon: Cannon, then the triple cannon
@@ -70,7 +61,7 @@ public class TurnTests
 	[Fact]
 	public void TheComputersShipFiresTheShotItsBrainChoseFromItsStock()
 	{
-		PlayerLoop loop = StartLevel("Demo.2");
+		PlayerLoop loop = Harness.StartLevel("Demo.2");
 		Game game = Game.CurrentGame;
 		Player computer = game.Players.Single(p => !p.IsHuman);
 		ShipModel ship = computer.Ships.Single();
@@ -98,7 +89,7 @@ public class TurnTests
 	[InlineData(false)]
 	public void ALevelIsWonWhenItsTargetsAreDestroyedAndLostWhenItsTurnsRunOut(bool targetsDestroyed)
 	{
-		PlayerLoop loop = StartLevel("TargetPractice.2");
+		PlayerLoop loop = Harness.StartLevel("TargetPractice.2");
 		Game game = Game.CurrentGame;
 		if (targetsDestroyed) DestroyTargets(game);
 		else game.TurnCount = 11; // the level's last turn; one missile hits one target at most
@@ -112,7 +103,7 @@ public class TurnTests
 	[Fact]
 	public void AWonLevelsScoreAndTheLevelItUnlocksAreThereAfterARestartAndALaterLossKeepsTheBest()
 	{
-		PlayerLoop loop = StartLevel("MammothSchool.1");
+		PlayerLoop loop = Harness.StartLevel("MammothSchool.1");
 		string prefs = Application.persistentDataPath;
 		Assert.False(Campaign.Current().GetScoreForLevel("MammothSchool.2").IsVisible);
 		Game.CurrentGame.TurnCount = 5; // won on turn 6, when the score has begun to fall with turns
