@@ -27,12 +27,14 @@ public static class Harness
 		PlayerLoop loop = Start("MainScene");
 		UnityGameManager.SetCampaign(level);
 		loop.Run(20);
+		WaitForThinking();
 		return loop;
 	}
 
 	/// <summary>A new run of the program on the preferences kept in folder.</summary>
 	public static void NewRun(string folder)
 	{
+		WaitForThinking();
 		Game.FinalizeCurrentGame();
 		Application.persistentDataPath = folder;
 		PlayerPrefs.Load();
@@ -46,6 +48,18 @@ public static class Harness
 		Time.time = 0;
 		Application.quitRequested = false;
 		Application.levelToLoad = null;
+	}
+
+	/// <summary>
+	/// Waits for the computer's think thread, which copies the current system while the main
+	/// thread goes on, so that a test changes the system, or starts a new run, only after it.
+	/// </summary>
+	public static void WaitForThinking()
+	{
+		while (Game.CurrentGame != null && Game.CurrentGame.IsThinking())
+		{
+			System.Threading.Thread.Sleep(1);
+		}
 	}
 
 	/// <summary>Replaces a singleton's instance with a new one, as a new process would make.</summary>
@@ -65,9 +79,10 @@ public static class Harness
 		loop.RunFrame();
 	}
 
-	/// <summary>A key held for one frame.</summary>
+	/// <summary>A key held for one frame, once the computer has thought, so that the frames a test then counts are the game's own.</summary>
 	public static void Press(PlayerLoop loop, KeyCode key)
 	{
+		WaitForThinking();
 		Input.SetKey(key, true);
 		loop.RunFrame();
 		Input.SetKey(key, false);
