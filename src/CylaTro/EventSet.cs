@@ -17,7 +17,7 @@ namespace CylaTro
 
         public static Dictionary<string, List<GameEvent>> AllEventSets = new Dictionary<string, List<GameEvent>>();
 
-        public static EventSet GetEventsSet(String setName)
+        public static EventSet GetEventSet(String setName)
         {
             if (!AllEventSets.ContainsKey(setName))
             {

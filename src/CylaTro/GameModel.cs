@@ -96,14 +96,14 @@ namespace CylaTro
             if (settingsToUse.GameMode == GameSettings.GameTypes.Campaign)
             {
                 string eventSetToUse = Campaign.Current().GetCurrentLevel().SingleEventSet;
-                eventSet = EventSet.GetEventsSet(eventSetToUse);
+                eventSet = EventSet.GetEventSet(eventSetToUse);
 
                 string scoreSysToUse=Campaign.Current().GetCurrentLevel().SingleGoal;
                 scoreSystem = ScoreSystem.GetScoreSystem(scoreSysToUse);
             }
             else
             {
-                eventSet = EventSet.GetEventsSet(gameSettings.EventSetToUse);
+                eventSet = EventSet.GetEventSet(gameSettings.EventSetToUse);
             }
                        
             // CreateSystem is abstract, so this calls into the derived class before its own
