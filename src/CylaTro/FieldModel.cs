@@ -17,7 +17,7 @@ namespace CylaTro {
 		/// <summary>
 		/// When true each body is damaged at most once per field, tracked in collidedWith.
 		/// </summary>
-		public bool ColideOnce = true;
+		public bool CollideOnce = true;
 		
 		public enum FieldTypes { Shockwave, Fireball, Nova, BlackHole };
 		public enum FieldDisplayTypes { NotVisible, Blast, Shockwave };
@@ -175,7 +175,7 @@ namespace CylaTro {
 					
 					double fraction = (double)currentTime / (double)Lifetime;
 					UpdateStatsForDamage(otherBody, damageDone, isKill, CountAsSplash, fraction);
-					if (ColideOnce) {
+					if (CollideOnce) {
 						collidedWith.Add(otherBody);
 					}
 				}  else if (!collidedWith.Contains(otherBody) && 
@@ -183,7 +183,7 @@ namespace CylaTro {
 					
 					// The body's unborn children are marked too, so they are not hit again once
 					// they appear.
-					if (ColideOnce) {
+					if (CollideOnce) {
 						collidedWith.Add(otherBody);
 						foreach (CelestialObject cokun in otherBody.UnbornBabies) {
 							collidedWith.Add(cokun);
