@@ -94,7 +94,7 @@ namespace CylaTro
 		
 		#region Physics
 
-		public double MomentiumSquared
+		public double MomentumSquared
 		{
 			get{ 
 				return this.SpeedSquared * this.Mass * this.Mass;
@@ -1369,7 +1369,7 @@ namespace CylaTro
 			// index (41) and be appended at the end of the list, or every later placeholder
 			// shifts. TeleportTarget and Parent are shown only as true/false, and OwningPlayer as
 			// its Id or "Null".
-			return CelestialObject.SplitStringToFit(string.Format("[CelestialObject: X={23}, Y={24}, Z={25}, DeltaX={26}, DeltaY={27}, DeltaZ={28}, Radius={29}, Diameter={30}, RadiusSquared={31}, Mass={32}, InertialMassFactor={33}, UpkeepActionTime={0}, OwningPlayer={1}, CurrentState={2}, UnbornBabies={3}, MomentiumSquared={4}, KineticEnergy={5}, SpeedSquared={6}, DragFactor={7}, Is2D={8}, Is3D={9}, FrictionCoefficient={10}, BulletCollisionResponse={11}, TeleportTarget={12}, Parent={13}, Health={14}, MaxHealth={15}, HealPerUnitTime={16}, AgeOfObject={17}, LifetimeLeft={18}, PlanarAngleRad={19}, PlanarAngleDeg={20}, AngleOfAttackRad={21}, DamageFactor={22}, IsCurrentlyMoving={34}, MassRadiusRelationship={35}, Density={36}, AppearanceTime={37}, ClosestDistanceSquaredTo={38}, ShotId={39}, GetVelocityAngleAttack()={40}]", UpkeepActionTime,OwningPlayer!= null ? OwningPlayer.Id.ToString() : "Null", CurrentState, UnbornBabies.Count, MomentiumSquared, KineticEnergy, SpeedSquared, DragFactor, Is2D, Is3D, FrictionCoefficient, BulletCollisionResponse, TeleportTarget != null, Parent != null, Health, MaxHealth, HealPerUnitTime, AgeOfObject, LifetimeLeft, PlanarAngleRad, PlanarAngleDeg, AngleOfAttackRad, DamageFactor, X, Y, Z, DeltaX, DeltaY, DeltaZ, Radius, Diameter, RadiusSquared, Mass, InertialMassFactor, IsCurrentlyMoving, MassRadiusRelationship, Density, AppearanceTime,ClosestDistanceSquaredTo, ShotId, GetVelocityAngleAttack()));
+			return CelestialObject.SplitStringToFit(string.Format("[CelestialObject: X={23}, Y={24}, Z={25}, DeltaX={26}, DeltaY={27}, DeltaZ={28}, Radius={29}, Diameter={30}, RadiusSquared={31}, Mass={32}, InertialMassFactor={33}, UpkeepActionTime={0}, OwningPlayer={1}, CurrentState={2}, UnbornBabies={3}, MomentiumSquared={4}, KineticEnergy={5}, SpeedSquared={6}, DragFactor={7}, Is2D={8}, Is3D={9}, FrictionCoefficient={10}, BulletCollisionResponse={11}, TeleportTarget={12}, Parent={13}, Health={14}, MaxHealth={15}, HealPerUnitTime={16}, AgeOfObject={17}, LifetimeLeft={18}, PlanarAngleRad={19}, PlanarAngleDeg={20}, AngleOfAttackRad={21}, DamageFactor={22}, IsCurrentlyMoving={34}, MassRadiusRelationship={35}, Density={36}, AppearanceTime={37}, ClosestDistanceSquaredTo={38}, ShotId={39}, GetVelocityAngleAttack()={40}]", UpkeepActionTime,OwningPlayer!= null ? OwningPlayer.Id.ToString() : "Null", CurrentState, UnbornBabies.Count, MomentumSquared, KineticEnergy, SpeedSquared, DragFactor, Is2D, Is3D, FrictionCoefficient, BulletCollisionResponse, TeleportTarget != null, Parent != null, Health, MaxHealth, HealPerUnitTime, AgeOfObject, LifetimeLeft, PlanarAngleRad, PlanarAngleDeg, AngleOfAttackRad, DamageFactor, X, Y, Z, DeltaX, DeltaY, DeltaZ, Radius, Diameter, RadiusSquared, Mass, InertialMassFactor, IsCurrentlyMoving, MassRadiusRelationship, Density, AppearanceTime,ClosestDistanceSquaredTo, ShotId, GetVelocityAngleAttack()));
 		}
 		
 		public static string SplitStringToFit(string incomingString)
