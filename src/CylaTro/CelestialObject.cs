@@ -266,10 +266,10 @@ namespace CylaTro
 			get{ return this.lifetimeLeft;}
 			set{ 
 				lifetimeLeft = value;
-				this.LimitedLifepan = true;
+				this.LimitedLifespan = true;
 			}
 		}
-		protected bool LimitedLifepan = false;
+		protected bool LimitedLifespan = false;
 		private double planarAngleRad;
 		public double PlanarAngleRad
 		{
@@ -1120,7 +1120,7 @@ namespace CylaTro
 				// Once LifetimeLeft has been assigned, the setter turns the limit on. Die fires
 				// the first tick the value goes below zero; reaching exactly zero does not trigger
 				// it.
-				if(LimitedLifepan)
+				if(LimitedLifespan)
 				{
 					this.LifetimeLeft -=time;
 					if(this.LifetimeLeft < 0)

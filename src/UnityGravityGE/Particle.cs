@@ -71,7 +71,7 @@ namespace UnityGravityGE {
 			}
             // In the last 10 units of a limited life, emission stops so that live particles fade
             // out instead of being cut off.
-            if (this.ps != null && this.LimitedLifepan && this.LifetimeLeft < 10) {
+            if (this.ps != null && this.LimitedLifespan && this.LifetimeLeft < 10) {
                 this.ps.emissionRate = 0f;
             }
 		}
