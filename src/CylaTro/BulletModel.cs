@@ -179,7 +179,7 @@ namespace CylaTro
 		}
 
 		protected int particlesWhenFired = 0;
-		protected int muzzelFlashType = 0;
+		protected int muzzleFlashType = 0;
 		public void Fire()
 		{
 			double minSpeed = 5;
