@@ -69,7 +69,7 @@ namespace CylaTro
 		public abstract BulletModel CreateBullet(BulletModel.BulletTypes type);
 		public abstract ParticleModel CreateParticle(ParticleModel.ParticleTypes type);
 		public abstract FieldModel CreateField(FieldModel.FieldTypes type);
-		public abstract CollectableModel CreateCollectable(double redius, CollectableModel.CollectableTypes type);
+		public abstract CollectableModel CreateCollectable(double radius, CollectableModel.CollectableTypes type);
 		private List<CelestialObject> unbornBabies = new List<CelestialObject>();
 		public List<CelestialObject> UnbornBabies
 		{
@@ -234,11 +234,11 @@ namespace CylaTro
 		}
 
 
-		private double healPerTurn;
+		private double healPerUnitTime;
 		public double HealPerUnitTime
 		{
-			get{ return healPerTurn;}
-			set{ healPerTurn = value;}
+			get{ return healPerUnitTime;}
+			set{ healPerUnitTime = value;}
 		}
 
 		public void AutoHeal(double time)
@@ -759,7 +759,7 @@ namespace CylaTro
 
 		public double GetAngleRadsBetweenTwoOtherBodies(CelestialObject objB, CelestialObject objC)
 		{
-			double AB_ACDist = objC.GetDistanceSquaredTo(objB);
+			double BC_distance = objC.GetDistanceSquaredTo(objB);
 
 			double AB_distance = this.GetDistanceSquaredTo(objB);
 			double AC_distance = this.GetDistanceSquaredTo(objC);
@@ -769,15 +769,15 @@ namespace CylaTro
 		
 			// Law of cosines for the angle at this body between B and C. If this body sits on B or
 			// C, the denominator is zero and the result is NaN.
-			double coSBAC = Math.Acos(
-				(AB_distance + AC_distance- AB_ACDist)
+			double angleBAC = Math.Acos(
+				(AB_distance + AC_distance- BC_distance)
 				/( 2* squareRootAB * squareRootAC));
-			return coSBAC;
+			return angleBAC;
 		}
 
 		public double GetXYAngleRadsBetweenTwoOtherBodies(CelestialObject objB, CelestialObject objC)
 		{
-			double AB_ACDist = objC.GetXYDistanceSquaredTo(objB);
+			double BC_distance = objC.GetXYDistanceSquaredTo(objB);
 			
 			double AB_distance = this.GetXYDistanceSquaredTo(objB);
 			double AC_distance = this.GetXYDistanceSquaredTo(objC);
@@ -785,10 +785,10 @@ namespace CylaTro
 			double squareRootAB = Math.Sqrt(AB_distance);
 			double squareRootAC = Math.Sqrt(AC_distance);
 			
-			double coSBAC = Math.Acos(
-				(AB_distance + AC_distance- AB_ACDist)
+			double angleBAC = Math.Acos(
+				(AB_distance + AC_distance- BC_distance)
 				/( 2* squareRootAB * squareRootAC));
-			return coSBAC;
+			return angleBAC;
 		}
 
 		public double GetAngleTo(CelestialObject otherBody)
@@ -900,10 +900,10 @@ namespace CylaTro
 		}
 
 
-		private double massRadiusRelationShip = 1.5;
+		private double massRadiusRelationship = 1.5;
 		public double MassRadiusRelationship{
-			get{ return this.massRadiusRelationShip;}
-			set{ this.massRadiusRelationShip = value; ReCalcDensity();}
+			get{ return this.massRadiusRelationship;}
+			set{ this.massRadiusRelationship = value; ReCalcDensity();}
 		}
 		
 		private double density = 1;

@@ -15,7 +15,7 @@ namespace CylaTro
         /// Steps simulated per turn; together with TimeStep it fixes TurnLength.
         /// </summary>
         private int itterationsToUse = 5000;
-        private double timestep = 0.02;
+        private double timeStep = 0.02;
 
         /// <summary>
         /// Private so the only instance is the static one below.
@@ -73,8 +73,8 @@ namespace CylaTro
 
         public double TimeStep
         {
-            get { return timestep; }
-            set { timestep = value; }
+            get { return timeStep; }
+            set { timeStep = value; }
         }
 
     }
