@@ -98,13 +98,13 @@ namespace CylaTro
                 shard.LifetimeLeft = Randomizer.LinearRangeDouble(30, 45);
                 // Elevation angle within plus or minus a quarter turn, weighted toward 0 with
                 // weight 3.
-                double aa = Randomizer.DoubleRangeWeighted(-Math.PI / 2, Math.PI / 2, 0, 3);
+                double angleAttack = Randomizer.DoubleRangeWeighted(-Math.PI / 2, Math.PI / 2, 0, 3);
                 // Shards start just outside the pickup: with Radius 10 and shard radius 5 the
                 // distance is 10 + 5.5 = 15.5.
-                shard.TeleportRadially(angularDistr[n], aa, Radius + shard.Radius * 1.1);
+                shard.TeleportRadially(angularDistr[n], angleAttack, Radius + shard.Radius * 1.1);
                 // Speed comes from shardSpeed 5 with spread factor 0.2, along the same direction
                 // the shard was placed.
-                shard.SetVelocityRadial(angularDistr[n], aa,
+                shard.SetVelocityRadial(angularDistr[n], angleAttack,
                     Randomizer.LinearDouble(shardSpeed, shardSpeed * 0.2));
                 SpawnList.Add(shard);
                 ++n;

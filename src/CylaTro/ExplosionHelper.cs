@@ -211,10 +211,10 @@ namespace CylaTro {
 						
                         //See if it fits beside the last child
                         bool goodPosition = true;
-                        foreach (DummyCelestialObject doing in outList) {
+                        foreach (DummyCelestialObject placedChild in outList) {
                             // Rejects a center closer than minDistance plus minRadius to any
                             // placed child.
-                            if (doing.IsCollidingWithMinD(testX, testY, testZ, minDistance + minRadius)) {
+                            if (placedChild.IsCollidingWithMinD(testX, testY, testZ, minDistance + minRadius)) {
                                 goodPosition = false;
                             }
                         }
@@ -237,18 +237,18 @@ namespace CylaTro {
                 //Now make it bigger and bigger until it doesnt fit
                 double radiusPercentageGrowth = 1.02;
                 double testRadius = minRadius;
-                DummyCelestialObject removeThis = new DummyCelestialObject(testRadius);
-                removeThis.Is3D = Is3D;
-                removeThis.TeleportTo(testX, testY, testZ);
-                DummyCelestialObject biggerTest = removeThis.GetDummyClone();
+                DummyCelestialObject lastFittingChild = new DummyCelestialObject(testRadius);
+                lastFittingChild.Is3D = Is3D;
+                lastFittingChild.TeleportTo(testX, testY, testZ);
+                DummyCelestialObject biggerTest = lastFittingChild.GetDummyClone();
                 int escapeCounter = 0;
                 while (true) {
                     keepTryingLocations = false;
                     if (outer.IsCompletelyCovering(biggerTest)) {
                         //See if it fits beside the last child
                         bool goodPosition = true;
-                        foreach (DummyCelestialObject doing in outList) {
-                            if (doing.IsCollidingWith(biggerTest, minDistance)) {
+                        foreach (DummyCelestialObject placedChild in outList) {
+                            if (placedChild.IsCollidingWith(biggerTest, minDistance)) {
                                 goodPosition = false;
                             }
                         }
@@ -257,9 +257,9 @@ namespace CylaTro {
                             break;
                         }
 					
-                        // removeThis holds the last size that passed every check, so the size that
+                        // lastFittingChild holds the last size that passed every check, so the size that
                         // failed is never added.
-                        removeThis = biggerTest.GetDummyClone();
+                        lastFittingChild = biggerTest.GetDummyClone();
                         biggerTest.Radius = biggerTest.Radius * radiusPercentageGrowth;
                         if (biggerTest.Radius > maxRadius) {
                             break;
@@ -275,7 +275,7 @@ namespace CylaTro {
                     }
                 }
 				
-                outList.Add(removeThis);
+                outList.Add(lastFittingChild);
             }
 					
             return outList;

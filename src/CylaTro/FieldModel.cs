@@ -185,8 +185,8 @@ namespace CylaTro {
 					// they appear.
 					if (CollideOnce) {
 						collidedWith.Add(otherBody);
-						foreach (CelestialObject cokun in otherBody.UnbornBabies) {
-							collidedWith.Add(cokun);
+						foreach (CelestialObject baby in otherBody.UnbornBabies) {
+							collidedWith.Add(baby);
 						}
 					}
 					
