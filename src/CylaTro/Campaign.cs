@@ -290,7 +290,7 @@ namespace CylaTro
 			// Visibility needs all scores built first, since it looks up prerequisites by name.
 			foreach (Level l in Levels.Values)
 			{
-				bool val = false;
+				bool isVisible = false;
 				// Any one completed prerequisite makes the level visible; it need not be all of
 				// them.
 				for (int i=0;i<l.prerequisteLevels.Count;i++)
@@ -298,15 +298,15 @@ namespace CylaTro
 					string pre = l.prerequisteLevels[i];
 					if (Scores.ContainsKey(pre) && Scores[pre].IsComplete)
 					{
-						val = true;
+						isVisible = true;
 					}
 				}
 				// Levels with no prerequisites, or unlocked or won themselves, are always visible.
 				if (l.prerequisteLevels.Count == 0 || Scores[l.Name].Number >= 0)
 				{
-					val=true;
+					isVisible=true;
 				}
-				Scores[l.Name].IsVisible = val;
+				Scores[l.Name].IsVisible = isVisible;
 			}
 		}
 	}

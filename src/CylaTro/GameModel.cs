@@ -242,7 +242,7 @@ namespace CylaTro
 
         #region Thinking
 
-        private void Statechange_StartThinking()
+        private void StateChange_StartThinking()
         {
             CurrentState = GameState.Thinking;
         }
@@ -403,7 +403,7 @@ namespace CylaTro
                 upkeepStartTime = currentTime;
             }
 
-            float upKeepFraction = UpkeepFraction(currentTime);
+            float upkeepFraction = UpkeepFraction(currentTime);
 
             foreach (ShipModel sm in currentSystem.Ships)
             {
@@ -415,9 +415,9 @@ namespace CylaTro
                 {
                     // Grow phase after the action time. With UpkeepActionTime 0.5 and the 0.4
                     // default, this covers 0.5 to 0.9, and fraction rises from 0 to 1 over it.
-                    if ((upKeepFraction >= sm.UpkeepActionTime) && (upKeepFraction <= (sm.UpkeepActionTime + startHyperspaceFraction)))
+                    if ((upkeepFraction >= sm.UpkeepActionTime) && (upkeepFraction <= (sm.UpkeepActionTime + startHyperspaceFraction)))
                     {
-                        float fraction = ((float)(upKeepFraction - (sm.UpkeepActionTime)) / (startHyperspaceFraction));
+                        float fraction = ((float)(upkeepFraction - (sm.UpkeepActionTime)) / (startHyperspaceFraction));
                         sm.GrowShrinkTemporary(true,fraction);
                         
                         // DoneHyperspace ensures the jump happens once per upkeep, although this
@@ -438,9 +438,9 @@ namespace CylaTro
                         }
                       
                     }
-                    else if ((upKeepFraction > (sm.UpkeepActionTime - startHyperspaceFraction)) && (upKeepFraction < sm.UpkeepActionTime))
+                    else if ((upkeepFraction > (sm.UpkeepActionTime - startHyperspaceFraction)) && (upkeepFraction < sm.UpkeepActionTime))
                     {
-                        float fraction = ((float)(upKeepFraction - (sm.UpkeepActionTime - startHyperspaceFraction)) / (startHyperspaceFraction));                       
+                        float fraction = ((float)(upkeepFraction - (sm.UpkeepActionTime - startHyperspaceFraction)) / (startHyperspaceFraction));                       
                         sm.GrowShrinkTemporary(false, fraction);
                         if (!sm.StartedHyperspace)
                         {
@@ -454,7 +454,7 @@ namespace CylaTro
 
             // Fraction above 1 means upkeepDurationTime has passed. With 5 s, upkeep ends on the
             // first frame after 5 s.
-            if (upKeepFraction > 1.0f)
+            if (upkeepFraction > 1.0f)
             {
                 StateChange_EndUpkeep();
             }
@@ -1126,13 +1126,13 @@ namespace CylaTro
 
             // Age covers the whole frame, for example 6 × TimeStep, although particles moved only
             // one step.
-            double ageMillis = Constants.Instance.TimeStep*N;            
+            double timeToAge = Constants.Instance.TimeStep*N;            
 
             foreach (ParticleModel m in currentSystem.Particles)
             {
                 if (m.CurrentState == CelestialObject.State.Alive)
                 {
-                    m.Age(ageMillis);
+                    m.Age(timeToAge);
                     // Blast particles never collide with planets.
                     if (m.ParticleType != ParticleModel.ParticleTypes.Blast)
                     {
@@ -1210,19 +1210,19 @@ namespace CylaTro
         public virtual void RemoveDeadParticles(bool removeSleeping)
         {
             deadParticles.Clear();
-            foreach (ParticleModel bm in currentSystem.Particles)
+            foreach (ParticleModel particle in currentSystem.Particles)
             {
-                if ((bm.CurrentState == CelestialObject.State.Dead) || (removeSleeping && bm.CurrentState == CelestialObject.State.Sleeping))
+                if ((particle.CurrentState == CelestialObject.State.Dead) || (removeSleeping && particle.CurrentState == CelestialObject.State.Sleeping))
                 {
-                    deadParticles.Add(bm);
+                    deadParticles.Add(particle);
                 }
             }
 
-            foreach (ParticleModel bm in deadParticles)
+            foreach (ParticleModel particle in deadParticles)
             {
-                bm.Clear(gameCanvas);
-                currentSystem.Particles.Remove(bm);
-                particlePool.Add(bm);
+                particle.Clear(gameCanvas);
+                currentSystem.Particles.Remove(particle);
+                particlePool.Add(particle);
             }
         }
 
@@ -1403,7 +1403,7 @@ namespace CylaTro
             this.currentPlayer = GetNextPlayer();
             if (currentPlayer == null)
             {
-                Statechange_StartThinking();
+                StateChange_StartThinking();
                 return;
             }
             CurrentPlayer.CurrentShip = currentPlayer.Ships[0];
@@ -1534,7 +1534,7 @@ namespace CylaTro
             if (IsLastPlayer)
             {
                 CurrentState = GameState.Simulating;
-                Statechange_StartThinking();
+                StateChange_StartThinking();
                 currentPlayer = GetNextPlayer();                
 
                 if (CurrentPlayer != null)
@@ -1552,7 +1552,7 @@ namespace CylaTro
                 currentPlayer = GetNextPlayer();
                 if (currentPlayer == null)
                 {
-                    Statechange_StartThinking();
+                    StateChange_StartThinking();
                     currentPlayer = GetNextPlayer();                    
                 }
                 else
