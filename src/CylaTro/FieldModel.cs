@@ -111,8 +111,8 @@ namespace CylaTro {
 					if (currentTime >= ExplosionEnvelope[i].timePoint * Lifetime) {
 						if (currentTime < ExplosionEnvelope[i + 1].timePoint * Lifetime) {
 							
-							double fraction = ((double)(currentTime - (ExplosionEnvelope[i].timePoint * Lifetime))
-								/ (double)((ExplosionEnvelope[i + 1].timePoint * Lifetime) - 
+							double fraction = ((currentTime - (ExplosionEnvelope[i].timePoint * Lifetime))
+								/ ((ExplosionEnvelope[i + 1].timePoint * Lifetime) - 
 								(ExplosionEnvelope[i].timePoint * Lifetime)));
 							
 							Radius = ((ExplosionEnvelope[i + 1].radius - ExplosionEnvelope[i].radius) * fraction
@@ -173,7 +173,7 @@ namespace CylaTro {
 				if (otherBody is CollectableModel && !collidedWith.Contains(otherBody)) {
 					damageDone = otherBody.Damage(GetDamageAmount(), this, out isKill);
 					
-					double fraction = (double)currentTime / (double)Lifetime;
+					double fraction = currentTime / Lifetime;
 					UpdateStatsForDamage(otherBody, damageDone, isKill, CountAsSplash, fraction);
 					if (CollideOnce) {
 						collidedWith.Add(otherBody);
@@ -210,7 +210,7 @@ namespace CylaTro {
 						damageDone = otherBody.Damage(GetDamageAmount(), this, out isKill);
 					}
 					
-					double fraction = (double)currentTime / (double)Lifetime;
+					double fraction = currentTime / Lifetime;
 					UpdateStatsForDamage(otherBody, damageDone, isKill, CountAsSplash, fraction);
 				}
 			}
