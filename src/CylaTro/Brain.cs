@@ -385,7 +385,6 @@ namespace CylaTro
         /// </summary>
         private ShipModel GetRandomTargetShip(ShipModel firingShip)
         {
-            ShipModel targetShip;
             List<ShipModel> availTargets = new List<ShipModel>();
 
             foreach (ShipSim candidateShip in currentSystemModel.Ships)
@@ -401,9 +400,7 @@ namespace CylaTro
                 return null;
             }
 
-            targetShip = availTargets[Randomizer.LinearRangeOfInt(0, availTargets.Count - 1)];
-
-            return targetShip;
+            return availTargets[Randomizer.LinearRangeOfInt(0, availTargets.Count - 1)];
         }
 
         /// <summary>

@@ -651,8 +651,7 @@ namespace CylaTro
 			double dx = xPos - this.x;
 			double dy = yPos - this.y;
 			double dz = zPos - this.z;
-			double distanceSquared = dx * dx + dy * dy + dz * dz;
-			return distanceSquared;
+			return dx * dx + dy * dy + dz * dz;
 		}
 		
 		public double GetDistanceSquaredTo(CelestialObject otherBody)
@@ -660,8 +659,7 @@ namespace CylaTro
 			double dx = otherBody.X - this.x;
 			double dy = otherBody.Y - this.y;
 			double dz = otherBody.Z - this.z;
-			double distanceSquared = dx * dx + dy * dy + dz * dz;
-			return distanceSquared;
+			return dx * dx + dy * dy + dz * dz;
 		}
 
 		public double GetDistanceTo(CelestialObject otherBody)
@@ -673,8 +671,7 @@ namespace CylaTro
 		{
 			double dx = otherBody.X - this.x;
 			double dy = otherBody.Y - this.y;
-			double XYdistanceSquared = dx*dx + dy*dy;
-			return XYdistanceSquared;
+			return dx*dx + dy*dy;
 		}
 		
 		public bool IsCollidingWith(double XX, double YY, double ZZ)
@@ -803,8 +800,7 @@ namespace CylaTro
 		{
 			double deltaX = this.x - XPos;
 			double deltaY = this.y - YPos;
-			double angleTo = Math.Atan2(deltaY, deltaX) + Math.PI;
-			return angleTo;
+			return Math.Atan2(deltaY, deltaX) + Math.PI;
 		}
 		public double GetAngleUpTo(double XPos, double YPos, double ZPos)
 		{
@@ -813,8 +809,7 @@ namespace CylaTro
 			double deltaZ = this.z - ZPos;
 			double distXY = Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
 
-			double angleUpTo = -Math.Atan2(deltaZ, distXY);;
-			return angleUpTo;
+			return -Math.Atan2(deltaZ, distXY);
 		}
 		#endregion
 

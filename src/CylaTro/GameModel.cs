@@ -535,8 +535,7 @@ namespace CylaTro
                 return -1;
             }
 
-            int oldHighScore = CampaignProgress.GetProgress().GetScore(levelName);
-            return oldHighScore;
+            return CampaignProgress.GetProgress().GetScore(levelName);
         }
 
         /// <summary>
