@@ -1373,10 +1373,10 @@ namespace CylaTro
 			// string as it grows. Each insert adds two characters, so later breaks drift two
 			// characters earlier per break already placed. A break is always inserted at position
 			// 0, even for an empty string, so the result always begins with "\r\n".
-			int numberOfSplits = incomingString.Length/200;
+			int numberOfSplits = incomingString.Length/GameModel.DebugLineBreak;
 			for(int i = 0; i <= numberOfSplits; i++)
 			{
-				incomingString = incomingString.Insert(i*200, "\r\n");
+				incomingString = incomingString.Insert(i*GameModel.DebugLineBreak, "\r\n");
 			}
 			return incomingString;
 		}
