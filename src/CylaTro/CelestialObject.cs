@@ -69,7 +69,7 @@ namespace CylaTro
 		public abstract BulletModel CreateBullet(BulletModel.BulletTypes type);
 		public abstract ParticleModel CreateParticle(ParticleModel.ParticleTypes type);
 		public abstract FieldModel CreateField(FieldModel.FieldTypes type);
-		public abstract CollectableModel CreateCollectable(double redius, CollectableModel.CollectableTypes type);
+		public abstract CollectableModel CreateCollectable(double radius, CollectableModel.CollectableTypes type);
 		private List<CelestialObject> unbornBabies = new List<CelestialObject>();
 		public List<CelestialObject> UnbornBabies
 		{
@@ -94,7 +94,7 @@ namespace CylaTro
 		
 		#region Physics
 
-		public double MomentiumSquared
+		public double MomentumSquared
 		{
 			get{ 
 				return this.SpeedSquared * this.Mass * this.Mass;
@@ -234,11 +234,11 @@ namespace CylaTro
 		}
 
 
-		private double healPerTurn;
+		private double healPerUnitTime;
 		public double HealPerUnitTime
 		{
-			get{ return healPerTurn;}
-			set{ healPerTurn = value;}
+			get{ return healPerUnitTime;}
+			set{ healPerUnitTime = value;}
 		}
 
 		public void AutoHeal(double time)
@@ -266,10 +266,10 @@ namespace CylaTro
 			get{ return this.lifetimeLeft;}
 			set{ 
 				lifetimeLeft = value;
-				this.LimitedLifepan = true;
+				this.LimitedLifespan = true;
 			}
 		}
-		protected bool LimitedLifepan = false;
+		protected bool LimitedLifespan = false;
 		private double planarAngleRad;
 		public double PlanarAngleRad
 		{
@@ -651,8 +651,7 @@ namespace CylaTro
 			double dx = xPos - this.x;
 			double dy = yPos - this.y;
 			double dz = zPos - this.z;
-			double distanceSquared = dx * dx + dy * dy + dz * dz;
-			return distanceSquared;
+			return dx * dx + dy * dy + dz * dz;
 		}
 		
 		public double GetDistanceSquaredTo(CelestialObject otherBody)
@@ -660,8 +659,7 @@ namespace CylaTro
 			double dx = otherBody.X - this.x;
 			double dy = otherBody.Y - this.y;
 			double dz = otherBody.Z - this.z;
-			double distanceSquared = dx * dx + dy * dy + dz * dz;
-			return distanceSquared;
+			return dx * dx + dy * dy + dz * dz;
 		}
 
 		public double GetDistanceTo(CelestialObject otherBody)
@@ -673,8 +671,7 @@ namespace CylaTro
 		{
 			double dx = otherBody.X - this.x;
 			double dy = otherBody.Y - this.y;
-			double XYdistanceSquared = dx*dx + dy*dy;
-			return XYdistanceSquared;
+			return dx*dx + dy*dy;
 		}
 		
 		public bool IsCollidingWith(double XX, double YY, double ZZ)
@@ -759,7 +756,7 @@ namespace CylaTro
 
 		public double GetAngleRadsBetweenTwoOtherBodies(CelestialObject objB, CelestialObject objC)
 		{
-			double AB_ACDist = objC.GetDistanceSquaredTo(objB);
+			double BC_distance = objC.GetDistanceSquaredTo(objB);
 
 			double AB_distance = this.GetDistanceSquaredTo(objB);
 			double AC_distance = this.GetDistanceSquaredTo(objC);
@@ -769,15 +766,15 @@ namespace CylaTro
 		
 			// Law of cosines for the angle at this body between B and C. If this body sits on B or
 			// C, the denominator is zero and the result is NaN.
-			double coSBAC = Math.Acos(
-				(AB_distance + AC_distance- AB_ACDist)
+			double angleBAC = Math.Acos(
+				(AB_distance + AC_distance- BC_distance)
 				/( 2* squareRootAB * squareRootAC));
-			return coSBAC;
+			return angleBAC;
 		}
 
 		public double GetXYAngleRadsBetweenTwoOtherBodies(CelestialObject objB, CelestialObject objC)
 		{
-			double AB_ACDist = objC.GetXYDistanceSquaredTo(objB);
+			double BC_distance = objC.GetXYDistanceSquaredTo(objB);
 			
 			double AB_distance = this.GetXYDistanceSquaredTo(objB);
 			double AC_distance = this.GetXYDistanceSquaredTo(objC);
@@ -785,10 +782,10 @@ namespace CylaTro
 			double squareRootAB = Math.Sqrt(AB_distance);
 			double squareRootAC = Math.Sqrt(AC_distance);
 			
-			double coSBAC = Math.Acos(
-				(AB_distance + AC_distance- AB_ACDist)
+			double angleBAC = Math.Acos(
+				(AB_distance + AC_distance- BC_distance)
 				/( 2* squareRootAB * squareRootAC));
-			return coSBAC;
+			return angleBAC;
 		}
 
 		public double GetAngleTo(CelestialObject otherBody)
@@ -803,8 +800,7 @@ namespace CylaTro
 		{
 			double deltaX = this.x - XPos;
 			double deltaY = this.y - YPos;
-			double angleTo = Math.Atan2(deltaY, deltaX) + Math.PI;
-			return angleTo;
+			return Math.Atan2(deltaY, deltaX) + Math.PI;
 		}
 		public double GetAngleUpTo(double XPos, double YPos, double ZPos)
 		{
@@ -813,8 +809,7 @@ namespace CylaTro
 			double deltaZ = this.z - ZPos;
 			double distXY = Math.Sqrt(deltaX * deltaX + deltaY * deltaY);
 
-			double angleUpTo = -Math.Atan2(deltaZ, distXY);;
-			return angleUpTo;
+			return -Math.Atan2(deltaZ, distXY);
 		}
 		#endregion
 
@@ -900,10 +895,10 @@ namespace CylaTro
 		}
 
 
-		private double massRadiusRelationShip = 1.5;
+		private double massRadiusRelationship = 1.5;
 		public double MassRadiusRelationship{
-			get{ return this.massRadiusRelationShip;}
-			set{ this.massRadiusRelationShip = value; ReCalcDensity();}
+			get{ return this.massRadiusRelationship;}
+			set{ this.massRadiusRelationship = value; ReCalcDensity();}
 		}
 		
 		private double density = 1;
@@ -1120,7 +1115,7 @@ namespace CylaTro
 				// Once LifetimeLeft has been assigned, the setter turns the limit on. Die fires
 				// the first tick the value goes below zero; reaching exactly zero does not trigger
 				// it.
-				if(LimitedLifepan)
+				if(LimitedLifespan)
 				{
 					this.LifetimeLeft -=time;
 					if(this.LifetimeLeft < 0)
@@ -1369,7 +1364,7 @@ namespace CylaTro
 			// index (41) and be appended at the end of the list, or every later placeholder
 			// shifts. TeleportTarget and Parent are shown only as true/false, and OwningPlayer as
 			// its Id or "Null".
-			return CelestialObject.SplitStringToFit(string.Format("[CelestialObject: X={23}, Y={24}, Z={25}, DeltaX={26}, DeltaY={27}, DeltaZ={28}, Radius={29}, Diameter={30}, RadiusSquared={31}, Mass={32}, InertialMassFactor={33}, UpkeepActionTime={0}, OwningPlayer={1}, CurrentState={2}, UnbornBabies={3}, MomentiumSquared={4}, KineticEnergy={5}, SpeedSquared={6}, DragFactor={7}, Is2D={8}, Is3D={9}, FrictionCoefficient={10}, BulletCollisionResponse={11}, TeleportTarget={12}, Parent={13}, Health={14}, MaxHealth={15}, HealPerUnitTime={16}, AgeOfObject={17}, LifetimeLeft={18}, PlanarAngleRad={19}, PlanarAngleDeg={20}, AngleOfAttackRad={21}, DamageFactor={22}, IsCurrentlyMoving={34}, MassRadiusRelationship={35}, Density={36}, AppearanceTime={37}, ClosestDistanceSquaredTo={38}, ShotId={39}, GetVelocityAngleAttack()={40}]", UpkeepActionTime,OwningPlayer!= null ? OwningPlayer.Id.ToString() : "Null", CurrentState, UnbornBabies.Count, MomentiumSquared, KineticEnergy, SpeedSquared, DragFactor, Is2D, Is3D, FrictionCoefficient, BulletCollisionResponse, TeleportTarget != null, Parent != null, Health, MaxHealth, HealPerUnitTime, AgeOfObject, LifetimeLeft, PlanarAngleRad, PlanarAngleDeg, AngleOfAttackRad, DamageFactor, X, Y, Z, DeltaX, DeltaY, DeltaZ, Radius, Diameter, RadiusSquared, Mass, InertialMassFactor, IsCurrentlyMoving, MassRadiusRelationship, Density, AppearanceTime,ClosestDistanceSquaredTo, ShotId, GetVelocityAngleAttack()));
+			return CelestialObject.SplitStringToFit(string.Format("[CelestialObject: X={23}, Y={24}, Z={25}, DeltaX={26}, DeltaY={27}, DeltaZ={28}, Radius={29}, Diameter={30}, RadiusSquared={31}, Mass={32}, InertialMassFactor={33}, UpkeepActionTime={0}, OwningPlayer={1}, CurrentState={2}, UnbornBabies={3}, MomentiumSquared={4}, KineticEnergy={5}, SpeedSquared={6}, DragFactor={7}, Is2D={8}, Is3D={9}, FrictionCoefficient={10}, BulletCollisionResponse={11}, TeleportTarget={12}, Parent={13}, Health={14}, MaxHealth={15}, HealPerUnitTime={16}, AgeOfObject={17}, LifetimeLeft={18}, PlanarAngleRad={19}, PlanarAngleDeg={20}, AngleOfAttackRad={21}, DamageFactor={22}, IsCurrentlyMoving={34}, MassRadiusRelationship={35}, Density={36}, AppearanceTime={37}, ClosestDistanceSquaredTo={38}, ShotId={39}, GetVelocityAngleAttack()={40}]", UpkeepActionTime,OwningPlayer!= null ? OwningPlayer.Id.ToString() : "Null", CurrentState, UnbornBabies.Count, MomentumSquared, KineticEnergy, SpeedSquared, DragFactor, Is2D, Is3D, FrictionCoefficient, BulletCollisionResponse, TeleportTarget != null, Parent != null, Health, MaxHealth, HealPerUnitTime, AgeOfObject, LifetimeLeft, PlanarAngleRad, PlanarAngleDeg, AngleOfAttackRad, DamageFactor, X, Y, Z, DeltaX, DeltaY, DeltaZ, Radius, Diameter, RadiusSquared, Mass, InertialMassFactor, IsCurrentlyMoving, MassRadiusRelationship, Density, AppearanceTime,ClosestDistanceSquaredTo, ShotId, GetVelocityAngleAttack()));
 		}
 		
 		public static string SplitStringToFit(string incomingString)
@@ -1378,10 +1373,10 @@ namespace CylaTro
 			// string as it grows. Each insert adds two characters, so later breaks drift two
 			// characters earlier per break already placed. A break is always inserted at position
 			// 0, even for an empty string, so the result always begins with "\r\n".
-			int numberOfSplits = incomingString.Length/200;
+			int numberOfSplits = incomingString.Length/GameModel.DebugLineBreak;
 			for(int i = 0; i <= numberOfSplits; i++)
 			{
-				incomingString = incomingString.Insert(i*200, "\r\n");
+				incomingString = incomingString.Insert(i*GameModel.DebugLineBreak, "\r\n");
 			}
 			return incomingString;
 		}

@@ -17,7 +17,7 @@ namespace CylaTro {
 		/// <summary>
 		/// When true each body is damaged at most once per field, tracked in collidedWith.
 		/// </summary>
-		public bool ColideOnce = true;
+		public bool CollideOnce = true;
 		
 		public enum FieldTypes { Shockwave, Fireball, Nova, BlackHole };
 		public enum FieldDisplayTypes { NotVisible, Blast, Shockwave };
@@ -111,8 +111,8 @@ namespace CylaTro {
 					if (currentTime >= ExplosionEnvelope[i].timePoint * Lifetime) {
 						if (currentTime < ExplosionEnvelope[i + 1].timePoint * Lifetime) {
 							
-							double fraction = ((double)(currentTime - (ExplosionEnvelope[i].timePoint * Lifetime))
-								/ (double)((ExplosionEnvelope[i + 1].timePoint * Lifetime) - 
+							double fraction = ((currentTime - (ExplosionEnvelope[i].timePoint * Lifetime))
+								/ ((ExplosionEnvelope[i + 1].timePoint * Lifetime) - 
 								(ExplosionEnvelope[i].timePoint * Lifetime)));
 							
 							Radius = ((ExplosionEnvelope[i + 1].radius - ExplosionEnvelope[i].radius) * fraction
@@ -173,9 +173,9 @@ namespace CylaTro {
 				if (otherBody is CollectableModel && !collidedWith.Contains(otherBody)) {
 					damageDone = otherBody.Damage(GetDamageAmount(), this, out isKill);
 					
-					double fraction = (double)currentTime / (double)Lifetime;
+					double fraction = currentTime / Lifetime;
 					UpdateStatsForDamage(otherBody, damageDone, isKill, CountAsSplash, fraction);
-					if (ColideOnce) {
+					if (CollideOnce) {
 						collidedWith.Add(otherBody);
 					}
 				}  else if (!collidedWith.Contains(otherBody) && 
@@ -183,10 +183,10 @@ namespace CylaTro {
 					
 					// The body's unborn children are marked too, so they are not hit again once
 					// they appear.
-					if (ColideOnce) {
+					if (CollideOnce) {
 						collidedWith.Add(otherBody);
-						foreach (CelestialObject cokun in otherBody.UnbornBabies) {
-							collidedWith.Add(cokun);
+						foreach (CelestialObject baby in otherBody.UnbornBabies) {
+							collidedWith.Add(baby);
 						}
 					}
 					
@@ -210,7 +210,7 @@ namespace CylaTro {
 						damageDone = otherBody.Damage(GetDamageAmount(), this, out isKill);
 					}
 					
-					double fraction = (double)currentTime / (double)Lifetime;
+					double fraction = currentTime / Lifetime;
 					UpdateStatsForDamage(otherBody, damageDone, isKill, CountAsSplash, fraction);
 				}
 			}
