@@ -68,13 +68,13 @@ namespace CylaTro
 #endregion ControlSensitivityLevel
 
 #region Sound
-        private int sfXVolumeLevel = 7;
+        private int sfxVolumeLevel = 7;
         public const int MAXVOL = 10;
         public const int MINVOL = 0;
         public int SfxVolumeLevel
         {
-            get { return sfXVolumeLevel; }
-            set { sfXVolumeLevel = Math.Min(Math.Max(value, MINVOL), MAXVOL); }
+            get { return sfxVolumeLevel; }
+            set { sfxVolumeLevel = Math.Min(Math.Max(value, MINVOL), MAXVOL); }
         }
         public float GetSfxVolAsFloat()
         {

@@ -23,8 +23,8 @@ namespace CylaTro
 		private int weaponPackSize = 0;
 		private int gravityFactor = 0;
 		private int numberOfShipsPerPlayerId = 0;
-		private bool overideShipsPerPlayer = false;
-		private int overideValueShipsPerPlayer = 1;
+		private bool overrideShipsPerPlayer = false;
+		private int overrideValueShipsPerPlayer = 1;
 		private bool overrideNumberOfGames = false;
 		private bool overridePlanetSize = false;
 		private WildCardPlanetsMode wildcardPlanets = WildCardPlanetsMode.Off;
@@ -441,7 +441,7 @@ namespace CylaTro
 
 				case 1:
 					// Goes through the setter so the menu's pick clears the player count override.
-					SetNumberOFPlayersId(valueId);
+					SetNumberOfPlayersId(valueId);
 					break;
 
 				case 2:
@@ -912,11 +912,11 @@ namespace CylaTro
 				// Takes a player count and stores it as an index into numberOfPlayersList, so 2
 				// becomes index 0 and 4 becomes index 2. Counts outside 2..4 give an index the
 				// getter cannot read. Setting it also clears the override.
-				SetNumberOFPlayersId(value - 2);
+				SetNumberOfPlayersId(value - 2);
 			}
 		}
 
-		private void SetNumberOFPlayersId(int number)
+		private void SetNumberOfPlayersId(int number)
 		{
 			NumberOfPlayersIsOverride = false;
 			numberOfPlayersId = number;
@@ -934,11 +934,11 @@ namespace CylaTro
 			{
 				// Takes a human count and stores it as an index into numberOfHumansList, so 1
 				// becomes index 0. Counts outside 1..4 give an index the getter cannot read.
-				SetNumberOFHumans(value - 1);
+				SetNumberOfHumans(value - 1);
 			}
 		}
 
-		private void SetNumberOFHumans(int number)
+		private void SetNumberOfHumans(int number)
 		{
 			numberOfHumans = number;
 		}
@@ -1164,9 +1164,9 @@ namespace CylaTro
 				// A value from SetNumberOfShipsPerPlayer wins over the menu index until
 				// SetNumberOfShipsPerPlayerById clears the flag. Every quick preset sets this
 				// override.
-				if (overideShipsPerPlayer)
+				if (overrideShipsPerPlayer)
 				{
-					return overideValueShipsPerPlayer;
+					return overrideValueShipsPerPlayer;
 				}
 				else
 				{
@@ -1179,14 +1179,14 @@ namespace CylaTro
 
 		public void SetNumberOfShipsPerPlayerById(int id)
 		{
-			overideShipsPerPlayer = false;
+			overrideShipsPerPlayer = false;
 			numberOfShipsPerPlayerId = id;
 		}
 
 		public void SetNumberOfShipsPerPlayer(int number)
 		{
-			overideShipsPerPlayer = true;
-			overideValueShipsPerPlayer = number;
+			overrideShipsPerPlayer = true;
+			overrideValueShipsPerPlayer = number;
 		}
 		#endregion
 
@@ -1482,12 +1482,12 @@ namespace CylaTro
 			}
 		}
 
-		public void SetShipMovement(int shipMovmentId)
+		public void SetShipMovement(int shipMovementId)
 		{
 			// Each case sets ShipMovementFactor first, and its setter derives DoShipsMove and
 			// OnlyBulletsMove. The later assignments then force the same flags directly. Case 0
 			// leaves OnlyBulletsMove as derived, so it is true only if planets are also still.
-			switch (shipMovmentId)
+			switch (shipMovementId)
 			{
 				case 0:
 					shipMovementType = ShipMovementTypes.None;
