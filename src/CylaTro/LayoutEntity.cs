@@ -158,27 +158,27 @@ namespace CylaTro
 
                 celestialObject = system.CreateShip(resultingRadius, game.Players[playerIndex], this.ShipTypeToMake);
 
-                ShipModel caster = (ShipModel)celestialObject;
-                caster.ShipType = this.ShipTypeToMake;
+                ShipModel ship = (ShipModel)celestialObject;
+                ship.ShipType = this.ShipTypeToMake;
 
                 sizeFactor = settingsToUse.StationSizeFactor;
                 celestialObject.BoundaryResponse = CelestialObject.BoundaryResponses.BounceInner;
-                caster.OwningPlayer = game.Players[playerIndex];
-                caster.OwningPlayer.AddShip(caster);
-                caster.ExplosivesSizeFactor = settingsToUse.GetExplosionSizeFactor();
-                caster.DoesDriftByGravity = settingsToUse.DoShipsMoveByGravity;
-                caster.CanMove = settingsToUse.DoShipsMove;
-                caster.MaxSpeed = settingsToUse.ShipMaxSpeedFactor;
-                caster.MoveSpeed = settingsToUse.ShipMovementFactor;
-                caster.HealPerUnitTime = settingsToUse.HealingFactor;
-                caster.Is3D = system.Is3D;
+                ship.OwningPlayer = game.Players[playerIndex];
+                ship.OwningPlayer.AddShip(ship);
+                ship.ExplosivesSizeFactor = settingsToUse.GetExplosionSizeFactor();
+                ship.DoesDriftByGravity = settingsToUse.DoShipsMoveByGravity;
+                ship.CanMove = settingsToUse.DoShipsMove;
+                ship.MaxSpeed = settingsToUse.ShipMaxSpeedFactor;
+                ship.MoveSpeed = settingsToUse.ShipMovementFactor;
+                ship.HealPerUnitTime = settingsToUse.HealingFactor;
+                ship.Is3D = system.Is3D;
 
-                caster.CurrentFiringSolution.Is2D = system.Is2D;
-                caster.CurrentFiringSolution.ChosenAction = this.StartShipWithAction;
-                caster.ReceiveWeapons(this.WeaponSet);
+                ship.CurrentFiringSolution.Is2D = system.Is2D;
+                ship.CurrentFiringSolution.ChosenAction = this.StartShipWithAction;
+                ship.ReceiveWeapons(this.WeaponSet);
 
                 // Computer players' ships start with 70% of the template health.
-                if (caster.OwningPlayer.IsHuman)
+                if (ship.OwningPlayer.IsHuman)
                 {
                     healthFactor = 1;
                 }

@@ -1355,44 +1355,44 @@ namespace CylaTro
 		static private void AddBasicLayouts(ref Dictionary<string, Layout> allLayouts) {
 			#region defaultLayout
 			// default layout
-			Layout defaultLayout = new Layout();
-			LayoutLayer layer1 = new LayoutLayer("primary", defaultLayout);
+			Layout layout = new Layout();
+			LayoutLayer layer1 = new LayoutLayer("primary", layout);
 			layer1.AddEntity(LayoutEntity.GetEntity("default"));
 			layer1.geom = LayoutGeom.GetGeom("default");
 			// The "default" layout has a single layer that uses the "default" entity and the
 			// "default" geom, with a count range of 4 to 20.
 			layer1.Number = new RandomInt(4, 20);
-			defaultLayout.Layers.Add(layer1);
+			layout.Layers.Add(layer1);
 			
-			allLayouts.Add("default", defaultLayout);
+			allLayouts.Add("default", layout);
 			#endregion
 			
 			#region solar
 			// solar system
-			defaultLayout = new Layout();
-			defaultLayout.SystemRefX = new RandomDouble(-1, 1);
-			defaultLayout.SystemRefY = new RandomDouble(-1, 1);
-			defaultLayout.SystemRefZ = new RandomDouble(-3, 3);
+			layout = new Layout();
+			layout.SystemRefX = new RandomDouble(-1, 1);
+			layout.SystemRefY = new RandomDouble(-1, 1);
+			layout.SystemRefZ = new RandomDouble(-3, 3);
 			
-			layer1 = new LayoutLayer("centerregion", defaultLayout);
+			layer1 = new LayoutLayer("centerregion", layout);
 			layer1.AddEntity(LayoutEntity.GetEntity("region1"));
 			layer1.Number = new RandomInt(1);
 			layer1.geom = LayoutGeom.GetGeom("nearcenter");
-			defaultLayout.Layers.Add(layer1);
+			layout.Layers.Add(layer1);
 			
-			LayoutLayer layer0 = new LayoutLayer("groupregion", defaultLayout);
+			LayoutLayer layer0 = new LayoutLayer("groupregion", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("region2"));
 			layer0.Number = new RandomInt(1);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			layer0 = new LayoutLayer("extraships", defaultLayout);
+			layer0 = new LayoutLayer("extraships", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("ship1"));
 			layer0.Number = new RandomInt(3);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			layer0 = new LayoutLayer("star", defaultLayout);
+			layer0 = new LayoutLayer("star", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("star"));
 			layer0.geom = LayoutGeom.GetGeom("center");
 			layer0.Number = new RandomInt(1);
@@ -1400,9 +1400,9 @@ namespace CylaTro
 			layer0.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer0.IsMoving = false;
 			layer0.RefLayer = "centerregion";
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			layer0 = new LayoutLayer("planets", defaultLayout);
+			layer0 = new LayoutLayer("planets", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("earthlike"));
 			layer0.AddEntity(LayoutEntity.GetEntity("gasgiant"));
 			layer0.Number = new RandomInt(7);
@@ -1416,9 +1416,9 @@ namespace CylaTro
 			layer0.VelocityFactor = new RandomDouble(1.0);
 			layer0.RefLayer = "centerregion";
 			layer0.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			layer0 = new LayoutLayer("moons", defaultLayout);
+			layer0 = new LayoutLayer("moons", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("moon"));
 			layer0.Number = new RandomInt(2, 8);
 			layer0.geom = LayoutGeom.GetGeom("close");
@@ -1432,9 +1432,9 @@ namespace CylaTro
 			layer0.MovementType = LayoutLayer.MovementTypes.OrbitRef;
 			layer0.RecalcRefLayerEachTime = true;
 			layer0.RefLayerNonRefGravityFactor = new RandomDouble(0.4);
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			layer0 = new LayoutLayer("asteroidbelt", defaultLayout);
+			layer0 = new LayoutLayer("asteroidbelt", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("asteroid"));
 			layer0.Number = new RandomInt(10);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
@@ -1446,49 +1446,49 @@ namespace CylaTro
 			layer0.VelocityFactor = new RandomDouble(1.0);
 			layer0.UseSystemRef = true;
 			layer0.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			allLayouts.Add("solar", defaultLayout);
+			allLayouts.Add("solar", layout);
 			#endregion
 			
 			#region wormholes
 			// wormholes
-			defaultLayout = new Layout();
+			layout = new Layout();
 			
-			layer0 = new LayoutLayer("wormholes", defaultLayout);
+			layer0 = new LayoutLayer("wormholes", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("wormhole"));
 			layer0.Number = new RandomInt(2, 6);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			allLayouts.Add("wormholes", defaultLayout);
+			allLayouts.Add("wormholes", layout);
 			#endregion
 			
 			#region whitedwarfs
 			// whitedwarfs
-			defaultLayout = new Layout();
+			layout = new Layout();
 			
-			layer0 = new LayoutLayer("whitedwarfs", defaultLayout);
+			layer0 = new LayoutLayer("whitedwarfs", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("whitedwarf"));
 			// This RandomInt is the only one in the file with three arguments.
 			layer0.Number = new RandomInt(1, 12, 3);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 			
-			allLayouts.Add("whitedwarfs", defaultLayout);
+			allLayouts.Add("whitedwarfs", layout);
 			#endregion
 			
 			#region blackholes
 			// blackholes
-			defaultLayout = new Layout();
+			layout = new Layout();
 			
-			layer0 = new LayoutLayer("blackholes", defaultLayout);
+			layer0 = new LayoutLayer("blackholes", layout);
 			layer0.AddEntity(LayoutEntity.GetEntity("blackhole"));
 			layer0.Number = new RandomInt(4);
 			layer0.geom = LayoutGeom.GetGeom("playarea");
-			defaultLayout.Layers.Add(layer0);
+			layout.Layers.Add(layer0);
 
-			allLayouts.Add("blackholes", defaultLayout);
+			allLayouts.Add("blackholes", layout);
 			#endregion
 		}
 	}

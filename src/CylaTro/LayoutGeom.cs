@@ -281,9 +281,9 @@ namespace CylaTro {
                     // Keeps only offsets within MaxHeightAboveRefPlane of the plane through the
                     // centre, perpendicular to the reference direction. This is what makes a flat
                     // ring out of a shell.
-                    var dontProduct = PhysicsHelper.DotProduct(x, y, z, refX, refY, refZ);
+                    var dotProduct = PhysicsHelper.DotProduct(x, y, z, refX, refY, refZ);
 
-                    if (Math.Abs(dontProduct) > MaxHeightAboveRefPlaneValue) continue;
+                    if (Math.Abs(dotProduct) > MaxHeightAboveRefPlaneValue) continue;
                 }
 
                 var rr = dummy.GetDistanceSquaredTo(CenterXValue, CenterYValue, CenterZValue);

@@ -29,400 +29,400 @@ namespace CylaTro {
 
             // Uses the field defaults: a play-area region that avoids edges, with centre X and Y
             // of 100, which ResetCenter moves to 200. Unknown names fall back to this entry.
-            var defaultGeom = new LayoutGeom();
-            allLayoutGeoms.Add("default", defaultGeom);
+            var tempGeom = new LayoutGeom();
+            allLayoutGeoms.Add("default", tempGeom);
 
-            defaultGeom = new LayoutGeom();
+            tempGeom = new LayoutGeom();
             // The radius comes from the reference body at placement time, so no Radius is set
             // here.
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Zone;
-            defaultGeom.AvoidEdges = false;
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Zone;
+            tempGeom.AvoidEdges = false;
 
-            allLayoutGeoms.Add("zone", defaultGeom);
+            allLayoutGeoms.Add("zone", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            defaultGeom.AvoidEdges = false;
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            tempGeom.AvoidEdges = false;
             // The play area placer ignores the centre except for the InnerRadius test. With
             // InnerRadius 0, any point is accepted.
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playarea", defaultGeom);
+            allLayoutGeoms.Add("playarea", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            defaultGeom.AvoidEdges = true;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            tempGeom.AvoidEdges = true;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playareaship", defaultGeom);
+            allLayoutGeoms.Add("playareaship", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            defaultGeom.AvoidEdges = true;
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            tempGeom.AvoidEdges = true;
             // Play-area points must lie more than 70 from the centre, which ResetCenter puts at
             // (100,100,0) with zero offset. This pushes bodies toward the edges.
-            defaultGeom.InnerRadius = new RandomDouble(70);
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.InnerRadius = new RandomDouble(70);
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playareaedges", defaultGeom);
+            allLayoutGeoms.Add("playareaedges", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
             // A full ball of radius 150 with no inner hole, since InnerRadius defaults to 0. The
             // strict "greater than 0" test only rejects the exact centre.
-            defaultGeom.Radius = new RandomDouble(150, 150);
+            tempGeom.Radius = new RandomDouble(150, 150);
 
-            allLayoutGeoms.Add("cluster", defaultGeom);
+            allLayoutGeoms.Add("cluster", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(150, 150);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(150, 150);
             // The ClusterA-B presets are shells: a point is kept when A < distance < B from the
             // centre.
-            defaultGeom.InnerRadius = new RandomDouble(50, 50);
+            tempGeom.InnerRadius = new RandomDouble(50, 50);
 
-            allLayoutGeoms.Add("cluster50-150", defaultGeom);
+            allLayoutGeoms.Add("cluster50-150", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(150, 150);
-            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(150, 150);
+            tempGeom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-150", defaultGeom);
+            allLayoutGeoms.Add("cluster30-150", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(180, 180);
-            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(180, 180);
+            tempGeom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-180", defaultGeom);
+            allLayoutGeoms.Add("cluster30-180", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(30);
-            defaultGeom.InnerRadius = new RandomDouble(0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(30);
+            tempGeom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-30", defaultGeom);
+            allLayoutGeoms.Add("cluster00-30", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(90);
-            defaultGeom.InnerRadius = new RandomDouble(0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(90);
+            tempGeom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-90", defaultGeom);
+            allLayoutGeoms.Add("cluster00-90", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(120);
-            defaultGeom.InnerRadius = new RandomDouble(0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(120);
+            tempGeom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-120", defaultGeom);
+            allLayoutGeoms.Add("cluster00-120", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(180, 180);
-            defaultGeom.InnerRadius = new RandomDouble(60, 60);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(180, 180);
+            tempGeom.InnerRadius = new RandomDouble(60, 60);
 
-            allLayoutGeoms.Add("cluster60-180", defaultGeom);
+            allLayoutGeoms.Add("cluster60-180", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(60, 60);
-            defaultGeom.InnerRadius = new RandomDouble(30, 30);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(60, 60);
+            tempGeom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-60", defaultGeom);
+            allLayoutGeoms.Add("cluster30-60", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(180, 180);
-            defaultGeom.InnerRadius = new RandomDouble(80, 80);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(180, 180);
+            tempGeom.InnerRadius = new RandomDouble(80, 80);
 
-            allLayoutGeoms.Add("cluster80-180", defaultGeom);
+            allLayoutGeoms.Add("cluster80-180", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
             // Centre Y -50 with height 100 covers Y offsets from -100 to 0, before the +100 from
             // ResetCenter.
-            defaultGeom.CenterY = new RandomDouble(-50);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.XThickness = new RandomDouble(200);
-            defaultGeom.YThickness = new RandomDouble(100);
-            defaultGeom.ZThickness = new RandomDouble(200);
+            tempGeom.CenterY = new RandomDouble(-50);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.XThickness = new RandomDouble(200);
+            tempGeom.YThickness = new RandomDouble(100);
+            tempGeom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backhalf", defaultGeom);
+            allLayoutGeoms.Add("backhalf", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
             // Centre Y -80 with height 160 covers Y offsets from -160 to 0.
-            defaultGeom.CenterY = new RandomDouble(-80);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.XThickness = new RandomDouble(200);
-            defaultGeom.YThickness = new RandomDouble(160);
-            defaultGeom.ZThickness = new RandomDouble(200);
+            tempGeom.CenterY = new RandomDouble(-80);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.XThickness = new RandomDouble(200);
+            tempGeom.YThickness = new RandomDouble(160);
+            tempGeom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backhalfextended", defaultGeom);
+            allLayoutGeoms.Add("backhalfextended", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
-            defaultGeom.CenterY = new RandomDouble(0);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.XThickness = new RandomDouble(200);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
+            tempGeom.CenterY = new RandomDouble(0);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.XThickness = new RandomDouble(200);
             // With ZThickness 200 and CompressZ on, Z is drawn in ±100 and then scaled by the
             // settings Z factor.
-            defaultGeom.YThickness = new RandomDouble(30);
-            defaultGeom.ZThickness = new RandomDouble(200);
+            tempGeom.YThickness = new RandomDouble(30);
+            tempGeom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("middlerowthin", defaultGeom);
+            allLayoutGeoms.Add("middlerowthin", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
-            defaultGeom.CenterY = new RandomDouble(-70);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.XThickness = new RandomDouble(200);
-            defaultGeom.YThickness = new RandomDouble(20);
-            defaultGeom.ZThickness = new RandomDouble(200);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
+            tempGeom.CenterY = new RandomDouble(-70);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.XThickness = new RandomDouble(200);
+            tempGeom.YThickness = new RandomDouble(20);
+            tempGeom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backrowthin", defaultGeom);
+            allLayoutGeoms.Add("backrowthin", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
             // The radius is drawn from a three-argument RandomDouble each time ResetValues runs,
             // so the spread changes from one layout to the next.
-            defaultGeom.Radius = new RandomDouble(0, 80, 5);
+            tempGeom.Radius = new RandomDouble(0, 80, 5);
 
-            allLayoutGeoms.Add("nearcenter", defaultGeom);
+            allLayoutGeoms.Add("nearcenter", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
             // A radius of 1 places bodies almost exactly at the centre while still drawing at
             // random.
-            defaultGeom.Radius = new RandomDouble(1);
+            tempGeom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("atcenter", defaultGeom);
+            allLayoutGeoms.Add("atcenter", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
             // X offset 200 becomes 300 after the +100 in ResetCenter.
-            defaultGeom.CenterX = new RandomDouble(200, 200);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(20);
+            tempGeom.CenterX = new RandomDouble(200, 200);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(20);
 
-            allLayoutGeoms.Add("farright", defaultGeom);
+            allLayoutGeoms.Add("farright", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(-200, -200);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(20);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(-200, -200);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(20);
 
-            allLayoutGeoms.Add("farleft", defaultGeom);
+            allLayoutGeoms.Add("farleft", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(100);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(1);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(100);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("middleright", defaultGeom);
+            allLayoutGeoms.Add("middleright", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(-100);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(1);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(-100);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("middleleft", defaultGeom);
+            allLayoutGeoms.Add("middleleft", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
-            defaultGeom.CenterY = new RandomDouble(90);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.Radius = new RandomDouble(10);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
+            tempGeom.CenterY = new RandomDouble(90);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.Radius = new RandomDouble(10);
 
-            allLayoutGeoms.Add("atmiddleedge", defaultGeom);
+            allLayoutGeoms.Add("atmiddleedge", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(10);
-            defaultGeom.CenterY = new RandomDouble(80);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.Radius = new RandomDouble(5);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(10);
+            tempGeom.CenterY = new RandomDouble(80);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.Radius = new RandomDouble(5);
 
-            allLayoutGeoms.Add("atmiddleedgeish", defaultGeom);
+            allLayoutGeoms.Add("atmiddleedgeish", tempGeom);
 
-            defaultGeom = new LayoutGeom();
+            tempGeom = new LayoutGeom();
             // Point regions skip sampling and place every body on the centre, so several bodies
             // using this preset will overlap.
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Point;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0);
-            defaultGeom.CenterY = new RandomDouble(0);
-            defaultGeom.CenterZ = new RandomDouble(0);
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Point;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0);
+            tempGeom.CenterY = new RandomDouble(0);
+            tempGeom.CenterZ = new RandomDouble(0);
 
-            allLayoutGeoms.Add("point", defaultGeom);
+            allLayoutGeoms.Add("point", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(90);
-            defaultGeom.CenterY = new RandomDouble(90);
-            defaultGeom.CenterZ = new RandomDouble(0);
-            defaultGeom.Radius = new RandomDouble(10);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(90);
+            tempGeom.CenterY = new RandomDouble(90);
+            tempGeom.CenterZ = new RandomDouble(0);
+            tempGeom.Radius = new RandomDouble(10);
 
-            allLayoutGeoms.Add("atcorner", defaultGeom);
+            allLayoutGeoms.Add("atcorner", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
             // The .01 on both radii makes neighbouring shells share the boundary values, e.g.
             // 30.01 is the outer limit of "close" and the inner limit of "close1".
-            defaultGeom.Radius = new RandomDouble(30.01);
-            defaultGeom.InnerRadius = new RandomDouble(15.01);
+            tempGeom.Radius = new RandomDouble(30.01);
+            tempGeom.InnerRadius = new RandomDouble(15.01);
 
-            allLayoutGeoms.Add("close", defaultGeom);
+            allLayoutGeoms.Add("close", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(60.01);
-            defaultGeom.InnerRadius = new RandomDouble(30.01);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(60.01);
+            tempGeom.InnerRadius = new RandomDouble(30.01);
 
-            allLayoutGeoms.Add("close1", defaultGeom);
+            allLayoutGeoms.Add("close1", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(1, 5);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(1, 5);
 
-            allLayoutGeoms.Add("center", defaultGeom);
+            allLayoutGeoms.Add("center", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(160, 160);
-            defaultGeom.InnerRadius = new RandomDouble(100);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(160, 160);
+            tempGeom.InnerRadius = new RandomDouble(100);
             // A shell between 100 and 160 that, in 3D, is cut to a slab within 10 of the reference
             // plane. In 2D only the shell test applies.
-            defaultGeom.TruncateSphere = true;
-            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("ring", defaultGeom);
+            tempGeom.TruncateSphere = true;
+            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
             // A thin shell from 100 to 105: the shell test is strict on both sides, so the outer
             // radius must be above the inner one for any sample to be accepted.
-            defaultGeom.Radius = new RandomDouble(105);
-            defaultGeom.InnerRadius = new RandomDouble(100);
-            defaultGeom.TruncateSphere = true;
-            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("ring100", defaultGeom);
+            tempGeom.Radius = new RandomDouble(105);
+            tempGeom.InnerRadius = new RandomDouble(100);
+            tempGeom.TruncateSphere = true;
+            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring100", tempGeom);
 
-            defaultGeom = new LayoutGeom();
-            defaultGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            defaultGeom.AvoidEdges = false;
-            defaultGeom.CenterX = new RandomDouble(0, 0);
-            defaultGeom.CenterY = new RandomDouble(0, 0);
-            defaultGeom.CenterZ = new RandomDouble(0, 0);
-            defaultGeom.Radius = new RandomDouble(260);
-            defaultGeom.InnerRadius = new RandomDouble(30);
-            defaultGeom.TruncateSphere = true;
+            tempGeom = new LayoutGeom();
+            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            tempGeom.AvoidEdges = false;
+            tempGeom.CenterX = new RandomDouble(0, 0);
+            tempGeom.CenterY = new RandomDouble(0, 0);
+            tempGeom.CenterZ = new RandomDouble(0, 0);
+            tempGeom.Radius = new RandomDouble(260);
+            tempGeom.InnerRadius = new RandomDouble(30);
+            tempGeom.TruncateSphere = true;
             // A wide flat disc from 30 to 260. With AvoidEdges off, points can land outside the
             // play area.
-            defaultGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("innerring", defaultGeom);
+            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("innerring", tempGeom);
         }
 
 

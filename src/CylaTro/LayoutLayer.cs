@@ -255,11 +255,11 @@ namespace CylaTro
                 if (obj is PlanetModel && (obj as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole)
                 {
                     List<PlanetModel> availableExits = new List<PlanetModel>();
-                    foreach (CelestialObject obj2 in members)
+                    foreach (CelestialObject possibleExit in members)
                     {
-                        if (obj2 is PlanetModel && (obj2 as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole && obj2 != obj)
+                        if (possibleExit is PlanetModel && (possibleExit as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole && possibleExit != obj)
                         {
-                            availableExits.Add(obj2 as PlanetModel);
+                            availableExits.Add(possibleExit as PlanetModel);
                         }
                     }
                     if (availableExits.Count == 0)
