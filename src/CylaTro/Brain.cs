@@ -148,7 +148,7 @@ namespace CylaTro
                     // Restores the shared step settings that CleverBot overrides, even when a
                     // simulation throws.
                     Constants.Instance.TimeStep = 0.02;
-                    Constants.Instance.ItterationsToUse = game.GameSettings.GetItteratiosToUse();
+                    Constants.Instance.ItterationsToUse = game.GameSettings.GetItterationsToUse();
                 }
             }            
         }
@@ -163,7 +163,7 @@ namespace CylaTro
         private void CleverBot(ShipModel firingShip, int numberOfAttempts, GameModel game, Player player)
         {
 
-            Constants.Instance.ItterationsToUse = game.GameSettings.GetItteratiosToUse();
+            Constants.Instance.ItterationsToUse = game.GameSettings.GetItterationsToUse();
 
             int numOfItts = (int)(Constants.Instance.TimeStep / 1.2 * Constants.Instance.ItterationsToUse);
 

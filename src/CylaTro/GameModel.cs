@@ -279,7 +279,7 @@ namespace CylaTro
             this.itterations = 0;
             this.finalCountDown = 0;
             this.onFinalCountDown = false;
-            Constants.Instance.ItterationsToUse = gameSettings.GetItteratiosToUse();
+            Constants.Instance.ItterationsToUse = gameSettings.GetItterationsToUse();
         }
 
         private void ClearEffects()

@@ -1304,7 +1304,7 @@ namespace CylaTro
 			this.TurnLength = (TurnLengthMode)turnLengthId;
 		}
 
-		public int GetItteratiosToUse()
+		public int GetItterationsToUse()
 		{
 			// Iterations per turn by length: Tiny 500, Short 1000, Normal 2500, Longer 6000.
 			// Unlisted values use 2500.

@@ -249,7 +249,7 @@ namespace CylaTro
 
 			// The turn length in iterations comes from the settings. CurrentTime and ship move
 			// speeds divide by it, so it must not be zero.
-			this._turnTime=settingsToUse.GetItteratiosToUse();
+			this._turnTime=settingsToUse.GetItterationsToUse();
 			this._is3D=settingsToUse.Is3d;
 			_systemHeight = SystemSize;
 
@@ -269,7 +269,7 @@ namespace CylaTro
 		{
 			_game=theGame;
 
-			this._turnTime=settingsToUse.GetItteratiosToUse();
+			this._turnTime=settingsToUse.GetItterationsToUse();
 			this._is3D=settingsToUse.Is3d;
 			_systemHeight = SystemSize;
 
@@ -281,7 +281,7 @@ namespace CylaTro
 			// theGame.Players.
 			_game.CreatePlayers (settingsToUse);
 
-			this._turnTime=settingsToUse.GetItteratiosToUse();
+			this._turnTime=settingsToUse.GetItterationsToUse();
 			PlaceShipsAndPlanets (settingsToUse, theGame);
 
 			AddCollectables (settingsToUse, theGame);
