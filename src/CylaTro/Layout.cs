@@ -26,7 +26,7 @@ namespace CylaTro
         public static void LoadLayouts()
         {
             // Entities and geometries are loaded first, so the layout generator can refer to them.
-            LayoutEntity.LoadLayoutEntites();
+            LayoutEntity.LoadLayoutEntities();
             LayoutGeom.LoadLayoutGeoms();
 
             // This generator makes all the layouts

@@ -80,7 +80,7 @@ namespace CylaTro
         {
         }
 
-        public static void LoadLayoutEntites()
+        public static void LoadLayoutEntities()
         {
             allEntities = LayoutEntityGenerator.LoadLayoutEntities();
         }
