@@ -54,10 +54,10 @@ namespace CylaTro
 			layerShip.VelocityFactor = new RandomDouble(0.0);
 			layerShip.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layerShip.IsMoving = false;
-			// Mindistance is given as a RandomDouble even where it is a constant. That keeps it
+			// MinDistance is given as a RandomDouble even where it is a constant. That keeps it
 			// the same type as the ranged values used elsewhere, such as refX = RandomDouble(-1,
 			// 1).
-			layerShip.Mindistance = new RandomDouble(40);
+			layerShip.MinDistance = new RandomDouble(40);
 			layoutTutorial1.Layers.Add(layerShip);
 			
 			LayoutLayer layerStar = new LayoutLayer("star", layoutTutorial1);
@@ -72,7 +72,7 @@ namespace CylaTro
 			layerPlanet1.ForceFirstLocation = true;
 			layerPlanet1.Number = new RandomInt(1);
 			layerPlanet1.IsMoving = false;
-			layerPlanet1.Mindistance = new RandomDouble(20);
+			layerPlanet1.MinDistance = new RandomDouble(20);
 			layoutTutorial1.Layers.Add(layerPlanet1);
 			
 			LayoutLayer layerTarget1 = new LayoutLayer("target1", layoutTutorial1);
@@ -120,7 +120,7 @@ namespace CylaTro
 			layerShip.VelocityFactor = new RandomDouble(0.0);
 			layerShip.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layerShip.IsMoving = false;
-			layerShip.Mindistance = new RandomDouble(40);
+			layerShip.MinDistance = new RandomDouble(40);
 			layoutTutorial2.Layers.Add(layerShip);
 			
 			layerStar = new LayoutLayer("star", layoutTutorial2);
@@ -135,7 +135,7 @@ namespace CylaTro
 			layerPlanet1.ForceFirstLocation = true;
 			layerPlanet1.Number = new RandomInt(1);
 			layerPlanet1.IsMoving = false;
-			layerPlanet1.Mindistance = new RandomDouble(20);
+			layerPlanet1.MinDistance = new RandomDouble(20);
 			layoutTutorial2.Layers.Add(layerPlanet1);
 			
 			layerTarget1 = new LayoutLayer("target1", layoutTutorial2);
@@ -178,7 +178,7 @@ namespace CylaTro
 			layerShip.Number = new RandomInt(1);
 			layerShip.VelocityFactor = new RandomDouble(5.0);
 			layerShip.IsMoving = true;
-			layerShip.Mindistance = new RandomDouble(40);
+			layerShip.MinDistance = new RandomDouble(40);
 			layoutTutorial3.Layers.Add(layerShip);
 			
 			layerPlanet1 = new LayoutLayer("planet1", layoutTutorial3);
@@ -193,7 +193,7 @@ namespace CylaTro
 			layerPlanet2.ForceFirstLocation = true;
 			layerPlanet2.Number = new RandomInt(1);
 			layerPlanet2.IsMoving = false;
-			layerPlanet2.Mindistance = new RandomDouble(20);
+			layerPlanet2.MinDistance = new RandomDouble(20);
 			layoutTutorial3.Layers.Add(layerPlanet2);
 			
 			LayoutLayer layerPlanet3 = new LayoutLayer("planet3", layoutTutorial3);
@@ -202,7 +202,7 @@ namespace CylaTro
 			layerPlanet3.ForceFirstLocation = true;
 			layerPlanet3.Number = new RandomInt(1);
 			layerPlanet3.IsMoving = false;
-			layerPlanet3.Mindistance = new RandomDouble(20);
+			layerPlanet3.MinDistance = new RandomDouble(20);
 			layoutTutorial3.Layers.Add(layerPlanet3);
 
 			// New variables are used here, but each layer name still repeats the Tutorial1 names
@@ -248,13 +248,13 @@ namespace CylaTro
 			layerShip.Number = new RandomInt(1);
 			layerShip.VelocityFactor = new RandomDouble(5.0);
 			layerShip.IsMoving = true;
-			layerShip.Mindistance = new RandomDouble(40);
+			layerShip.MinDistance = new RandomDouble(40);
 			layoutTutorial4.Layers.Add(layerShip);
 			
 			LayoutLayer layerGiant = new LayoutLayer("giant", layoutTutorial4);
 			layerGiant.AddEntity(LayoutEntity.GetEntity("ubergiant_1"));
 			layerGiant.geom = LayoutGeom.GetGeom("point", -260.0, 0.0);
-			layerGiant.Mindistance = new RandomDouble(50);
+			layerGiant.MinDistance = new RandomDouble(50);
 			layerGiant.Number = new RandomInt(1);
 			layoutTutorial4.Layers.Add(layerGiant);
 			
@@ -298,7 +298,7 @@ namespace CylaTro
 			layerShip1.Number = new RandomInt(1);
 			layerShip1.VelocityFactor = new RandomDouble(1.0);
 			layerShip1.IsMoving = true;
-			layerShip1.Mindistance = new RandomDouble(40);
+			layerShip1.MinDistance = new RandomDouble(40);
 			layoutTutorial5.Layers.Add(layerShip1);
 			
 			LayoutLayer layerTurret1 = new LayoutLayer("turret1", layoutTutorial5);
@@ -308,7 +308,7 @@ namespace CylaTro
 			layerTurret1.VelocityFactor = new RandomDouble(1.0);
 			layerTurret1.IsMoving = true;
 			layerTurret1.Labels.Add(1);
-			layerTurret1.Mindistance = new RandomDouble(40);
+			layerTurret1.MinDistance = new RandomDouble(40);
 			layoutTutorial5.Layers.Add(layerTurret1);
 			
 			LayoutLayer layerTurret2 = new LayoutLayer("turret2", layoutTutorial5);
@@ -318,7 +318,7 @@ namespace CylaTro
 			layerTurret2.VelocityFactor = new RandomDouble(1.0);
 			layerTurret2.IsMoving = true;
 			layerTurret2.Labels.Add(1);
-			layerTurret2.Mindistance = new RandomDouble(40);
+			layerTurret2.MinDistance = new RandomDouble(40);
 			layoutTutorial5.Layers.Add(layerTurret2);
 			
 			LayoutLayer layerTurret3 = new LayoutLayer("turret3", layoutTutorial5);
@@ -328,13 +328,13 @@ namespace CylaTro
 			layerTurret3.VelocityFactor = new RandomDouble(1.0);
 			layerTurret3.IsMoving = true;
 			layerTurret3.Labels.Add(1);
-			layerTurret3.Mindistance = new RandomDouble(40);
+			layerTurret3.MinDistance = new RandomDouble(40);
 			layoutTutorial5.Layers.Add(layerTurret3);
 			
 			layerGiant = new LayoutLayer("giant", layoutTutorial5);
 			layerGiant.AddEntity(LayoutEntity.GetEntity("supergiant"));
 			layerGiant.geom = LayoutGeom.GetGeom("point", -260.0, 0.0);
-			layerGiant.Mindistance = new RandomDouble(50);
+			layerGiant.MinDistance = new RandomDouble(50);
 			layerGiant.Number = new RandomInt(1);
 			layoutTutorial5.Layers.Add(layerGiant);
 			
@@ -351,13 +351,13 @@ namespace CylaTro
 			layer0_t6.Number = new RandomInt(1);
 			layer0_t6.VelocityFactor = new RandomDouble(5.0);
 			layer0_t6.IsMoving = true;
-			layer0_t6.Mindistance = new RandomDouble(40);
+			layer0_t6.MinDistance = new RandomDouble(40);
 			tutorial6Layout.Layers.Add(layer0_t6);
 			
 			LayoutLayer layer1_t6 = new LayoutLayer("earthlike1", tutorial6Layout);
 			layer1_t6.AddEntity(LayoutEntity.GetEntity("earthlike"));
 			layer1_t6.geom = LayoutGeom.GetGeom("point", -80.0, 0.0);
-			layer1_t6.Mindistance = new RandomDouble(50);
+			layer1_t6.MinDistance = new RandomDouble(50);
 			layer1_t6.Number = new RandomInt(1);
 			tutorial6Layout.Layers.Add(layer1_t6);
 			
@@ -366,14 +366,14 @@ namespace CylaTro
 			LayoutLayer layer2_t6 = new LayoutLayer("earthlike1", tutorial6Layout);
 			layer2_t6.AddEntity(LayoutEntity.GetEntity("earthlike"));
 			layer2_t6.geom = LayoutGeom.GetGeom("point", 70.0, 50.0);
-			layer2_t6.Mindistance = new RandomDouble(50);
+			layer2_t6.MinDistance = new RandomDouble(50);
 			layer2_t6.Number = new RandomInt(1);
 			tutorial6Layout.Layers.Add(layer2_t6);
 			
 			LayoutLayer layer3_t6 = new LayoutLayer("earthlike1", tutorial6Layout);
 			layer3_t6.AddEntity(LayoutEntity.GetEntity("earthlike"));
 			layer3_t6.geom = LayoutGeom.GetGeom("point", -20.0, 90.0);
-			layer3_t6.Mindistance = new RandomDouble(50);
+			layer3_t6.MinDistance = new RandomDouble(50);
 			layer3_t6.Number = new RandomInt(1);
 			tutorial6Layout.Layers.Add(layer3_t6);
 			
@@ -417,34 +417,34 @@ namespace CylaTro
 			layer0t7.Number = new RandomInt(1);
 			layer0t7.VelocityFactor = new RandomDouble(5.0);
 			layer0t7.IsMoving = true;
-			layer0t7.Mindistance = new RandomDouble(40);
+			layer0t7.MinDistance = new RandomDouble(40);
 			tutorial7Layout.Layers.Add(layer0t7);
 			
 			LayoutLayer layer1t7 = new LayoutLayer("earthlike1", tutorial7Layout);
 			layer1t7.AddEntity(LayoutEntity.GetEntity("largeasteroid"));
 			layer1t7.geom = LayoutGeom.GetGeom("point", 0.0, -100.0);
-			layer1t7.Mindistance = new RandomDouble(50);
+			layer1t7.MinDistance = new RandomDouble(50);
 			layer1t7.Number = new RandomInt(1);
 			tutorial7Layout.Layers.Add(layer1t7);
 			
 			LayoutLayer layer2t7 = new LayoutLayer("earthlike1", tutorial7Layout);
 			layer2t7.AddEntity(LayoutEntity.GetEntity("largeasteroid"));
 			layer2t7.geom = LayoutGeom.GetGeom("point", -150.0, 150.0);
-			layer2t7.Mindistance = new RandomDouble(50);
+			layer2t7.MinDistance = new RandomDouble(50);
 			layer2t7.Number = new RandomInt(1);
 			tutorial7Layout.Layers.Add(layer2t7);
 			
 			LayoutLayer layer3t7 = new LayoutLayer("earthlike1", tutorial7Layout);
 			layer3t7.AddEntity(LayoutEntity.GetEntity("largeasteroid"));
 			layer3t7.geom = LayoutGeom.GetGeom("point", 70.0, 50.0);
-			layer3t7.Mindistance = new RandomDouble(50);
+			layer3t7.MinDistance = new RandomDouble(50);
 			layer3t7.Number = new RandomInt(1);
 			tutorial7Layout.Layers.Add(layer3t7);
 			
 			LayoutLayer layer4t7 = new LayoutLayer("earthlike1", tutorial7Layout);
 			layer4t7.AddEntity(LayoutEntity.GetEntity("largeasteroid"));
 			layer4t7.geom = LayoutGeom.GetGeom("point", -20.0, 90.0);
-			layer4t7.Mindistance = new RandomDouble(50);
+			layer4t7.MinDistance = new RandomDouble(50);
 			layer4t7.Number = new RandomInt(1);
 			tutorial7Layout.Layers.Add(layer4t7);
 			
@@ -489,7 +489,7 @@ namespace CylaTro
 			layer0t8.VelocityFactor = new RandomDouble(0.0);
 			layer0t8.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer0t8.IsMoving = false;
-			layer0t8.Mindistance = new RandomDouble(40);
+			layer0t8.MinDistance = new RandomDouble(40);
 			tutorial8Layout.Layers.Add(layer0t8);
 			
 			LayoutLayer layer1t8 = new LayoutLayer("wormholes", tutorial8Layout);
@@ -504,17 +504,17 @@ namespace CylaTro
 			layer1t8.Number = new RandomInt(6, 8);
 			layer1t8.VelocityFactor = new RandomDouble(0.0);
 			layer1t8.IsMoving = false;
-			layer1t8.Mindistance = new RandomDouble(30);
+			layer1t8.MinDistance = new RandomDouble(30);
 			tutorial8Layout.Layers.Add(layer1t8);
 			
 			LayoutLayer layer3t8 = new LayoutLayer("targetsinitial", tutorial8Layout);
 			layer3t8.AddEntity(LayoutEntity.GetEntity("target"));
-			// Places 40 targets on "ring100" with Mindistance 0, so the targets may touch each
+			// Places 40 targets on "ring100" with MinDistance 0, so the targets may touch each
 			// other while they follow the ring.
 			layer3t8.Number = new RandomInt(40);
 			layer3t8.geom = layer3t8.geom = LayoutGeom.GetGeom("ring100");
 			layer3t8.IsMoving = false;
-			layer3t8.Mindistance = new RandomDouble(0);
+			layer3t8.MinDistance = new RandomDouble(0);
 			layer3t8.VelocityFactor = new RandomDouble(0.0);
 			layer3t8.Labels.Add(1);
 			tutorial8Layout.Layers.Add(layer3t8);
@@ -532,7 +532,7 @@ namespace CylaTro
 			layer0t9.Number = new RandomInt(1);
 			layer0t9.VelocityFactor = new RandomDouble(1.0);
 			layer0t9.IsMoving = true;
-			layer0t9.Mindistance = new RandomDouble(40);
+			layer0t9.MinDistance = new RandomDouble(40);
 			tutorial9Layout.Layers.Add(layer0t9);
 			
 			LayoutLayer layer1t9 = new LayoutLayer("target1", tutorial9Layout);
@@ -542,7 +542,7 @@ namespace CylaTro
 			layer1t9.VelocityFactor = new RandomDouble(1.0);
 			layer1t9.IsMoving = true;
 			layer1t9.Labels.Add(1);
-			layer1t9.Mindistance = new RandomDouble(40);
+			layer1t9.MinDistance = new RandomDouble(40);
 			tutorial9Layout.Layers.Add(layer1t9);
 			
 			LayoutLayer layer2t9 = new LayoutLayer("target2", tutorial9Layout);
@@ -555,7 +555,7 @@ namespace CylaTro
 			layer2t9.VelocityFactor = new RandomDouble(1.0);
 			layer2t9.IsMoving = true;
 			layer2t9.Labels.Add(1);
-			layer2t9.Mindistance = new RandomDouble(40);
+			layer2t9.MinDistance = new RandomDouble(40);
 			tutorial9Layout.Layers.Add(layer2t9);
 			
 			LayoutLayer layer3t9 = new LayoutLayer("target3", tutorial9Layout);
@@ -565,13 +565,13 @@ namespace CylaTro
 			layer3t9.VelocityFactor = new RandomDouble(1.0);
 			layer3t9.IsMoving = true;
 			layer3t9.Labels.Add(1);
-			layer3t9.Mindistance = new RandomDouble(40);
+			layer3t9.MinDistance = new RandomDouble(40);
 			tutorial9Layout.Layers.Add(layer3t9);
 			
 			LayoutLayer layer4t9 = new LayoutLayer("giant", tutorial9Layout);
 			layer4t9.AddEntity(LayoutEntity.GetEntity("supergiant"));
 			layer4t9.geom = LayoutGeom.GetGeom("point", 260.0, 0.0);
-			layer4t9.Mindistance = new RandomDouble(50);
+			layer4t9.MinDistance = new RandomDouble(50);
 			layer4t9.Number = new RandomInt(1);
 			tutorial9Layout.Layers.Add(layer4t9);
 			
@@ -589,7 +589,7 @@ namespace CylaTro
 			layer0t10.VelocityFactor = new RandomDouble(1.0);
 			layer0t10.IsMoving = true;
 			layer0t10.ForceFirstLocation = true;
-			layer0t10.Mindistance = new RandomDouble(40);
+			layer0t10.MinDistance = new RandomDouble(40);
 			tutorial10Layout.Layers.Add(layer0t10);
 			
 			LayoutLayer layer1t10 = new LayoutLayer("crystal1", tutorial10Layout);
@@ -599,7 +599,7 @@ namespace CylaTro
 			layer1t10.VelocityFactor = new RandomDouble(1.0);
 			layer1t10.IsMoving = false;
 			layer1t10.Labels.Add(2);
-			layer1t10.Mindistance = new RandomDouble(40);
+			layer1t10.MinDistance = new RandomDouble(40);
 			tutorial10Layout.Layers.Add(layer1t10);
 			
 			LayoutLayer layer2t10 = new LayoutLayer("cargo1", tutorial10Layout);
@@ -609,7 +609,7 @@ namespace CylaTro
 			layer2t10.VelocityFactor = new RandomDouble(1.0);
 			layer2t10.IsMoving = true;
 			layer2t10.Labels.Add(1);
-			layer2t10.Mindistance = new RandomDouble(40);
+			layer2t10.MinDistance = new RandomDouble(40);
 			tutorial10Layout.Layers.Add(layer2t10);
 			
 			LayoutLayer layer3t10 = new LayoutLayer("cargo2", tutorial10Layout);
@@ -619,7 +619,7 @@ namespace CylaTro
 			layer3t10.VelocityFactor = new RandomDouble(1.0);
 			layer3t10.IsMoving = true;
 			layer3t10.Labels.Add(1);
-			layer3t10.Mindistance = new RandomDouble(40);
+			layer3t10.MinDistance = new RandomDouble(40);
 			tutorial10Layout.Layers.Add(layer3t10);
 			
 			LayoutLayer layer4t10 = new LayoutLayer("cargo3", tutorial10Layout);
@@ -629,20 +629,20 @@ namespace CylaTro
 			layer4t10.VelocityFactor = new RandomDouble(1.0);
 			layer4t10.IsMoving = true;
 			layer4t10.Labels.Add(1);
-			layer4t10.Mindistance = new RandomDouble(40);
+			layer4t10.MinDistance = new RandomDouble(40);
 			tutorial10Layout.Layers.Add(layer4t10);
 			
 			LayoutLayer layer5t10 = new LayoutLayer("giant", tutorial10Layout);
 			layer5t10.AddEntity(LayoutEntity.GetEntity("supergiant"));
 			layer5t10.geom = LayoutGeom.GetGeom("point", 260.0, 0.0);
-			layer5t10.Mindistance = new RandomDouble(50);
+			layer5t10.MinDistance = new RandomDouble(50);
 			layer5t10.Number = new RandomInt(1);
 			tutorial10Layout.Layers.Add(layer5t10);
 			
 			LayoutLayer layer6t10 = new LayoutLayer("giant", tutorial10Layout);
 			layer6t10.AddEntity(LayoutEntity.GetEntity("star"));
 			layer6t10.geom = LayoutGeom.GetGeom("point", -190.0, 30.0, 25);
-			layer6t10.Mindistance = new RandomDouble(50);
+			layer6t10.MinDistance = new RandomDouble(50);
 			layer6t10.Number = new RandomInt(1);
 			tutorial10Layout.Layers.Add(layer6t10);
 			
@@ -660,7 +660,7 @@ namespace CylaTro
 			layer0t11.VelocityFactor = new RandomDouble(1.0);
 			layer0t11.IsMoving = true;
 			layer0t11.ForceFirstLocation = true;
-			layer0t11.Mindistance = new RandomDouble(40);
+			layer0t11.MinDistance = new RandomDouble(40);
 			tutorial11Layout.Layers.Add(layer0t11);
 			
 			
@@ -671,21 +671,21 @@ namespace CylaTro
 			layer1t11.VelocityFactor = new RandomDouble(1.0);
 			layer1t11.IsMoving = true;
 			layer1t11.ForceFirstLocation = true;
-			layer1t11.Mindistance = new RandomDouble(40);
+			layer1t11.MinDistance = new RandomDouble(40);
 			tutorial11Layout.Layers.Add(layer1t11);
 			
 			
 			LayoutLayer layer2t11 = new LayoutLayer("giant", tutorial11Layout);
 			layer2t11.AddEntity(LayoutEntity.GetEntity("supergiant"));
 			layer2t11.geom = LayoutGeom.GetGeom("point", 260.0, 120.0, 0);
-			layer2t11.Mindistance = new RandomDouble(50);
+			layer2t11.MinDistance = new RandomDouble(50);
 			layer2t11.Number = new RandomInt(1);
 			tutorial11Layout.Layers.Add(layer2t11);
 			
 			LayoutLayer layer3t11 = new LayoutLayer("giant", tutorial11Layout);
 			layer3t11.AddEntity(LayoutEntity.GetEntity("supergiant"));
 			layer3t11.geom = LayoutGeom.GetGeom("point", -290.0, 30.0, 25);
-			layer3t11.Mindistance = new RandomDouble(50);
+			layer3t11.MinDistance = new RandomDouble(50);
 			layer3t11.Number = new RandomInt(1);
 			tutorial11Layout.Layers.Add(layer3t11);
 
@@ -698,7 +698,7 @@ namespace CylaTro
 			layer4t11.VelocityFactor = new RandomDouble(1.0);
 			layer4t11.IsMoving = false;
 			layer4t11.Labels.Add(1);
-			layer4t11.Mindistance = new RandomDouble(40);
+			layer4t11.MinDistance = new RandomDouble(40);
 			tutorial11Layout.Layers.Add(layer4t11);
 			
 			allLayouts.Add("Tutorial11", tutorial11Layout);			
@@ -757,9 +757,9 @@ namespace CylaTro
 			layer2tutorial122.AddEntity(LayoutEntity.GetEntity("gasgiant"));
 			layer2tutorial122.Number = new RandomInt(3);
 			layer2tutorial122.geom = LayoutGeom.GetGeom("innerring");
-			layer2tutorial122.Mindistance = new RandomDouble(0);
+			layer2tutorial122.MinDistance = new RandomDouble(0);
 			// MustPlace is true for the planets, moons and asteroids in the system layouts, and
-			// all of them use Mindistance 0. The demo3 asteroid belt is the only place that sets
+			// all of them use MinDistance 0. The demo3 asteroid belt is the only place that sets
 			// MustPlace to false.
 			layer2tutorial122.MustPlace = true;
 			layer2tutorial122.refX = new RandomDouble(-1, 1);
@@ -777,7 +777,7 @@ namespace CylaTro
 			layer3tutorial122.AddEntity(LayoutEntity.GetEntity("moon"));
 			layer3tutorial122.Number = new RandomInt(1, 2);
 			layer3tutorial122.geom = LayoutGeom.GetGeom("close");
-			layer3tutorial122.Mindistance = new RandomDouble(0);
+			layer3tutorial122.MinDistance = new RandomDouble(0);
 			layer3tutorial122.MustPlace = true;
 			layer3tutorial122.refX = new RandomDouble(-1, 1);
 			layer3tutorial122.refY = new RandomDouble(-1, 1);
@@ -796,7 +796,7 @@ namespace CylaTro
 			layer4tutorial122.AddEntity(LayoutEntity.GetEntity("asteroid"));
 			layer4tutorial122.Number = new RandomInt(2);
 			layer4tutorial122.geom = LayoutGeom.GetGeom("cluster");
-			layer4tutorial122.Mindistance = new RandomDouble(0);
+			layer4tutorial122.MinDistance = new RandomDouble(0);
 			layer4tutorial122.MustPlace = true;
 			layer4tutorial122.refX = new RandomDouble(-1, 1);
 			layer4tutorial122.refY = new RandomDouble(-1, 1);
@@ -835,7 +835,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("ship1"));
 			layer.Number = new RandomInt(1);
 			layer.geom = LayoutGeom.GetGeom("playareaedges");
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			demoLayout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("extraships", demoLayout);
@@ -845,7 +845,7 @@ namespace CylaTro
 			// Only the second ship layer sets MinShipShipDistance (150). The ship spacing rule is
 			// therefore set on this layer.
 			layer.MinShipShipDistance = new RandomDouble(150);
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			demoLayout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("star", demoLayout);
@@ -863,7 +863,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("gasgiant"));
 			layer.Number = new RandomInt(3);
 			layer.geom = LayoutGeom.GetGeom("innerring");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.MustPlace = true;
 			layer.refX = new RandomDouble(-1, 1);
 			layer.refY = new RandomDouble(-1, 1);
@@ -878,7 +878,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("moon"));
 			layer.Number = new RandomInt(1, 2);
 			layer.geom = LayoutGeom.GetGeom("close");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.MustPlace = true;
 			layer.refX = new RandomDouble(-1, 1);
 			layer.refY = new RandomDouble(-1, 1);
@@ -894,7 +894,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("asteroid"));
 			layer.Number = new RandomInt(10, 15);
 			layer.geom = LayoutGeom.GetGeom("cluster");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.MustPlace = true;
 			layer.refX = new RandomDouble(-1, 1);
 			layer.refY = new RandomDouble(-1, 1);
@@ -923,7 +923,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("region1"));
 			layer.Number = new RandomInt(3);
 			layer.geom = LayoutGeom.GetGeom("playareaship");
-			layer.Mindistance = new RandomDouble(130);
+			layer.MinDistance = new RandomDouble(130);
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.TestForCollisionWithRegion = true;
 			demoLayout.Layers.Add(layer);
@@ -932,7 +932,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("ship1"));
 			layer.Number = new RandomInt(3);
 			layer.geom = LayoutGeom.GetGeom("cluster00-30");
-			layer.Mindistance = new RandomDouble(4);
+			layer.MinDistance = new RandomDouble(4);
 			layer.MinShipShipDistance = new RandomDouble(4);
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
@@ -949,7 +949,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("ship2"));
 			layer.Number = new RandomInt(3);
 			layer.geom = LayoutGeom.GetGeom("cluster00-30");
-			layer.Mindistance = new RandomDouble(4);
+			layer.MinDistance = new RandomDouble(4);
 			layer.MinShipShipDistance = new RandomDouble(4);
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
@@ -963,7 +963,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("ship3"));
 			layer.Number = new RandomInt(3);
 			layer.geom = LayoutGeom.GetGeom("cluster00-30");
-			layer.Mindistance = new RandomDouble(4);
+			layer.MinDistance = new RandomDouble(4);
 			layer.MinShipShipDistance = new RandomDouble(4);
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
@@ -977,7 +977,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("largeasteroid"));
 			layer.Number = new RandomInt(2, 4);
 			layer.geom = LayoutGeom.GetGeom("cluster");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
 			demoLayout.Layers.Add(layer);
@@ -986,7 +986,7 @@ namespace CylaTro
 			layer.AddEntity(LayoutEntity.GetEntity("asteroid"));
 			layer.Number = new RandomInt(10, 15);
 			layer.geom = LayoutGeom.GetGeom("cluster");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.MustPlace = false;
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
@@ -1015,7 +1015,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("planets", layout);
@@ -1031,14 +1031,14 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("moons", layout);
 			layer.AddEntity(LayoutEntity.GetEntity("moon"));
 			layer.Number = new RandomInt(6, 12);
 			layer.geom = LayoutGeom.GetGeom("close");
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layer.MustPlace = true;
 			layer.refX = new RandomDouble(-1, 1);
 			layer.refY = new RandomDouble(-1, 1);
@@ -1084,7 +1084,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("stars", layout);
@@ -1096,13 +1096,13 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("targetsinitial", layout);
 			layer.AddEntity(LayoutEntity.GetEntity("target"));
 			layer.Number = new RandomInt(12);
-			layer.Mindistance = new RandomDouble(1);
+			layer.MinDistance = new RandomDouble(1);
 			layer.IsMoving = false;
 			layer.geom = LayoutGeom.GetGeom("backrowthin");
 			layer.Labels.Add(1);
@@ -1122,7 +1122,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("largeasteroids1", layout);
@@ -1135,7 +1135,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("largeasteroids2", layout);
@@ -1147,14 +1147,14 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("targetsinitial", layout);
 			layer.AddEntity(LayoutEntity.GetEntity("target"));
 			layer.Number = new RandomInt(50);
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(1);
+			layer.MinDistance = new RandomDouble(1);
 			layer.geom = LayoutGeom.GetGeom("cluster00-120");
 			layer.Labels.Add(1);
 			layout.Layers.Add(layer);
@@ -1173,7 +1173,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("supergiant1", layout);
@@ -1185,7 +1185,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);			
 
 			layer = new LayoutLayer("supergiant2", layout);
@@ -1197,7 +1197,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(20);
+			layer.MinDistance = new RandomDouble(20);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("asteroid", layout);
@@ -1209,7 +1209,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(0);
+			layer.MinDistance = new RandomDouble(0);
 			layout.Layers.Add(layer);			
 
 			layer = new LayoutLayer("targetsinitial", layout);
@@ -1246,7 +1246,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("dwarfs", layout);
@@ -1258,7 +1258,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("targetsinitial", layout);
@@ -1266,7 +1266,7 @@ namespace CylaTro
 			layer.Number = new RandomInt(12);
 			layer.geom = LayoutGeom.GetGeom("backhalf");
 			layer.IsMoving = true;
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			// The bouncing targets move at random, with a velocity factor of 50. Targets6 uses 500
 			// for the same kind of entity.
@@ -1289,7 +1289,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("wormholes", layout);
@@ -1301,7 +1301,7 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(1.0);
 			layer.MovementType = LayoutLayer.MovementTypes.OrbitCenterOfMass;
 			layer.IsMoving = true;
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("targetsinitial", layout);
@@ -1309,7 +1309,7 @@ namespace CylaTro
 			layer.Number = new RandomInt(12);
 			layer.geom = LayoutGeom.GetGeom("playarea");
 			layer.IsMoving = true;
-			layer.Mindistance = new RandomDouble(30);
+			layer.MinDistance = new RandomDouble(30);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.VelocityFactor = new RandomDouble(500);
 			layer.Labels.Add(1);
@@ -1334,13 +1334,13 @@ namespace CylaTro
 			layer.VelocityFactor = new RandomDouble(0.0);
 			layer.MovementType = LayoutLayer.MovementTypes.AtRandom;
 			layer.IsMoving = false;
-			layer.Mindistance = new RandomDouble(40);
+			layer.MinDistance = new RandomDouble(40);
 			layout.Layers.Add(layer);
 			
 			layer = new LayoutLayer("targetsinitial", layout);
 			layer.AddEntity(LayoutEntity.GetEntity("target"));
 			layer.Number = new RandomInt(2);
-			layer.Mindistance = new RandomDouble(1);
+			layer.MinDistance = new RandomDouble(1);
 			layer.geom = LayoutGeom.GetGeom("cluster00-30");
 			layer.Labels.Add(1);
 			layout.Layers.Add(layer);
@@ -1407,7 +1407,7 @@ namespace CylaTro
 			layer0.AddEntity(LayoutEntity.GetEntity("gasgiant"));
 			layer0.Number = new RandomInt(7);
 			layer0.geom = LayoutGeom.GetGeom("innerring");
-			layer0.Mindistance = new RandomDouble(0);
+			layer0.MinDistance = new RandomDouble(0);
 			layer0.MustPlace = true;
 			layer0.refX = new RandomDouble(-1, 1);
 			layer0.refY = new RandomDouble(-1, 1);
@@ -1422,7 +1422,7 @@ namespace CylaTro
 			layer0.AddEntity(LayoutEntity.GetEntity("moon"));
 			layer0.Number = new RandomInt(2, 8);
 			layer0.geom = LayoutGeom.GetGeom("close");
-			layer0.Mindistance = new RandomDouble(0);
+			layer0.MinDistance = new RandomDouble(0);
 			layer0.MustPlace = true;
 			layer0.refX = new RandomDouble(-1, 1);
 			layer0.refY = new RandomDouble(-1, 1);
@@ -1438,7 +1438,7 @@ namespace CylaTro
 			layer0.AddEntity(LayoutEntity.GetEntity("asteroid"));
 			layer0.Number = new RandomInt(10);
 			layer0.geom = LayoutGeom.GetGeom("cluster");
-			layer0.Mindistance = new RandomDouble(0);
+			layer0.MinDistance = new RandomDouble(0);
 			layer0.MustPlace = true;
 			layer0.refX = new RandomDouble(-1, 1);
 			layer0.refY = new RandomDouble(-1, 1);

@@ -26,7 +26,7 @@ namespace CylaTro
 
         public RandomInt Number = new RandomInt(2);
 
-        public RandomDouble Mindistance = new RandomDouble(1);
+        public RandomDouble MinDistance = new RandomDouble(1);
         public bool MustPlace;
 
         public LayoutGeom geom;
@@ -188,7 +188,7 @@ namespace CylaTro
 
         public void AddLayerToSystem(StarSystemModel system, GameSettings settings, GameModel game)
         {
-            this.minDistance = Mindistance.Value;
+            this.minDistance = MinDistance.Value;
             this.minShipShipDistance = MinShipShipDistance.Value;
             SetupRef(system);
 
