@@ -293,16 +293,16 @@ namespace CylaTro
 				bool val = false;
 				// Any one completed prerequisite makes the level visible; it need not be all of
 				// them.
-				for (int i=0;i<l.prerequisteLevels.Count;i++)
+				for (int i=0;i<l.prerequisiteLevels.Count;i++)
 				{
-					string pre = l.prerequisteLevels[i];
+					string pre = l.prerequisiteLevels[i];
 					if (Scores.ContainsKey(pre) && Scores[pre].IsComplete)
 					{
 						val = true;
 					}
 				}
 				// Levels with no prerequisites, or unlocked or won themselves, are always visible.
-				if (l.prerequisteLevels.Count == 0 || Scores[l.Name].Number >= 0)
+				if (l.prerequisiteLevels.Count == 0 || Scores[l.Name].Number >= 0)
 				{
 					val=true;
 				}

@@ -60,7 +60,7 @@ namespace CylaTro
         public string WinMessage = "Congratulations you have won.";
         public string FailMessage = "You have failed. Better luck next time";
         public int Paw1 = 1, Paw2 = 200, Paw3 = 600;
-        public List<string> prerequisteLevels = new List<string>();
+        public List<string> prerequisiteLevels = new List<string>();
         public string LayoutName = "random";
         public string SingleGoal = "default";
         public string SingleEventSet = "default";

@@ -160,7 +160,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.1");
+            level.prerequisiteLevels.Add("TotalWar.1");
             levels.Add(level);
 
             level = new Level
@@ -179,7 +179,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.2");
+            level.prerequisiteLevels.Add("TotalWar.2");
             levels.Add(level);
 
             // TotalWar.4 and TotalWar.5 both unlock from TotalWar.3, so the sector splits here.
@@ -200,7 +200,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.3");
+            level.prerequisiteLevels.Add("TotalWar.3");
             levels.Add(level);
 
             // Second branch off TotalWar.3. The main chain continues through this mission
@@ -221,7 +221,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.3");
+            level.prerequisiteLevels.Add("TotalWar.3");
             levels.Add(level);
 
             level = new Level
@@ -240,7 +240,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.5");
+            level.prerequisiteLevels.Add("TotalWar.5");
             levels.Add(level);
 
             // One of the two total war missions that also sets InGameBriefing as well as
@@ -262,7 +262,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.6");
+            level.prerequisiteLevels.Add("TotalWar.6");
             levels.Add(level);
 
             level = new Level
@@ -281,7 +281,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.7");
+            level.prerequisiteLevels.Add("TotalWar.7");
             levels.Add(level);
 
             // First merge point: needs both TotalWar.6 and TotalWar.8. Since TotalWar.8 already
@@ -304,9 +304,9 @@ namespace CylaTro
                     
                 };
             // Each Add appends one required mission. A level with several entries needs all of
-            // them, judged by whatever reads prerequisteLevels.
-            level.prerequisteLevels.Add("TotalWar.6");
-            level.prerequisteLevels.Add("TotalWar.8");
+            // them, judged by whatever reads prerequisiteLevels.
+            level.prerequisiteLevels.Add("TotalWar.6");
+            level.prerequisiteLevels.Add("TotalWar.8");
             levels.Add(level);
 
             // Needs TotalWar.5 and TotalWar.9. TotalWar.9 already lies downstream of TotalWar.5
@@ -327,8 +327,8 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.5");
-            level.prerequisteLevels.Add("TotalWar.9");
+            level.prerequisiteLevels.Add("TotalWar.5");
+            level.prerequisiteLevels.Add("TotalWar.9");
             levels.Add(level);
 
             // Needs TotalWar.9 and TotalWar.10, where 10 already requires 9.
@@ -348,8 +348,8 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     
                 };
-            level.prerequisteLevels.Add("TotalWar.9");
-            level.prerequisteLevels.Add("TotalWar.10");
+            level.prerequisiteLevels.Add("TotalWar.9");
+            level.prerequisiteLevels.Add("TotalWar.10");
             levels.Add(level);
 
             // Needs TotalWar.8 and TotalWar.9. TotalWar.12 does not depend on 10 or 11, so it can
@@ -373,8 +373,8 @@ namespace CylaTro
                 };
             // Both entries lie on the same chain (8 comes before 9), so only TotalWar.9 actually
             // decides when this opens.
-            level.prerequisteLevels.Add("TotalWar.8");
-            level.prerequisteLevels.Add("TotalWar.9");
+            level.prerequisiteLevels.Add("TotalWar.8");
+            level.prerequisiteLevels.Add("TotalWar.9");
             levels.Add(level);
 
             // Sector finale. It is the only total war mission that requires both parallel
@@ -398,8 +398,8 @@ namespace CylaTro
                 };
             // Both of these must be complete, and between them they cover every other total war
             // mission except TotalWar.4.
-            level.prerequisteLevels.Add("TotalWar.11");
-            level.prerequisteLevels.Add("TotalWar.12");
+            level.prerequisiteLevels.Add("TotalWar.11");
+            level.prerequisiteLevels.Add("TotalWar.12");
             levels.Add(level);
 
             return levels;
@@ -447,7 +447,7 @@ namespace CylaTro
                 SingleGoal = "TurretEscort",
                 WeaponsName = "CannonBombRocket"
             };
-            level.prerequisteLevels.Add("War.1");
+            level.prerequisiteLevels.Add("War.1");
             levels.Add(level);
 
             level = new Level
@@ -464,7 +464,7 @@ namespace CylaTro
                     SingleGoal = "RocketConvoy",
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.2");
+            level.prerequisiteLevels.Add("War.2");
             levels.Add(level);
 
             // War.4 and War.5 both unlock from War.3. Only War.5 leads on (War.6 needs it), so
@@ -483,7 +483,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "RocketRocketPod"
                 };
-            level.prerequisteLevels.Add("War.3");
+            level.prerequisiteLevels.Add("War.3");
             levels.Add(level);
 
             // Second branch off War.3; the main chain goes through here.
@@ -501,7 +501,7 @@ namespace CylaTro
                     SingleGoal = "HitStations",
                     WeaponsName = "Probes"
                 };
-            level.prerequisteLevels.Add("War.3");
+            level.prerequisiteLevels.Add("War.3");
             levels.Add(level);
 
             // Shares its Title "Shoot-out" with TotalWar.7, so Title cannot be used as a unique
@@ -520,7 +520,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "Firearms"
                 };
-            level.prerequisteLevels.Add("War.5");
+            level.prerequisiteLevels.Add("War.5");
             levels.Add(level);
 
             level = new Level
@@ -537,7 +537,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "Rockets"
                 };
-            level.prerequisteLevels.Add("War.6");
+            level.prerequisiteLevels.Add("War.6");
             levels.Add(level);
 
             level = new Level
@@ -554,7 +554,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.7");
+            level.prerequisiteLevels.Add("War.7");
             levels.Add(level);
 
             level = new Level
@@ -571,7 +571,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.8");
+            level.prerequisiteLevels.Add("War.8");
             levels.Add(level);
 
             // War.10 and War.11 both unlock from War.9. Both use the "PlanetaryMoonsBase" layout
@@ -590,7 +590,7 @@ namespace CylaTro
                     SingleGoal = "DefendBase",
                     WeaponsName = "AllBasicAntimatterCannon"
                 };
-            level.prerequisteLevels.Add("War.9");
+            level.prerequisiteLevels.Add("War.9");
             levels.Add(level);
 
             // Nothing later requires War.11, so it is a side mission off War.9.
@@ -608,7 +608,7 @@ namespace CylaTro
                     SingleGoal = "DestroyCruiser",
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.9");
+            level.prerequisiteLevels.Add("War.9");
             levels.Add(level);
 
             // The main chain resumes from War.10; War.11 is not required to reach the end of the
@@ -627,7 +627,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.10");
+            level.prerequisiteLevels.Add("War.10");
             levels.Add(level);
 
             level = new Level
@@ -644,7 +644,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.12");
+            level.prerequisiteLevels.Add("War.12");
             levels.Add(level);
 
             // Sector finale, reached through the chain 9, 10, 12, 13.
@@ -662,7 +662,7 @@ namespace CylaTro
                     SingleGoal = string.Empty,
                     WeaponsName = "AllBasic"
                 };
-            level.prerequisteLevels.Add("War.13");
+            level.prerequisiteLevels.Add("War.13");
             levels.Add(level);
 
             return levels;
@@ -715,7 +715,7 @@ namespace CylaTro
                 SingleGoal = "1to15turns",
                 WeaponsName = "CannonAndRifle"
             };
-            level.prerequisteLevels.Add("MammothSchool.1");
+            level.prerequisiteLevels.Add("MammothSchool.1");
             levels.Add(level);
 
             // The only mission with "campaignmovefast" settings; the lesson asks the player to
@@ -736,7 +736,7 @@ namespace CylaTro
                 SingleGoal = "2to15turns",
                 WeaponsName = "VeryBasic"
             };
-            level.prerequisteLevels.Add("MammothSchool.2");
+            level.prerequisiteLevels.Add("MammothSchool.2");
             levels.Add(level);
 
             level = new Level
@@ -755,7 +755,7 @@ namespace CylaTro
                 SingleGoal = "2to15turns",
                 WeaponsName = "CannonAndTeleport"
             };
-            level.prerequisteLevels.Add("MammothSchool.3");
+            level.prerequisiteLevels.Add("MammothSchool.3");
             levels.Add(level);
 
             level = new Level
@@ -774,7 +774,7 @@ namespace CylaTro
                 SingleGoal = "6to20turns",
                 WeaponsName = "BasicCannonOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.4");
+            level.prerequisiteLevels.Add("MammothSchool.4");
             levels.Add(level);
 
             level = new Level
@@ -793,7 +793,7 @@ namespace CylaTro
                 SingleGoal = "3to20turns",
                 WeaponsName = "BasicGrenadeOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.5");
+            level.prerequisiteLevels.Add("MammothSchool.5");
             levels.Add(level);
 
             level = new Level
@@ -812,7 +812,7 @@ namespace CylaTro
                 SingleGoal = "6to20turns",
                 WeaponsName = "BasicRocketOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.6");
+            level.prerequisiteLevels.Add("MammothSchool.6");
             levels.Add(level);
 
             // Event set and goal both scale up to about 20 targets here, unlike the three-target
@@ -834,7 +834,7 @@ namespace CylaTro
                 SingleGoal = "10to20turns20to40targets",
                 WeaponsName = "BasicPistolOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.7");
+            level.prerequisiteLevels.Add("MammothSchool.7");
             levels.Add(level);
 
             // From here on, lessons use "easy3d" settings instead of the 2D "campaign" and
@@ -855,7 +855,7 @@ namespace CylaTro
                 SingleGoal = "3to20turns",
                 WeaponsName = "BasicCannonOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.8");
+            level.prerequisiteLevels.Add("MammothSchool.8");
             levels.Add(level);
 
             level = new Level
@@ -874,7 +874,7 @@ namespace CylaTro
                 SingleGoal = "3to16turns",
                 WeaponsName = "BasicPistolOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.9");
+            level.prerequisiteLevels.Add("MammothSchool.9");
             levels.Add(level);
 
             level = new Level
@@ -893,7 +893,7 @@ namespace CylaTro
                 SingleGoal = "5to10turns12to20targets",
                 WeaponsName = "TrippleCannonOnly"
             };
-            level.prerequisteLevels.Add("MammothSchool.10");
+            level.prerequisiteLevels.Add("MammothSchool.10");
             levels.Add(level);
 
             // The training finale uses a battle goal ("20turnsBattle") instead of a target-count
@@ -914,7 +914,7 @@ namespace CylaTro
                 SingleGoal = "20turnsBattle",
                 WeaponsName = "CannonPlus"
             };
-            level.prerequisteLevels.Add("MammothSchool.11");
+            level.prerequisiteLevels.Add("MammothSchool.11");
             levels.Add(level);
 
             return levels;
@@ -973,7 +973,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.1");
+            level.prerequisiteLevels.Add("MammothGames.1");
             levels.Add(level);
 
 
@@ -995,7 +995,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.1a");
+            level.prerequisiteLevels.Add("MammothGames.1a");
             levels.Add(level);
 
             level = new Level
@@ -1014,7 +1014,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.2");
+            level.prerequisiteLevels.Add("MammothGames.2");
             levels.Add(level);
 
             level = new Level
@@ -1034,7 +1034,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.3");
+            level.prerequisiteLevels.Add("MammothGames.3");
             levels.Add(level);
 
             // The first weapon round; its settings name "Rockets1" is the only thing here that
@@ -1056,7 +1056,7 @@ namespace CylaTro
                             SettingsName = "Rockets1",
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.4");
+            level.prerequisiteLevels.Add("MammothGames.4");
             levels.Add(level);
 
             // MammothGames.6 and MammothGames.7 both unlock from MammothGames.5. Nothing later
@@ -1077,7 +1077,7 @@ namespace CylaTro
                             SettingsName = "Bombs1",
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.5");
+            level.prerequisiteLevels.Add("MammothGames.5");
             levels.Add(level);
 
             // The chain to the final continues from here, since MammothGames.8 requires this
@@ -1099,7 +1099,7 @@ namespace CylaTro
                             SettingsName = "Guns1",
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.5");
+            level.prerequisiteLevels.Add("MammothGames.5");
             levels.Add(level);
 
             level = new Level
@@ -1118,7 +1118,7 @@ namespace CylaTro
                             SettingsName = "CannonGames1",
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.7");
+            level.prerequisiteLevels.Add("MammothGames.7");
             levels.Add(level);
 
             // The last three rounds leave WinMessage and FailMessage empty. Whatever shows the
@@ -1139,7 +1139,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.8");
+            level.prerequisiteLevels.Add("MammothGames.8");
             levels.Add(level);
 
             level = new Level
@@ -1158,7 +1158,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.9");
+            level.prerequisiteLevels.Add("MammothGames.9");
             levels.Add(level);
 
             level = new Level
@@ -1178,7 +1178,7 @@ namespace CylaTro
                             SettingsName = string.Empty,
                             SingleGoal = string.Empty,
                         };
-            level.prerequisteLevels.Add("MammothGames.10");
+            level.prerequisiteLevels.Add("MammothGames.10");
             levels.Add(level);
 
             return levels;
@@ -1229,7 +1229,7 @@ namespace CylaTro
                     SingleGoal = "12destroyed",
                     WeaponsName = "BasicRocketOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.1");
+            level.prerequisiteLevels.Add("TargetPractice.1");
             levels.Add(level);
 
             // The event set name is "Min25Targets10Turns" and the goal is "25destroyed"; the
@@ -1250,7 +1250,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicGrenadeOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.2");
+            level.prerequisiteLevels.Add("TargetPractice.2");
             levels.Add(level);
 
             level = new Level
@@ -1269,7 +1269,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicPistolOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.3");
+            level.prerequisiteLevels.Add("TargetPractice.3");
             levels.Add(level);
 
             level = new Level
@@ -1288,7 +1288,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicCannonOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.4");
+            level.prerequisiteLevels.Add("TargetPractice.4");
             levels.Add(level);
 
             // Sets no StartGameBriefing, unlike its neighbours, so that field keeps the Level
@@ -1308,7 +1308,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicCannonOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.5");
+            level.prerequisiteLevels.Add("TargetPractice.5");
             levels.Add(level);
 
             // 3D repeat of TargetPractice.1: same layout "Targets1", same event set and goal,
@@ -1330,7 +1330,7 @@ namespace CylaTro
                     SingleGoal = "12destroyed",
                     WeaponsName = "BasicCannonOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.6");
+            level.prerequisiteLevels.Add("TargetPractice.6");
             levels.Add(level);
 
             // 3D repeat of TargetPractice.2 with the same layout, event set and goal. The Title is
@@ -1351,7 +1351,7 @@ namespace CylaTro
                     SingleGoal = "12destroyed",
                     WeaponsName = "BasicRocketOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.7");
+            level.prerequisiteLevels.Add("TargetPractice.7");
             levels.Add(level);
 
             level = new Level
@@ -1370,7 +1370,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicGrenadeOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.8");
+            level.prerequisiteLevels.Add("TargetPractice.8");
             levels.Add(level);
 
             level = new Level
@@ -1389,7 +1389,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicPistolOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.9");
+            level.prerequisiteLevels.Add("TargetPractice.9");
             levels.Add(level);
 
             level = new Level
@@ -1408,7 +1408,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicCannonOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.10");
+            level.prerequisiteLevels.Add("TargetPractice.10");
             levels.Add(level);
 
             // 3D counterpart of TargetPractice.6, switching "campaignmovingplanets" to
@@ -1428,7 +1428,7 @@ namespace CylaTro
                     SingleGoal = "25destroyed",
                     WeaponsName = "BasicCannonOnly"
                 };
-            level.prerequisteLevels.Add("TargetPractice.11");
+            level.prerequisiteLevels.Add("TargetPractice.11");
             levels.Add(level);
 
 
@@ -1477,7 +1477,7 @@ namespace CylaTro
                             SingleGoal = "TurretEscort",
                             WeaponsName = "CannonBombRocket"
                         };
-            level.prerequisteLevels.Add("Mining.1");
+            level.prerequisiteLevels.Add("Mining.1");
             levels.Add(level);
 
             level = new Level
@@ -1496,7 +1496,7 @@ namespace CylaTro
                             SingleGoal = "Tag5",
                             WeaponsName = "MiningTag"
                         };
-            level.prerequisteLevels.Add("Mining.2");
+            level.prerequisiteLevels.Add("Mining.2");
             levels.Add(level);
 
             level = new Level
@@ -1513,7 +1513,7 @@ namespace CylaTro
                             SingleGoal = "TagMore",
                             WeaponsName = "MiningTag"
                         };
-            level.prerequisteLevels.Add("Mining.3");
+            level.prerequisiteLevels.Add("Mining.3");
             levels.Add(level);
 
             level = new Level
@@ -1533,7 +1533,7 @@ namespace CylaTro
                             SingleGoal = "Mining5",
                             WeaponsName = "ProbesMiningCannon"
                         };
-            level.prerequisteLevels.Add("Mining.4");
+            level.prerequisiteLevels.Add("Mining.4");
             levels.Add(level);
 
             level = new Level
@@ -1553,7 +1553,7 @@ namespace CylaTro
                             SingleGoal = string.Empty,
                             WeaponsName = "MiningCannon"
                         };
-            level.prerequisteLevels.Add("Mining.5");
+            level.prerequisiteLevels.Add("Mining.5");
             levels.Add(level);
 
             level = new Level
@@ -1573,7 +1573,7 @@ namespace CylaTro
                             SingleGoal = string.Empty,
                             WeaponsName = "MiningCannon"
                         };
-            level.prerequisteLevels.Add("Mining.6");
+            level.prerequisiteLevels.Add("Mining.6");
             levels.Add(level);
 
             // Mining.8 and Mining.9 both unlock from Mining.7. Nothing later requires Mining.8, so
@@ -1594,7 +1594,7 @@ namespace CylaTro
                             SingleGoal = string.Empty,
                             WeaponsName = "MiningExplosives"
                         };
-            level.prerequisteLevels.Add("Mining.7");
+            level.prerequisiteLevels.Add("Mining.7");
             levels.Add(level);
 
 
@@ -1614,7 +1614,7 @@ namespace CylaTro
                             SingleGoal = string.Empty,
                             WeaponsName = "MiningExplosives"
                         };
-            level.prerequisteLevels.Add("Mining.7");
+            level.prerequisiteLevels.Add("Mining.7");
             levels.Add(level);
 
             level = new Level
@@ -1635,7 +1635,7 @@ namespace CylaTro
                             SingleGoal = "TagRocketAsteroid",
                             WeaponsName = "TrackingDevice"
                         };
-            level.prerequisteLevels.Add("Mining.9");
+            level.prerequisiteLevels.Add("Mining.9");
             levels.Add(level);
 
 
@@ -1656,7 +1656,7 @@ namespace CylaTro
                             SingleGoal = "DestroyRocketAsteroids",
                             WeaponsName = "MiningCannonExplosives"
                         };
-            level.prerequisteLevels.Add("Mining.10");
+            level.prerequisiteLevels.Add("Mining.10");
             levels.Add(level);
 
             // Second end point of the sector, with the same single prerequisite as Mining.11.
@@ -1677,7 +1677,7 @@ namespace CylaTro
                             SingleGoal = string.Empty,
                             WeaponsName = "MiningCannonExplosives"
                         };
-            level.prerequisteLevels.Add("Mining.10");
+            level.prerequisiteLevels.Add("Mining.10");
             levels.Add(level);
 
 
