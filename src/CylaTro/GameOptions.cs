@@ -80,8 +80,7 @@ namespace CylaTro
         {
             // Multiplying by 1f forces float division; integer division would give 0 for every
             // level below the maximum. Level 7 gives 0.7.
-            float val = SfxVolumeLevel / (1f * MAXVOL);
-            return val;
+            return SfxVolumeLevel / (1f * MAXVOL);
         }
         public int SfxVolumeLevelIncr()
         {

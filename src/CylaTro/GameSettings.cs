@@ -222,9 +222,7 @@ namespace CylaTro
 
 		public List<Setting> GetSettingsList()
 		{
-			List<Setting> list = new List<Setting>();
-
-			return list;
+			return new List<Setting>();
 		}
 
 		/// <summary>

@@ -290,7 +290,6 @@ namespace CylaTro
             double distanceToUse = (thing is ShipModel) ? minShipShipDistance : minDistance;
             double shipShipDistanceToUse = (thing is ShipModel) ? minShipPlanetDistance : minDistance;
             DummyCelestialObject dummy = thing.GetDummyClone();
-            bool isShip = thing is ShipModel;
 
             int nAttempts = NAttemptsToPlace;
             if (ForceFirstLocation) nAttempts = 1;
