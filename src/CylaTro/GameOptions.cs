@@ -68,20 +68,19 @@ namespace CylaTro
 #endregion ControlSensitivityLevel
 
 #region Sound
-        private int sfXVolumeLevel = 7;
+        private int sfxVolumeLevel = 7;
         public const int MAXVOL = 10;
         public const int MINVOL = 0;
         public int SfxVolumeLevel
         {
-            get { return sfXVolumeLevel; }
-            set { sfXVolumeLevel = Math.Min(Math.Max(value, MINVOL), MAXVOL); }
+            get { return sfxVolumeLevel; }
+            set { sfxVolumeLevel = Math.Min(Math.Max(value, MINVOL), MAXVOL); }
         }
         public float GetSfxVolAsFloat()
         {
             // Multiplying by 1f forces float division; integer division would give 0 for every
             // level below the maximum. Level 7 gives 0.7.
-            float val = SfxVolumeLevel / (1f * MAXVOL);
-            return val;
+            return SfxVolumeLevel / (1f * MAXVOL);
         }
         public int SfxVolumeLevelIncr()
         {

@@ -26,7 +26,7 @@ namespace CylaTro
 
         public RandomInt Number = new RandomInt(2);
 
-        public RandomDouble Mindistance = new RandomDouble(1);
+        public RandomDouble MinDistance = new RandomDouble(1);
         public bool MustPlace;
 
         public LayoutGeom geom;
@@ -188,7 +188,7 @@ namespace CylaTro
 
         public void AddLayerToSystem(StarSystemModel system, GameSettings settings, GameModel game)
         {
-            this.minDistance = Mindistance.Value;
+            this.minDistance = MinDistance.Value;
             this.minShipShipDistance = MinShipShipDistance.Value;
             SetupRef(system);
 
@@ -255,11 +255,11 @@ namespace CylaTro
                 if (obj is PlanetModel && (obj as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole)
                 {
                     List<PlanetModel> availableExits = new List<PlanetModel>();
-                    foreach (CelestialObject obj2 in members)
+                    foreach (CelestialObject possibleExit in members)
                     {
-                        if (obj2 is PlanetModel && (obj2 as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole && obj2 != obj)
+                        if (possibleExit is PlanetModel && (possibleExit as PlanetModel).PlanetType == PlanetModel.PlanetTypes.Wormhole && possibleExit != obj)
                         {
-                            availableExits.Add(obj2 as PlanetModel);
+                            availableExits.Add(possibleExit as PlanetModel);
                         }
                     }
                     if (availableExits.Count == 0)
@@ -290,7 +290,6 @@ namespace CylaTro
             double distanceToUse = (thing is ShipModel) ? minShipShipDistance : minDistance;
             double shipShipDistanceToUse = (thing is ShipModel) ? minShipPlanetDistance : minDistance;
             DummyCelestialObject dummy = thing.GetDummyClone();
-            bool isShip = thing is ShipModel;
 
             int nAttempts = NAttemptsToPlace;
             if (ForceFirstLocation) nAttempts = 1;
