@@ -34,7 +34,7 @@ namespace CylaTro {
 			// passed.
 			Player winner = null;
 			foreach (Player pl in game.Players) {
-				if (pl.IsAive()) {
+				if (pl.IsAlive()) {
 					winner = pl;
 				}
 			}

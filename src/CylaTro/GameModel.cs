@@ -793,7 +793,7 @@ namespace CylaTro
 
                 foreach (Player p in players)
                 {
-                    if (p.IsAive())
+                    if (p.IsAlive())
                     {
                         gs.Surviors.Add(p.Id, p.Ships.Count);                        
                     }
@@ -832,7 +832,7 @@ namespace CylaTro
 
                 foreach (Player p in players)
                 {
-                    if (p.IsAive())
+                    if (p.IsAlive())
                     {
                         gs.Surviors.Add(p.Id, p.Ships.Count);
                     }
@@ -923,7 +923,7 @@ namespace CylaTro
 
                     foreach (Player p in players)
                     {
-                        if (p.IsAive())
+                        if (p.IsAlive())
                         {
                             gs.Surviors.Add(p.Id, p.Ships.Count);
                         }
@@ -1361,7 +1361,7 @@ namespace CylaTro
 
             next = players[nextIndex];
 
-            while (next.IsAive()==false || next.IsHuman!=true)
+            while (next.IsAlive()==false || next.IsHuman!=true)
             {
                 nextIndex++;
                 if (nextIndex == players.Count)

@@ -317,7 +317,7 @@ namespace CylaTro
             return c;
         }
         
-        public bool IsAive()
+        public bool IsAlive()
         {
             return Ships.Count > 0;
         }

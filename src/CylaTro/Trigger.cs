@@ -534,7 +534,7 @@ namespace CylaTro
 
 
 
-                if (p.IsAive() && p.IsHuman)
+                if (p.IsAlive() && p.IsHuman)
 
 
 
@@ -607,7 +607,7 @@ namespace CylaTro
 
 
 
-                if (p.IsAive())
+                if (p.IsAlive())
 
 
 
