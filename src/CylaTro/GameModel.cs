@@ -91,7 +91,7 @@ namespace CylaTro
         {
             gameSettings = settingsToUse;
             EventSetGenerator.GenerateEventSets();
-            ScoreSysGenerator.GenerateScoreSysGenerator();
+            ScoreSysGenerator.GenerateScoreSystems();
 
             if (settingsToUse.GameMode == GameSettings.GameTypes.Campaign)
             {

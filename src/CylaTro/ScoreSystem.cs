@@ -9,7 +9,7 @@ namespace CylaTro
 	/// </summary>
 	public static class ScoreSysGenerator
 	{
-		public static void GenerateScoreSysGenerator()
+		public static void GenerateScoreSystems()
 		{
 			// Clearing first lets this run again without duplicate-key failures.
 			ScoreSystem.Clear();
