@@ -79,12 +79,12 @@ namespace CylaTro
             double sumRadii = r1 + r2;
             double massRatio = m2 / m1;
             
-            double w2, w3, w4, w5, w6, w7, w8, w9;
+            double polarAngle, azimuthAngle, sinPolar, cosPolar, sinAzimuth, cosAzimuth, cosVelocityAngle, velocityAngle;
             double cm;
             double d, rd;
-            double w10, w11, w12;
-            double w13, w14, w17, w19;
-            double w21, w22, w23, w24;
+            double velocityAzimuth, sinVelocityAzimuth, cosVelocityAzimuth;
+            double tanImpact, vz2Change, vx1Rotated, vy1Rotated;
+            double vz1Rotated, vz2Rotated, vx2Rotated, vy2Rotated;
             bool comingTogether;
             
             double vecMomentumX , vecMomentumY , vecMomentumZ;
@@ -113,57 +113,57 @@ namespace CylaTro
                 return;
             }
               
-            // Polar (w2) and azimuth (w3) angles of the line between centres. Atan2 is skipped
+            // Polar and azimuth angles of the line between centres. Atan2 is skipped
             // when x and y are both 0, because the azimuth is undefined there.
-            w2 = Math.Acos(z2/d);
+            polarAngle = Math.Acos(z2/d);
             if(x2 == 0.0 && y2 == 0.0)
             {
-                w3 = 0.0;
+                azimuthAngle = 0.0;
             }
             else
             {
-                w3 = Math.Atan2(y2 , x2);
+                azimuthAngle = Math.Atan2(y2 , x2);
             }
             
-            w4 = Math.Sin(w2);
-            w5 = Math.Cos(w2);
-            w6 = Math.Sin(w3);
-            w7 = Math.Cos(w3);
+            sinPolar = Math.Sin(polarAngle);
+            cosPolar = Math.Cos(polarAngle);
+            sinAzimuth = Math.Sin(azimuthAngle);
+            cosAzimuth = Math.Cos(azimuthAngle);
             
             // Relative velocity rotated into a frame whose axis runs along the line between
-            // centres. w21 is the component along that axis.
-            w17 = w5 * w7 * vx1 + w5 * w6 * vy1 - w4 * vz1;
-            w19 = w7 * vy1 - w6 * vx1;
-            w21 = w4 * w7 * vx1 + w4 * w6 * vy1 + w5 * vz1;
+            // centres. vz1Rotated is the component along that axis.
+            vx1Rotated = cosPolar * cosAzimuth * vx1 + cosPolar * sinAzimuth * vy1 - sinPolar * vz1;
+            vy1Rotated = cosAzimuth * vy1 - sinAzimuth * vx1;
+            vz1Rotated = sinPolar * cosAzimuth * vx1 + sinPolar * sinAzimuth * vy1 + cosPolar * vz1;
             
-            w8 = w21/rd;
+            cosVelocityAngle = vz1Rotated/rd;
             // Rounding can push the cosine just outside [-1, 1], and then Acos would return NaN.
-            if(w8 > 1.0)
+            if(cosVelocityAngle > 1.0)
             {
-                w8 = 1.0;
+                cosVelocityAngle = 1.0;
             }
-            else if(w8 < -1.0)
+            else if(cosVelocityAngle < -1.0)
             {
-                w8 = -1.0;
+                cosVelocityAngle = -1.0;
             }
-            w9 = Math.Acos(w8);
+            velocityAngle = Math.Acos(cosVelocityAngle);
             
-            if(w17 == 0.0  && w19 == 0.0)
+            if(vx1Rotated == 0.0  && vy1Rotated == 0.0)
             {
-                w10 = 0.0;
+                velocityAzimuth = 0.0;
             }
             else
             {
-                w10 = Math.Atan2(w19 , w17);
+                velocityAzimuth = Math.Atan2(vy1Rotated , vx1Rotated);
             }
             
             // Sine of the impact angle, found from the miss distance divided by the sum of the
             // radii.
-            cm = d*Math.Sin(w9)/sumRadii;
+            cm = d*Math.Sin(velocityAngle)/sumRadii;
             
             // The bodies are moving apart (angle over 90 degrees), or their paths do not meet.
             // There is no impact.
-            if((w9 > Math.PI/2.0)||(Math.Abs(cm) > 1.0))
+            if((velocityAngle > Math.PI/2.0)||(Math.Abs(cm) > 1.0))
             {
                 alpha = 0.0;
                 return;
@@ -186,33 +186,33 @@ namespace CylaTro
                return; 
             }
             
-            w11 = Math.Sin(w10);
-            w12 = Math.Cos(w10);
+            sinVelocityAzimuth = Math.Sin(velocityAzimuth);
+            cosVelocityAzimuth = Math.Cos(velocityAzimuth);
             
-            w13 = Math.Tan(w9 + alpha);
+            tanImpact = Math.Tan(velocityAngle + alpha);
             // Momentum exchange in the rotated frame, weighted by massRatio = m2/m1.
-            w14 = 2.0*(w21 + w13*(w12*w17 + w11*w19))/((1.0+w13*w13) * (1.0+massRatio));
-            w22 = w14;
+            vz2Change = 2.0*(vz1Rotated + tanImpact*(cosVelocityAzimuth*vx1Rotated + sinVelocityAzimuth*vy1Rotated))/((1.0+tanImpact*tanImpact) * (1.0+massRatio));
+            vz2Rotated = vz2Change;
             
-            w23 = w13 * w12 * w14;
-            w24 = w13 * w11 * w14;
+            vx2Rotated = tanImpact * cosVelocityAzimuth * vz2Change;
+            vy2Rotated = tanImpact * sinVelocityAzimuth * vz2Change;
             
-            w21 -= massRatio * w22;
-            w17 -= massRatio * w23;
-            w19 -= massRatio * w24;
+            vz1Rotated -= massRatio * vz2Rotated;
+            vx1Rotated -= massRatio * vx2Rotated;
+            vy1Rotated -= massRatio * vy2Rotated;
             
             // The approach test runs on the relative vectors, before they are rotated back to
             // world axes.
             comingTogether = (vx1 * x2 + vy1 * y2 + vz1 * z2 > 0.0);
             
             // Rotates back to world axes and adds body 2's original velocity.
-            vx1 = w5 * w7 * w17 - w6 * w19 + w4 * w7 * w21 + vx2;
-            vy1 = w5 * w6 * w17 + w7 * w19 + w4 * w6 * w21 + vy2;
-            vz1 = w5 * w21 - w4 * w17 + vz2;
+            vx1 = cosPolar * cosAzimuth * vx1Rotated - sinAzimuth * vy1Rotated + sinPolar * cosAzimuth * vz1Rotated + vx2;
+            vy1 = cosPolar * sinAzimuth * vx1Rotated + cosAzimuth * vy1Rotated + sinPolar * sinAzimuth * vz1Rotated + vy2;
+            vz1 = cosPolar * vz1Rotated - sinPolar * vx1Rotated + vz2;
             
-            vx2 = w5 * w7 * w23 - w6 * w24 + w4 * w7 * w22 + vx2;
-            vy2 = w5 * w6 * w23 + w7 * w24 + w4 * w6 * w22 + vy2;
-            vz2 = w5 * w22 - w4 * w23 + vz2;
+            vx2 = cosPolar * cosAzimuth * vx2Rotated - sinAzimuth * vy2Rotated + sinPolar * cosAzimuth * vz2Rotated + vx2;
+            vy2 = cosPolar * sinAzimuth * vx2Rotated + cosAzimuth * vy2Rotated + sinPolar * sinAzimuth * vz2Rotated + vy2;
+            vz2 = cosPolar * vz2Rotated - sinPolar * vx2Rotated + vz2;
 
             // New velocities are written only when the bodies are approaching. Restitution R then
             // shrinks their motion relative to the centre of mass. For example, R = 0.5 halves
@@ -268,11 +268,11 @@ namespace CylaTro
         {
             double pi = Math.Acos(-1.0);          /*ratio of circumfrence of circle to diameter                            */
             error = 0;             /*is set to zero before anything is done to indicate no error           */
-            double db = r1 + r2;            /*sum of the radii                                       */
+            double sumRadii = r1 + r2;            /*sum of the radii                                       */
             double massRatio = m2 / m1;
             double cm, d, rd;
-            double p, q, r, s, t, v, w, x, y, aa, bb, cc, dd, ee, ff, gg;
-            double hh, jj, kk, ll, mm, nn;
+            double polarAngle, azimuthAngle, sinPolar, cosPolar, sinAzimuth, cosAzimuth, vx1Rotated, vy1Rotated, vz1Rotated, cosVelocityAngle, velocityAngle, velocityAzimuth, alpha, impactAzimuth, sinImpactAzimuth, cosImpactAzimuth;
+            double timeToContact, tanImpact, vz2Change, vx2Rotated, vz2Rotated, vy2Rotated;
             
             
             double vecMomentumX , vecMomentumY , vecMomentumZ;
@@ -323,46 +323,46 @@ namespace CylaTro
             }
             /*transformation matrix via Euler angles        */
 
-            p = Math.Acos(z2/d);
+            polarAngle = Math.Acos(z2/d);
             if(x2 == 0.0 && y2 == 0.0)
             {
-                q = 0.0;
+                azimuthAngle = 0.0;
             }
             else
             {
-                q = Math.Atan2(y2 , x2);
+                azimuthAngle = Math.Atan2(y2 , x2);
             }
             
-            r = Math.Sin(p);
-            s = Math.Cos(p);
-            t = Math.Sin(q);
-            v = Math.Cos(q);
-            w = s*v*vx1 + s*t*vy1 - r*vz1;
-            x = v*vy1 - t*vx1;
-            y = r*v*vx1 + r*t*vy1 + s*vz1;
+            sinPolar = Math.Sin(polarAngle);
+            cosPolar = Math.Cos(polarAngle);
+            sinAzimuth = Math.Sin(azimuthAngle);
+            cosAzimuth = Math.Cos(azimuthAngle);
+            vx1Rotated = cosPolar*cosAzimuth*vx1 + cosPolar*sinAzimuth*vy1 - sinPolar*vz1;
+            vy1Rotated = cosAzimuth*vy1 - sinAzimuth*vx1;
+            vz1Rotated = sinPolar*cosAzimuth*vx1 + sinPolar*sinAzimuth*vy1 + cosPolar*vz1;
 
-            aa = y / rd;
-            if(aa > 1.0)
+            cosVelocityAngle = vz1Rotated / rd;
+            if(cosVelocityAngle > 1.0)
             {
-                aa = 1.0;
+                cosVelocityAngle = 1.0;
             }
-            else if(aa < -1.0)
+            else if(cosVelocityAngle < -1.0)
             {
-                aa = -1.0;
+                cosVelocityAngle = -1.0;
             }
-            bb = Math.Acos(aa);
+            velocityAngle = Math.Acos(cosVelocityAngle);
             
-            if(w == 0.0 && x == 0.0)
+            if(vx1Rotated == 0.0 && vy1Rotated == 0.0)
             {
-                cc = 0.0;
+                velocityAzimuth = 0.0;
             }
             else
             {
-                cc = Math.Atan2(x , w);
+                velocityAzimuth = Math.Atan2(vy1Rotated , vx1Rotated);
             }
             
-            cm = d*Math.Sin(bb)/db;
-            if((bb > pi/2)||(Math.Abs(cm) > 1.0))
+            cm = d*Math.Sin(velocityAngle)/sumRadii;
+            if((velocityAngle > pi/2)||(Math.Abs(cm) > 1.0))
             {
                 // Restores the world-frame values before returning on a miss.
                 x2 = x2 + x1;
@@ -377,41 +377,41 @@ namespace CylaTro
                 return;
             }
                     
-            dd = Math.Asin(-cm);
-            ee = cc;
-            ff = Math.Sin(ee);
-            gg = Math.Cos(ee);
+            alpha = Math.Asin(-cm);
+            impactAzimuth = velocityAzimuth;
+            sinImpactAzimuth = Math.Sin(impactAzimuth);
+            cosImpactAzimuth = Math.Cos(impactAzimuth);
             // Time until contact. It is the closest-approach distance minus the offset at which
             // the surfaces touch, divided by the relative speed.
-            hh = (d*Math.Cos(bb) - db*Math.Sqrt(1-cm*cm))/rd;
+            timeToContact = (d*Math.Cos(velocityAngle) - sumRadii*Math.Sqrt(1-cm*cm))/rd;
             
             
-            // Moves both bodies forward by hh along their world velocities to the point of
-            // contact.
-            x2 = x2 + vx2*hh + x1;
-            y2 = y2 + vy2*hh + y1;
-            z2 = z2 + vz2*hh + z1;
+            // Moves both bodies forward by timeToContact along their world velocities to the
+            // point of contact.
+            x2 = x2 + vx2*timeToContact + x1;
+            y2 = y2 + vy2*timeToContact + y1;
+            z2 = z2 + vz2*timeToContact + z1;
             
-            x1 = (vx1 + vx2) * hh + x1;
-            y1 = (vy1 + vy2) * hh + y1;
-            z1 = (vz1 + vz2) * hh + z1;
+            x1 = (vx1 + vx2) * timeToContact + x1;
+            y1 = (vy1 + vy2) * timeToContact + y1;
+            z1 = (vz1 + vz2) * timeToContact + z1;
             
-            jj = Math.Tan(bb + dd);
-            kk = 2*(y + jj*(gg*w + ff*x))/((1.0+jj*jj)*(1.0+massRatio));
-            mm = kk;
+            tanImpact = Math.Tan(velocityAngle + alpha);
+            vz2Change = 2*(vz1Rotated + tanImpact*(cosImpactAzimuth*vx1Rotated + sinImpactAzimuth*vy1Rotated))/((1.0+tanImpact*tanImpact)*(1.0+massRatio));
+            vz2Rotated = vz2Change;
             
-            ll = jj * gg * kk;
-            nn = jj * ff * kk;
+            vx2Rotated = tanImpact * cosImpactAzimuth * vz2Change;
+            vy2Rotated = tanImpact * sinImpactAzimuth * vz2Change;
             
-            y = y - massRatio * mm;
-            w = w - massRatio * ll;
-            x = x - massRatio * nn;
-            vx1 = s*v*w - t*x + r*v*y + vx2;
-            vy1 = s*t*w + v*x + r*t*y + vy2;
-            vz1 = s*y - r*w + vz2;
-            vx2 = s * v * ll - t * nn + r * v * mm + vx2;
-            vy2 = s * t * ll + v * nn + r * t * mm + vy2;
-            vz2 = s * mm - r * ll + vz2;
+            vz1Rotated = vz1Rotated - massRatio * vz2Rotated;
+            vx1Rotated = vx1Rotated - massRatio * vx2Rotated;
+            vy1Rotated = vy1Rotated - massRatio * vy2Rotated;
+            vx1 = cosPolar*cosAzimuth*vx1Rotated - sinAzimuth*vy1Rotated + sinPolar*cosAzimuth*vz1Rotated + vx2;
+            vy1 = cosPolar*sinAzimuth*vx1Rotated + cosAzimuth*vy1Rotated + sinPolar*sinAzimuth*vz1Rotated + vy2;
+            vz1 = cosPolar*vz1Rotated - sinPolar*vx1Rotated + vz2;
+            vx2 = cosPolar * cosAzimuth * vx2Rotated - sinAzimuth * vy2Rotated + sinPolar * cosAzimuth * vz2Rotated + vx2;
+            vy2 = cosPolar * sinAzimuth * vx2Rotated + cosAzimuth * vy2Rotated + sinPolar * sinAzimuth * vz2Rotated + vy2;
+            vz2 = cosPolar * vz2Rotated - sinPolar * vx2Rotated + vz2;
             
             vx1 = (vx1 - vecMomentumX)*R + vecMomentumX;
             vy1 = (vy1 - vecMomentumY)*R + vecMomentumY;
