@@ -120,19 +120,19 @@ namespace CylaTro
 				ApplyWildCards(settingsToUse, system);
 			}
 			// In Test, the first two ships go to fixed spots and any further ships go to random
-			// free space. The counter r only tells the first ship from the second.
+			// free space. The counter shipNumber only tells the first ship from the second.
 			if (scenarioToMake == ScenarioType.Test)
 			{
-				double r = 0;
+				double shipNumber = 0;
 				foreach (ShipModel m in system.Ships)
 				{
-					if (r == 0)
+					if (shipNumber == 0)
 					{
 						// Positions are fractions of the system size. For example, with a width of
 						// 1000, this ship goes to x = 850.
 						m.TeleportTo(system.SystemWidth * 0.85, system.SystemHeight * 0.35, -system.SystemDepthHalf * 0.4);	
 					}
-					else if (r == 1)
+					else if (shipNumber == 1)
 					{
 						m.TeleportTo(system.SystemWidth * 0.25, system.SystemHeight * 0.3, -system.SystemDepthHalf * 0.0);
 					}
@@ -140,7 +140,7 @@ namespace CylaTro
 					{
 						system.MoveToRandomFreeSpace(m, false, settingsToUse.TeamPositioning);
 					}
-					r += 1.0;
+					shipNumber += 1.0;
 				}
 			}
 			else
@@ -348,16 +348,15 @@ namespace CylaTro
 			// before this scenario ran.
 			for (int i = 0; i < numberOfBodies; i++)
 			{
-				// Despite its name, distance2 holds the angle to the center of the system. The
-				// velocity below is set perpendicular to it.
-				double distance2 = system.Planets[i].GetAngleTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5);
+				// The velocity below is set perpendicular to the angle to the center of the system.
+				double angleToCenter = system.Planets[i].GetAngleTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5);
 				CelestialObject accel = system.GetAccellerationDueToOtherPlanets(system.Planets[i]);
 				double accelAngle = accel.GetAccellerationAngle();
 				double accelStrength = accel.GetAccelleration();
 				double distanceToCenter = Math.Sqrt(system.Planets[i].GetDistanceSquaredTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5, system.SystemDepth * 0.5));
 				// This speed comes from the actual net pull: v = 1.5 * factor * sqrt(a * r). For
 				// example, with a = 0.04, r = 100 and a factor of 0.5: 1.5 * 0.5 * sqrt(4) = 1.5.
-				system.Planets[i].SetVelocityRadial(distance2 + cwCcw * Math.PI * 0.5, 0, 1.5 * system.Planets[i].InertialMassFactor * Math.Sqrt(accelStrength * distanceToCenter));
+				system.Planets[i].SetVelocityRadial(angleToCenter + cwCcw * Math.PI * 0.5, 0, 1.5 * system.Planets[i].InertialMassFactor * Math.Sqrt(accelStrength * distanceToCenter));
 				// A random jitter on all three axes, scaled by the inertial factor, keeps the belt
 				// from moving as a single rigid ring.
 				system.Planets[i].AddVelocity(system.Planets[i].InertialMassFactor * Randomizer.LinearRangeDouble(-0.5, 0.5), system.Planets[i].InertialMassFactor * Randomizer.LinearRangeDouble(-0.5, 0.5), system.Planets[i].InertialMassFactor * Randomizer.LinearRangeDouble(-0.5, 0.5));

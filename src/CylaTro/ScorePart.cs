@@ -124,18 +124,18 @@ namespace CylaTro
 				}
 				if(edaplayer==null)
 					return 0;
-				double averagehealth=0;
+				double totalhealth=0;
 				double maxhealth=0;
 				foreach(ShipModel ship in edaplayer.Ships)
 				{
-					averagehealth+=ship.Health;
+					totalhealth+=ship.Health;
 					maxhealth+=ship.MaxHealth;
 				}
 				// Scales the summed max health from the current fleet size to GetMaxNumberOfShips;
 				// with 2 ships of max 100 and a max of 4 ships, maxhealth becomes 400, so lost
 				// ships count as zero health.
 				maxhealth*=(double)edamaxships/(double)edaplayer.Ships.Count;
-				double healpercentage=((double)averagehealth/(double)maxhealth);
+				double healpercentage=((double)totalhealth/(double)maxhealth);
 				
 				ret=healpercentage;
 				

@@ -306,7 +306,7 @@ namespace CylaTro
 		/// </param>
 		public double GetScore(StarSystemModel system,GameModel game)
 		{
-			double ret=1;
+			double weightFactor=1;
 			//calculate sum of weights
 			double weightsum=0;
 			//First: calclate weight with max score
@@ -316,14 +316,14 @@ namespace CylaTro
 			}
 			// Weights are relative, so each part's weight is scaled so that all parts at score 1
 			// add up to MaxScore; with weights 250, 100 and 250 the factor is 1000/600.
-			ret=MaxScore/weightsum;
+			weightFactor=MaxScore/weightsum;
 			//Second: Calculate score
 			double totalScore=0;
 			foreach(ScorePart part in scoreParts)
 			{
 				double tmpScore=part.GetScore(system,game);
 				// A part scoring 0.6 with weight 250 under factor 1000/600 adds 250.
-				totalScore+=(tmpScore*part.weight)*ret;
+				totalScore+=(tmpScore*part.weight)*weightFactor;
 			}
 			// Caps the result below 1000, so a perfect game reports 999.
 			if(totalScore>=1000)

@@ -960,7 +960,7 @@ namespace CylaTro
         {
             if (IsCollidingWith(otherBody))
             {
-                double phaseDiff = 0;
+                double alpha = 0;
                 if (otherBody is PlanetModel)
                 {
                     if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Star)
@@ -968,43 +968,43 @@ namespace CylaTro
                         // Rocky bodies bounce the ship and deal impact damage. The second
                         // parameter differs between bodies: 0.2 for large ones, 0.8 for the Moon
                         // and EarthLike, 1.0 for asteroids.
-                        InelasticCollision(otherBody, 1.0, 0.2, 1, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.2, 1, out alpha);
                         bool didVanish;
                         Damage(this.ImpactDamageModifier * 40, otherBody, out didVanish);
                     }
 
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Giant)
                     {
-                        InelasticCollision(otherBody, 1.0, 0.2, 1, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.2, 1, out alpha);
                         bool didDie;
                         Damage(this.ImpactDamageModifier * 40, otherBody, out didDie);
                     }
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.SuperGiant)
                     {
-                        InelasticCollision(otherBody, 1.0, 0.2, 1, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.2, 1, out alpha);
                         bool didDie;
                         Damage(this.ImpactDamageModifier * 40, otherBody, out didDie);
                     }
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Moon)
                     {
-                        InelasticCollision(otherBody, 1.0, 0.8, 1.0, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.8, 1.0, out alpha);
                         bool hasDied;
                         Damage(this.ImpactDamageModifier * 30, otherBody, out hasDied);
                     }
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.EarthLike)
                     {
-                        InelasticCollision(otherBody, 1.0, 0.8, 1.0, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.8, 1.0, out alpha);
                         bool didDie;
                         Damage(this.ImpactDamageModifier * 40, otherBody, out didDie);
                     }
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.GasGiant)
                     {
                         // A gas giant deflects the ship but deals no damage.
-                        InelasticCollision(otherBody, 1.0, 0.2, 1, out phaseDiff);
+                        InelasticCollision(otherBody, 1.0, 0.2, 1, out alpha);
                     }
                     else if (((PlanetModel)otherBody).PlanetType == PlanetModel.PlanetTypes.Asteroid)
                     {
-                        InelasticCollision(otherBody, 0.9, 1.0, 1, out phaseDiff);
+                        InelasticCollision(otherBody, 0.9, 1.0, 1, out alpha);
                         bool isDestroyed;
                         // Asteroid damage scales with the asteroid's size (4 per unit of radius),
                         // and the asteroid itself takes a fixed 20.

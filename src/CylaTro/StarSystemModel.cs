@@ -431,11 +431,11 @@ namespace CylaTro
 			
 				thing.TeleportTo (randomX, randomY, randomZ);
 
-				double l = DistanceSquaredToSystemCenter (thing);
+				double distanceSquaredToCenter = DistanceSquaredToSystemCenter (thing);
 				// The accepted radius squared is two quarter-heights plus a quarter-depth plus the
 				// object's own radius squared. For SystemSize 200 and a ZFactor of 0.5, that is
 				// 10000 + 10000 + 2500 + r² = 22500 + r², or about 150 units for a small object.
-				if (l < ((SystemHeight * SystemHeight/4)+(SystemHeight*SystemHeight/4)+(SystemDepth*SystemDepth/4)+thing.RadiusSquared)) { 
+				if (distanceSquaredToCenter < ((SystemHeight * SystemHeight/4)+(SystemHeight*SystemHeight/4)+(SystemDepth*SystemDepth/4)+thing.RadiusSquared)) { 
 					if (!avoidCurrentPosition || thing.GetDistanceSquaredTo (original) > (minimumDistance*minimumDistance)) {
 						if (!TestForCollisionWithPlanets (thing, _minDistance)) {
 							double safetyDistanceTeams = 0;
@@ -663,11 +663,11 @@ namespace CylaTro
 			
 				thing.TeleportTo (randomX, randomY, randomZ);
 
-				double l = DistanceSquaredToSystemCenter (thing);
+				double distanceSquaredToCenter = DistanceSquaredToSystemCenter (thing);
 				// Unlike MoveToRandomFreeSpace, the depth term is left out here, so the circle
 				// stays at 20000 + r². For a 200 unit system that is about 141 units from the
 				// centre, whatever the depth.
-				if (l < ((SystemHeight * SystemHeight/4)+(SystemHeight*SystemHeight/4)+thing.RadiusSquared)) { 
+				if (distanceSquaredToCenter < ((SystemHeight * SystemHeight/4)+(SystemHeight*SystemHeight/4)+thing.RadiusSquared)) { 
 					if (!avoidCurrentPosition || thing.GetDistanceSquaredTo (original) > (minimumDistance*minimumDistance)) {
 						if (!TestForCollisionWithPlanets (thing, _minDistance) && !TestForCollisionWithShips (thing, minimumDistance, minimumDistance, false)) {
 							result = true;
@@ -1156,14 +1156,14 @@ namespace CylaTro
 						CheckBoundaries (body);
 					}
 				}
-				double refVelocity = 0;
-				// Each ship pair is tested once for an inelastic collision. refVelocity is
+				double alpha = 0;
+				// Each ship pair is tested once for an inelastic collision. alpha is
 				// required by the out parameter but is not used.
 				for (int i = 0; i < Ships.Count - 1; i++) {
 					_tempBody1 = Ships [i];
 					for (int j = i + 1; j < Ships.Count; j++) {
 						_tempBody2 = _ships [j];
-						_tempBody2.InelasticCollision (_tempBody1, 1, 1, 1, out refVelocity);
+						_tempBody2.InelasticCollision (_tempBody1, 1, 1, 1, out alpha);
 					}
 				}
 			}
@@ -1505,9 +1505,9 @@ namespace CylaTro
 			double result = 1e13;
 			foreach (PlanetModel pm in  Planets) {
 				if (pm != target) {
-					double tempSolution = pm.GetDistanceSquaredTo (target);
-					if (tempSolution < result) {
-						result = tempSolution;
+					double distanceSquared = pm.GetDistanceSquaredTo (target);
+					if (distanceSquared < result) {
+						result = distanceSquared;
 					}
 				}
 			}

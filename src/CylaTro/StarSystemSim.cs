@@ -76,11 +76,11 @@ namespace CylaTro
 
                 // On each planet a coin flip chooses whether the copied mass is scaled down or
                 // scaled up.
-                bool inaccurate = Randomizer.Bool();
+                bool scaleMassDown = Randomizer.Bool();
 
 
 
-                if (inaccurate)
+                if (scaleMassDown)
 
 
 
