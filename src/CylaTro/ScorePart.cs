@@ -135,7 +135,7 @@ namespace CylaTro
 				// with 2 ships of max 100 and a max of 4 ships, maxhealth becomes 400, so lost
 				// ships count as zero health.
 				maxhealth*=(double)edamaxships/(double)edaplayer.Ships.Count;
-				double healpercentage=((double)totalhealth/(double)maxhealth);
+				double healpercentage=(totalhealth/maxhealth);
 				
 				ret=healpercentage;
 				

@@ -336,10 +336,10 @@ namespace CylaTro
 				// exist at this point. The spot is not re-checked when it appears later.
 				MoveToRandomFreeSpaceCentral (cm, false);
 				if (_appearanceList.ContainsKey (turn)) {
-					_appearanceList [turn].Add ((CelestialObject)cm);
+					_appearanceList [turn].Add (cm);
 				} else {
 					_appearanceList.Add (turn, new List<CelestialObject> ());
-					_appearanceList [turn].Add ((CelestialObject)cm);
+					_appearanceList [turn].Add (cm);
 				}
 			}
 		}
