@@ -310,11 +310,10 @@ namespace CylaTro
         private static Colour RandomColour()
         {
             // Whether 255 can be returned depends on how Randomizer treats the upper bound.
-            Colour c = new Colour(Randomizer.LinearRangeOfInt(0, 255)
+            return new Colour(Randomizer.LinearRangeOfInt(0, 255)
                                   , Randomizer.LinearRangeOfInt(0, 255)
                                   , Randomizer.LinearRangeOfInt(0, 255)
                                   , 255);
-            return c;
         }
         
         public bool IsAlive()

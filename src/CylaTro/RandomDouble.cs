@@ -110,8 +110,7 @@ namespace CylaTro
  
         public RandomDouble Clone()
         {
-            RandomDouble copy = new RandomDouble(this);
-            return copy;
+            return new RandomDouble(this);
         }
     }
 }

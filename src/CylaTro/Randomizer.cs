@@ -68,8 +68,7 @@ namespace CylaTro
             var list = new List<double>();
             for (int i = 0; i < number; i++)
             {
-                var t = ((double)i + LinearRangeDouble(-0.5, 0.5)) * turns / (double)number;
-                list.Add(t);
+                list.Add(((double)i + LinearRangeDouble(-0.5, 0.5)) * turns / (double)number);
             }
 
             return list;

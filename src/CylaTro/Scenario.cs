@@ -351,7 +351,6 @@ namespace CylaTro
 				// The velocity below is set perpendicular to the angle to the center of the system.
 				double angleToCenter = system.Planets[i].GetAngleTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5);
 				CelestialObject accel = system.GetAccellerationDueToOtherPlanets(system.Planets[i]);
-				double accelAngle = accel.GetAccellerationAngle();
 				double accelStrength = accel.GetAccelleration();
 				double distanceToCenter = Math.Sqrt(system.Planets[i].GetDistanceSquaredTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5, system.SystemDepth * 0.5));
 				// This speed comes from the actual net pull: v = 1.5 * factor * sqrt(a * r). For
@@ -400,8 +399,6 @@ namespace CylaTro
 
 			planet1.TeleportTo(system.SystemWidth * 0.5, system.SystemHeight * 0.5, 0);
 			planet2.TeleportTo(system.SystemWidth * 0.55, system.SystemHeight * 0.5, system.SystemDepth * 0.4);
-			double angle1 = planet1.GetAngleTo(planet2);
-			double angle2 = planet2.GetAngleTo(planet1);
 			massToUse = 0.3;
 			radiusToMake = 6.0;
 			PlanetModel moon = system.CreatePlanet(radiusToMake, planetType);
@@ -524,7 +521,6 @@ namespace CylaTro
 		{
 			for (int i = 0; i < settingsToUse.MaxNumberOfCelestialBodies; i++)
 			{
-				PlanetModel.PlanetTypes planetType = PlanetModel.PlanetTypes.GasGiant;
 				PlanetModel earth = null;
 				// The first two bodies are stars, placed with the central search. All later bodies
 				// are earthlike and can go anywhere. With a maximum below 2, only stars are made.

@@ -40,9 +40,8 @@ namespace CylaTro
 			
 			if(ScorePartType==ScorePartTypes.TurnsBeforTarget)
 			{
-				double target=targetvalue;
 				//given turns are too much -> score falls
-				double score=((target)-game.TurnCount)/maxvalue;
+				double score=(targetvalue-game.TurnCount)/maxvalue;
 				ret=score;
 				if(ret<0)
 					ret=0;

@@ -329,9 +329,7 @@ namespace CylaTro
 				cm.AppearanceTime = when;
 				cm.InertialMassFactor = 0.025;
 				cm.Is3D = Is3D;
-				List<TurnData.Actions> payload = new List<TurnData.Actions> ();
-				payload = WeaponCollection.GetPayloadForCollectable (settingsToUse.WeaponSet);
-				cm.Payload = payload;
+				cm.Payload = WeaponCollection.GetPayloadForCollectable (settingsToUse.WeaponSet);
 				// The collectable is placed now, at setup, against the planets and ships that
 				// exist at this point. The spot is not re-checked when it appears later.
 				MoveToRandomFreeSpaceCentral (cm, false);
@@ -404,8 +402,6 @@ namespace CylaTro
 			// Ships keep 75 units from other ships and from their old position. Other objects keep
 			// 5 units.
 			double minimumDistance = (thing is ShipModel) ? _minShipShipDistance : _minDistance;
-
-			double safetyDistance = (thing is ShipModel) ? 1 : _minDistance;
 
 			// This is a snapshot of the start position, used only when avoidCurrentPosition forces
 			// the new spot away from the old one.
@@ -481,10 +477,8 @@ namespace CylaTro
 				}
 				// After 51 failed attempts the spacing shrinks by 5% per try. By the last attempt,
 				// 199, it has been applied 148 times and is about 0.05% of its start value.
-				// safetyDistance shrinks too, but the tests here never read it.
 				if (attempt > 50) {
 					minimumDistance *= 0.95;
-					safetyDistance *= 0.95;
 				}
 				// After 101 failed attempts a non-ship object shrinks itself by 5% per try, and
 				// its mass scales by 0.95 raised to MassRadiusRelationship. Unlike the spacing,
@@ -534,7 +528,6 @@ namespace CylaTro
 
 			int maxTries = 100;
 
-			double uniformWidth = SystemWidth * 0.002; //close
 			double uniformInterval = SystemWidth * 0.005;//Diff betwen max and min
 
 			for (int i = 0; i < maxTries; i++) {
@@ -574,7 +567,6 @@ namespace CylaTro
 			bool result = false;
 
 			double minimumDistance = (thing is ShipModel) ? _minShipShipDistance : _minDistance;
-			double safetyDistance = (thing is ShipModel) ? 1 : _minDistance;
 
 			DummyCelestialObject original = thing.GetDummyClone ();
 
@@ -606,7 +598,6 @@ namespace CylaTro
 				}
 				
 				original.TeleportTo (randomX, randomY, randomZ);
-				double l = DistanceSquaredToSystemCenter (original);
 
 				if (original.GetDistanceSquaredTo (thing) > (minimumDistance*minimumDistance) &&
 				    !TestForCollisionWithPlanets (original, _minDistance) &&
@@ -617,7 +608,6 @@ namespace CylaTro
 				}
 				if(i>50){
 					minimumDistance *=0.95;
-					safetyDistance *=0.95;
 				}
 			}
 
@@ -634,8 +624,6 @@ namespace CylaTro
 
 			double minimumDistance = (thing is ShipModel) ? _minShipShipDistance : _minDistance;
 
-			double safetyDistance = (thing is ShipModel) ? 1 : _minDistance;
-			
 			DummyCelestialObject original = thing.GetDummyClone ();
 			
 			// isShip is always true, so every object, collectables included, is drawn from the
@@ -677,7 +665,6 @@ namespace CylaTro
 				}
 				if (attempt > 50) {
 					minimumDistance *= 0.95;
-					safetyDistance *= 0.95;
 				}
 				if(attempt>100 && !(thing is ShipModel)){
 					thing.Radius *=0.95;
@@ -985,9 +972,7 @@ namespace CylaTro
 		{
 			// The copy is a StarSystemSim built from this system, with the given error passed to
 			// its constructor.
-			StarSystemModel result = new StarSystemSim (this, errorInCopy);
-
-			return result;
+			return new StarSystemSim (this, errorInCopy);
 		}
 		
 
@@ -1248,14 +1233,12 @@ namespace CylaTro
 			double refy = 0;
 			double refz = 0;
 			double refMass = 0;
-			int count = 0;
 			foreach (PlanetModel body in Planets) {
 				if (body.IsGravitational ()) {
 					refx = refx + (body.X * body.Mass);
 					refy = refy + (body.Y * body.Mass);
 					refz = refz + (body.Z * body.Mass);
 					refMass = refMass + body.Mass;
-					count++;
 				}
 			}
 			// With no gravitational mass, the centre is set to the middle of the square using
@@ -1266,10 +1249,7 @@ namespace CylaTro
 				((DummyCelestialObject)result).SetAsGravitational ();
 				return result;
 			} else {
-				double tempX = refx / refMass;
-				double tempY = refy / refMass;
-				double tempZ = refz / refMass;
-				result.TeleportTo (tempX, tempY, tempZ);
+				result.TeleportTo (refx / refMass, refy / refMass, refz / refMass);
 				result.Mass = refMass;
 			
 				((DummyCelestialObject)result).SetAsGravitational ();
