@@ -91,7 +91,7 @@ namespace CylaTro
         {
             gameSettings = settingsToUse;
             EventSetGenerator.GenerateEventSets();
-            ScoreSysGenerator.GenerateScoreSysGenerator();
+            ScoreSysGenerator.GenerateScoreSystems();
 
             if (settingsToUse.GameMode == GameSettings.GameTypes.Campaign)
             {
@@ -792,7 +792,7 @@ namespace CylaTro
 
                 foreach (Player p in players)
                 {
-                    if (p.IsAive())
+                    if (p.IsAlive())
                     {
                         gs.Surviors.Add(p.Id, p.Ships.Count);                        
                     }
@@ -831,7 +831,7 @@ namespace CylaTro
 
                 foreach (Player p in players)
                 {
-                    if (p.IsAive())
+                    if (p.IsAlive())
                     {
                         gs.Surviors.Add(p.Id, p.Ships.Count);
                     }
@@ -922,7 +922,7 @@ namespace CylaTro
 
                     foreach (Player p in players)
                     {
-                        if (p.IsAive())
+                        if (p.IsAlive())
                         {
                             gs.Surviors.Add(p.Id, p.Ships.Count);
                         }
@@ -1360,7 +1360,7 @@ namespace CylaTro
 
             next = players[nextIndex];
 
-            while (next.IsAive()==false || next.IsHuman!=true)
+            while (next.IsAlive()==false || next.IsHuman!=true)
             {
                 nextIndex++;
                 if (nextIndex == players.Count)
