@@ -786,7 +786,7 @@ namespace CylaTro
             
             {
                 Stats.GameStats gs = new Stats.GameStats();
-                gs.Surviors = new Dictionary<int, int>();
+                gs.Survivors = new Dictionary<int, int>();
                 gs.Result = Stats.GameStats.GameResult.Loss;
                 gs.GameId = gameNumber;
                 gs.WinnerId = -1;
@@ -795,7 +795,7 @@ namespace CylaTro
                 {
                     if (p.IsAive())
                     {
-                        gs.Surviors.Add(p.Id, p.Ships.Count);                        
+                        gs.Survivors.Add(p.Id, p.Ships.Count);                        
                     }
                 }
 
@@ -825,7 +825,7 @@ namespace CylaTro
             KillAllBullets();
             {
                 Stats.GameStats gs = new Stats.GameStats();
-                gs.Surviors = new Dictionary<int, int>();
+                gs.Survivors = new Dictionary<int, int>();
                 gs.Result = Stats.GameStats.GameResult.Draw;
                 gs.GameId = gameNumber;
                 gs.WinnerId = -1;
@@ -834,7 +834,7 @@ namespace CylaTro
                 {
                     if (p.IsAive())
                     {
-                        gs.Surviors.Add(p.Id, p.Ships.Count);
+                        gs.Survivors.Add(p.Id, p.Ships.Count);
                     }
                 }
 
@@ -916,7 +916,7 @@ namespace CylaTro
                 KillAllBullets();
                 {
                     Stats.GameStats gs = new Stats.GameStats();
-                    gs.Surviors = new Dictionary<int, int>();
+                    gs.Survivors = new Dictionary<int, int>();
                     gs.Result = Stats.GameStats.GameResult.Win;
                     gs.GameId = gameNumber;
                     gs.WinnerId = alivePlayer.Id;
@@ -925,7 +925,7 @@ namespace CylaTro
                     {
                         if (p.IsAive())
                         {
-                            gs.Surviors.Add(p.Id, p.Ships.Count);
+                            gs.Survivors.Add(p.Id, p.Ships.Count);
                         }
                     }
 

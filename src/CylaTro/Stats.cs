@@ -694,7 +694,7 @@ namespace CylaTro
 
 
 
-                    if (gs.Surviors.ContainsKey(playerId))
+                    if (gs.Survivors.ContainsKey(playerId))
 
 
 
@@ -702,7 +702,7 @@ namespace CylaTro
 
 
 
-                        row.Survivors += gs.Surviors[playerId];
+                        row.Survivors += gs.Survivors[playerId];
 
 
 
@@ -993,8 +993,8 @@ namespace CylaTro
 
 
         /// <summary>
-        /// Holds the outcome of one game. Surviors maps a player id to a number that the scoreboard
-        /// adds to Survivors.
+        /// Holds the outcome of one game. Survivors maps a player id to a number that the scoreboard
+        /// adds to ScoreRow.Survivors.
         /// </summary>
         public struct GameStats
 
@@ -1060,7 +1060,7 @@ namespace CylaTro
 
 
 
-            public Dictionary<int, int> Surviors;
+            public Dictionary<int, int> Survivors;
 
 
 
@@ -1076,9 +1076,9 @@ namespace CylaTro
 
 
 
-                // Surviors must be set before this is called, because the default null dictionary
+                // Survivors must be set before this is called, because the default null dictionary
                 // would throw here.
-                return String.Format("GameResult={0} GameId={1} WinnerId={2} SurvivorsCount={3}", this.Result.ToString(), this.GameId.ToString(), this.WinnerId, this.Surviors.Count.ToString());
+                return String.Format("GameResult={0} GameId={1} WinnerId={2} SurvivorsCount={3}", this.Result.ToString(), this.GameId.ToString(), this.WinnerId, this.Survivors.Count.ToString());
 
 
 
