@@ -732,7 +732,7 @@ namespace CylaTro
 
                 // Example: 1 win, 3 kills, 1 own goal, accuracy 0.5 and 2 survivors give 200 + 300
                 // - 100 + 50 + 200 = 650.
-                row.score = 200 * row.GamesWon + 100 * row.Kills - 100 * row.OwnGoals + 100 * (double)row.accuracy + 100 * row.Survivors;
+                row.score = 200 * row.GamesWon + 100 * row.Kills - 100 * row.OwnGoals + 100 * row.accuracy + 100 * row.Survivors;
 
 
 
