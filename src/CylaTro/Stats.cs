@@ -1466,7 +1466,7 @@ namespace CylaTro
 
 
 
-                foreach (int key2 in this.labelKills.Keys)
+                foreach (int key in this.labelKills.Keys)
 
 
 
@@ -1474,7 +1474,7 @@ namespace CylaTro
 
 
 
-                    sb.AppendFormat("({0},{1})", key2, this.labelKills[key2]);
+                    sb.AppendFormat("({0},{1})", key, this.labelKills[key]);
 
 
 
