@@ -191,11 +191,7 @@ namespace CylaTro
 
 
 
-                string layoutName = "solar";
-
-
-
-                Layout layout = Layout.GetLayout(layoutName);
+                Layout layout = Layout.GetLayout("solar");
 
 
 
