@@ -339,7 +339,7 @@ namespace CylaTro
 					break;
 				case GameSettings.WeaponSets.RandomSet:
 					// One of the fixed menu sets, Classic (0) to BasicCannonOnly (11).
-					stock = MakeWeaponSet((GameSettings.WeaponSets)Randomizer.LinearRangeOfInt(0, 11));
+					stock = MakeWeaponSet((GameSettings.WeaponSets)Randomizer.LinearRangeOfInt((int)GameSettings.WeaponSets.Classic, (int)GameSettings.WeaponSets.BasicCannonOnly));
 					break;
 				case GameSettings.WeaponSets.BasicRocketOnly:
 					stock.AddAmmo(TurnData.Actions.Missile, Unlimited);
