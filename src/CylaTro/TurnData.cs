@@ -292,20 +292,20 @@ namespace CylaTro
             // becomes 5. Exactly 360 stays 360, and 0 stays 0.
             while (MoveAngle < 0)
             {
-                moveAngle += 360;
+                moveAngle += GeomHelper.FullCircleDeg;
             }
-            while (MoveAngle > 360)
+            while (MoveAngle > GeomHelper.FullCircleDeg)
             {
-                moveAngle -= 360;
+                moveAngle -= GeomHelper.FullCircleDeg;
             }
 
             while (this.Angle < 0)
             {
-                angle += 360;
+                angle += GeomHelper.FullCircleDeg;
             }
-            while (this.Angle > 360)
+            while (this.Angle > GeomHelper.FullCircleDeg)
             {
-                angle -= 360;
+                angle -= GeomHelper.FullCircleDeg;
             }
 
             // The move distance is held to 0..100, which keeps MoveDistanceFraction within 0..1.
