@@ -785,7 +785,7 @@ namespace CylaTro
             
             {
                 Stats.GameStats gs = new Stats.GameStats();
-                gs.Surviors = new Dictionary<int, int>();
+                gs.Survivors = new Dictionary<int, int>();
                 gs.Result = Stats.GameStats.GameResult.Loss;
                 gs.GameId = gameNumber;
                 gs.WinnerId = -1;
@@ -794,7 +794,7 @@ namespace CylaTro
                 {
                     if (p.IsAlive())
                     {
-                        gs.Surviors.Add(p.Id, p.Ships.Count);                        
+                        gs.Survivors.Add(p.Id, p.Ships.Count);                        
                     }
                 }
 
@@ -824,7 +824,7 @@ namespace CylaTro
             KillAllBullets();
             {
                 Stats.GameStats gs = new Stats.GameStats();
-                gs.Surviors = new Dictionary<int, int>();
+                gs.Survivors = new Dictionary<int, int>();
                 gs.Result = Stats.GameStats.GameResult.Draw;
                 gs.GameId = gameNumber;
                 gs.WinnerId = -1;
@@ -833,7 +833,7 @@ namespace CylaTro
                 {
                     if (p.IsAlive())
                     {
-                        gs.Surviors.Add(p.Id, p.Ships.Count);
+                        gs.Survivors.Add(p.Id, p.Ships.Count);
                     }
                 }
 
@@ -915,7 +915,7 @@ namespace CylaTro
                 KillAllBullets();
                 {
                     Stats.GameStats gs = new Stats.GameStats();
-                    gs.Surviors = new Dictionary<int, int>();
+                    gs.Survivors = new Dictionary<int, int>();
                     gs.Result = Stats.GameStats.GameResult.Win;
                     gs.GameId = gameNumber;
                     gs.WinnerId = alivePlayer.Id;
@@ -924,7 +924,7 @@ namespace CylaTro
                     {
                         if (p.IsAlive())
                         {
-                            gs.Surviors.Add(p.Id, p.Ships.Count);
+                            gs.Survivors.Add(p.Id, p.Ships.Count);
                         }
                     }
 

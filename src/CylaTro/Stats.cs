@@ -694,7 +694,7 @@ namespace CylaTro
 
 
 
-                    if (gs.Surviors.ContainsKey(playerId))
+                    if (gs.Survivors.ContainsKey(playerId))
 
 
 
@@ -702,7 +702,7 @@ namespace CylaTro
 
 
 
-                        row.Survivors += gs.Surviors[playerId];
+                        row.Survivors += gs.Survivors[playerId];
 
 
 
@@ -732,7 +732,7 @@ namespace CylaTro
 
                 // Example: 1 win, 3 kills, 1 own goal, accuracy 0.5 and 2 survivors give 200 + 300
                 // - 100 + 50 + 200 = 650.
-                row.score = 200 * row.GamesWon + 100 * row.Kills - 100 * row.OwnGoals + 100 * (double)row.accuracy + 100 * row.Survivors;
+                row.score = 200 * row.GamesWon + 100 * row.Kills - 100 * row.OwnGoals + 100 * row.accuracy + 100 * row.Survivors;
 
 
 
@@ -993,8 +993,8 @@ namespace CylaTro
 
 
         /// <summary>
-        /// Holds the outcome of one game. Surviors maps a player id to a number that the scoreboard
-        /// adds to Survivors.
+        /// Holds the outcome of one game. Survivors maps a player id to a number that the scoreboard
+        /// adds to ScoreRow.Survivors.
         /// </summary>
         public struct GameStats
 
@@ -1060,7 +1060,7 @@ namespace CylaTro
 
 
 
-            public Dictionary<int, int> Surviors;
+            public Dictionary<int, int> Survivors;
 
 
 
@@ -1076,9 +1076,9 @@ namespace CylaTro
 
 
 
-                // Surviors must be set before this is called, because the default null dictionary
+                // Survivors must be set before this is called, because the default null dictionary
                 // would throw here.
-                return String.Format("GameResult={0} GameId={1} WinnerId={2} SurvivorsCount={3}", this.Result.ToString(), this.GameId.ToString(), this.WinnerId, this.Surviors.Count.ToString());
+                return String.Format("GameResult={0} GameId={1} WinnerId={2} SurvivorsCount={3}", this.Result.ToString(), this.GameId.ToString(), this.WinnerId, this.Survivors.Count.ToString());
 
 
 
@@ -1466,7 +1466,7 @@ namespace CylaTro
 
 
 
-                foreach (int key2 in this.labelKills.Keys)
+                foreach (int key in this.labelKills.Keys)
 
 
 
@@ -1474,7 +1474,7 @@ namespace CylaTro
 
 
 
-                    sb.AppendFormat("({0},{1})", key2, this.labelKills[key2]);
+                    sb.AppendFormat("({0},{1})", key, this.labelKills[key]);
 
 
 
