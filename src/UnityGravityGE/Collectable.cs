@@ -40,7 +40,7 @@ namespace UnityGravityGE
         {
             return (UnityGravityGE.Factory.CreateBullet(type));
         }
-        public Collectable(double redius) : base (redius) { }
+        public Collectable(double radius) : base (radius) { }
 
         /// <summary>
         /// Creates the model for a field as shown here...

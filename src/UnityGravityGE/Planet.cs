@@ -173,14 +173,14 @@ namespace UnityGravityGE
 			           )
 			{
 
-				SunQuality part =planetGraphic.GetComponent<SunQuality>();
+				SunQuality sunQuality =planetGraphic.GetComponent<SunQuality>();
 				// Flare particles scale with the body. At Diameter 20 the sizes are 3 (large), 2
 				// (medium and medium flow) and 0.6 (small and small flow).
-				part.ParticleHolderLarge.particleSystem.startSize = (float)(0.15 * Diameter);
-				part.ParticleHolderMed.particleSystem.startSize = (float)(0.10 * Diameter);
-				part.ParticleHolderMedFlow.particleSystem.startSize = (float)(0.10 * Diameter);
-				part.ParticleHolderSmall.particleSystem.startSize = (float)(0.03 * Diameter);
-				part.ParticleHolderSmallFlow.particleSystem.startSize = (float)(0.03 * Diameter);
+				sunQuality.ParticleHolderLarge.particleSystem.startSize = (float)(0.15 * Diameter);
+				sunQuality.ParticleHolderMed.particleSystem.startSize = (float)(0.10 * Diameter);
+				sunQuality.ParticleHolderMedFlow.particleSystem.startSize = (float)(0.10 * Diameter);
+				sunQuality.ParticleHolderSmall.particleSystem.startSize = (float)(0.03 * Diameter);
+				sunQuality.ParticleHolderSmallFlow.particleSystem.startSize = (float)(0.03 * Diameter);
 
 			}
 
@@ -192,42 +192,42 @@ namespace UnityGravityGE
 		}
 		private GameObject GetRandomStar(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.star.Length;
-			// Nine times in ten the pool is halved. With 9 star prefabs, maxVarients is 9 and
+			int maxVariants = ((GameCanvasLink)gc).GameCanvasGUI.star.Length;
+			// Nine times in ten the pool is halved. With 9 star prefabs, maxVariants is 9 and
 			// usually drops to 4. Random.Range with ints excludes the upper bound, so that picks
 			// an index from 0 to 3.
 			if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.1f)
-				maxVarients /= 2;
+				maxVariants /= 2;
 
 
-			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
+			int planetToUse = UnityEngine.Random.Range(0,maxVariants);
 			return ((GameCanvasLink)gc).GameCanvasGUI.star[planetToUse];
 		}
 		
 		private GameObject GetRandomPlanet(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.earthlike.Length;
+			int maxVariants = ((GameCanvasLink)gc).GameCanvasGUI.earthlike.Length;
 
-			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
+			int planetToUse = UnityEngine.Random.Range(0,maxVariants);
 			return ((GameCanvasLink)gc).GameCanvasGUI.earthlike[planetToUse];
 		}
 
 		private GameObject GetRandomMoon(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.moon.Length;
-			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
+			int maxVariants = ((GameCanvasLink)gc).GameCanvasGUI.moon.Length;
+			int planetToUse = UnityEngine.Random.Range(0,maxVariants);
 			return ((GameCanvasLink)gc).GameCanvasGUI.moon[planetToUse];
 		}
 		private GameObject GetRandomAsteroid(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.asteroid.Length;
-			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
+			int maxVariants = ((GameCanvasLink)gc).GameCanvasGUI.asteroid.Length;
+			int planetToUse = UnityEngine.Random.Range(0,maxVariants);
 			return ((GameCanvasLink)gc).GameCanvasGUI.asteroid[planetToUse];
 		}
 		private GameObject GetRandomGasGiant(GameCanvasBase gc)
 		{
-			int maxVarients = ((GameCanvasLink)gc).GameCanvasGUI.gasGiant.Length;
-			int planetToUse = UnityEngine.Random.Range(0,maxVarients);
+			int maxVariants = ((GameCanvasLink)gc).GameCanvasGUI.gasGiant.Length;
+			int planetToUse = UnityEngine.Random.Range(0,maxVariants);
 			return ((GameCanvasLink)gc).GameCanvasGUI.gasGiant[planetToUse];
 		}
 

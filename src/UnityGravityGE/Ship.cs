@@ -537,16 +537,16 @@ namespace UnityGravityGE
 
 				// make "can be clicked" beam
 				float beamScale = Mathf.Max((float)(0.3 * 2 * Diameter), 3f);
-				float beamScale2 = Mathf.Max((float)(4 * 2 * Diameter), 25f);
+				float beamLength = Mathf.Max((float)(4 * 2 * Diameter), 25f);
 
 				// Lightbeam 1 ( single L R)						
-				shipBeamFull.transform.localScale = new Vector3(beamScale, beamScale, beamScale2);
+				shipBeamFull.transform.localScale = new Vector3(beamScale, beamScale, beamLength);
 				// The beam is moved forward by its own length along z.
-				shipBeamFull.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamScale2);
+				shipBeamFull.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamLength);
 				
 				// Lightbeam 2 (R G B)								
-				shipBeamHalf.transform.localScale = new Vector3(beamScale, beamScale, beamScale2);
-				shipBeamHalf.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamScale2);
+				shipBeamHalf.transform.localScale = new Vector3(beamScale, beamScale, beamLength);
+				shipBeamHalf.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamLength);
 
 				if (Game.CurrentGame.CurrentInputMode == Game.InputMode.Aim 
 					&& Game.CurrentGame.CurrentShip != null && Game.CurrentGame.CurrentShip.Id == Id)
