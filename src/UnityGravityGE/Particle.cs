@@ -120,19 +120,19 @@ namespace UnityGravityGE {
 					if (this.ParticleSubType == 1) {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.muzzleFlashMG,
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					else {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.muzzleFlashBasic,
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
-					(this.displayGraphic as UnityEngine.GameObject).transform.eulerAngles = new UnityEngine.Vector3(90, 0, 0);
-					(this.displayGraphic as UnityEngine.GameObject).transform.Rotate(UnityEngine.Vector3.up, (float)this.PlanarAngleDeg + 90f);
-					(this.displayGraphic as UnityEngine.GameObject).transform.Rotate(UnityEngine.Vector3.right, -(float)this.AngleOfAttackDeg - 80f);
-					(this.displayGraphic as UnityEngine.GameObject).GetComponentInChildren<UnityEngine.ParticleSystem>().startSize = (float)this.Radius * 2.4f;
+					this.displayGraphic.transform.eulerAngles = new UnityEngine.Vector3(90, 0, 0);
+					this.displayGraphic.transform.Rotate(UnityEngine.Vector3.up, (float)this.PlanarAngleDeg + 90f);
+					this.displayGraphic.transform.Rotate(UnityEngine.Vector3.right, -(float)this.AngleOfAttackDeg - 80f);
+					this.displayGraphic.GetComponentInChildren<UnityEngine.ParticleSystem>().startSize = (float)this.Radius * 2.4f;
 				}
 				else {
 					this.Die();
@@ -210,31 +210,31 @@ namespace UnityGravityGE {
 					if (this.ParticleSubType == 0) {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.sparkleExplode[0],
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					else if (this.ParticleSubType == 1) {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.sparkleExplode[1],
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					else if (this.ParticleSubType == 2) {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.sparkleExplode[2],
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					else if (this.ParticleSubType == 3) {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.sparkleExplode[3],
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					else {
 						this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 						((GameCanvasLink)gc).GameCanvasGUI.sparkleExplode[0],
-						new UnityEngine.Vector3((float)0, (float)0, (float)0),
+						new UnityEngine.Vector3(0f, 0f, 0f),
 						UnityEngine.Quaternion.identity);
 					}
 					this.scaleFactor = 0.5f;
@@ -243,42 +243,42 @@ namespace UnityGravityGE {
 			else if (this.ParticleType == ParticleTypes.PowupShard) {
 				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 					((GameCanvasLink)gc).GameCanvasGUI.powupShard,
-					new UnityEngine.Vector3((float)0, (float)0, (float)0),
+					new UnityEngine.Vector3(0f, 0f, 0f),
 					UnityEngine.Quaternion.identity);
 				this.scaleFactor = 1.5f;
 				// A subtype with no matching weapon texture keeps the prefab's own texture.
 				if (this.ParticleSubType < ((GameCanvasLink)gc).GameCanvasGUI.weaponTexture.Length) {
-					(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+					this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetTexture("_MainTex",
 						((GameCanvasLink)gc).GameCanvasGUI.weaponTexture[this.ParticleSubType]);
 				}
 				// Same colour for each id as GameCanvas.GetColourForPlayer; OwningPlayer must be
 				// set for a PowupShard.
 				if (this.OwningPlayer.Id == 0) {
-						(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+						this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetColor("_Color", UnityEngine.Color.red);
 				}
 				else if (this.OwningPlayer.Id == 1) {
-					(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+					this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetColor("_Color", UnityEngine.Color.blue);
 				}
 				else if (this.OwningPlayer.Id == 2) {
-					(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+					this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetColor("_Color", UnityEngine.Color.green);
 				}
 				else if (this.OwningPlayer.Id == 3) {
-					(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+					this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetColor("_Color", UnityEngine.Color.yellow);
 				}
 				else {
-					(this.displayGraphic as UnityEngine.GameObject).GetComponent<ParticleRef>().ParticleMesh.renderer
+					this.displayGraphic.GetComponent<ParticleRef>().ParticleMesh.renderer
 						.material.SetColor("_Color", UnityEngine.Color.white);
 				}
 			}
 			else {
 				this.displayGraphic = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(
 					((GameCanvasLink)gc).GameCanvasGUI.glowParticle1,
-					new UnityEngine.Vector3((float)0, (float)0, (float)0),
+					new UnityEngine.Vector3(0f, 0f, 0f),
 					UnityEngine.Quaternion.identity);
 			}
 		}

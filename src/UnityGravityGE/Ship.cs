@@ -448,7 +448,7 @@ namespace UnityGravityGE
 				// Scale changes at 0.8 per second, so a full grow or shrink between 0 and 1 takes
 				// 1.25 seconds; shrinkShield is -1 when shrinking, 1 when growing and 0 when
 				// still.
-				shieldScale -= 0.8f * (float)Time.deltaTime;
+				shieldScale -= 0.8f * Time.deltaTime;
 
 				if (shieldScale <= 0f)
 				{
@@ -459,7 +459,7 @@ namespace UnityGravityGE
 			}
 			else if (shrinkShield == 1)
 			{
-				shieldScale += 0.8f * (float)Time.deltaTime;
+				shieldScale += 0.8f * Time.deltaTime;
 
 				if (shieldScale >= 1f)
 				{
@@ -522,7 +522,7 @@ namespace UnityGravityGE
 					* Quaternion.Euler((float)CurrentFiringSolution.AimUpAngle, 0f, 0f);
 				
 				displayCrossHair.transform.localScale = new Vector3((float)Diameter, (float)Diameter, (float)Diameter);
-				displayCrossHair.transform.position = new Vector3((float)X + (float) X2, (float)Y + (float) Y2, (float)Z + (float) Z2);
+				displayCrossHair.transform.position = new Vector3((float)X + X2, (float)Y + Y2, (float)Z + Z2);
 				displayCrossHair.transform.rotation = Quaternion.Euler(0f, 0f, (float)CurrentFiringSolution.Angle + 90f)
 					* Quaternion.Euler(-(float)CurrentFiringSolution.AimUpAngle, 0f, 0f);
 
