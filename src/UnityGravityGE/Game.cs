@@ -72,15 +72,12 @@ namespace UnityGravityGE
 		/// </summary>
 		public override void StateChange_StartSimulation() {
 			base.StateChange_StartSimulation();
-			System.DateTime current = System.DateTime.Now;
-			System.TimeSpan span = current - this.lastTick;
-			this.lastTick = current;
+			this.lastTick = System.DateTime.Now;
 		}
         protected System.DateTime lastTick;
  
         public override void SimulationTick() {
-            // Marks when the latest tick ran; StateChange_StartSimulation reads this to time the
-            // gap between turns.
+            // Marks when the latest tick ran.
             this.lastTick = System.DateTime.Now;
             base.SimulationTick();
         }

@@ -815,8 +815,6 @@ namespace UnityGravityGE
 			{
 				foreach (BulletModel aBullet in RecentBullets)
 				{
-					bool showLineVal = aBullet.doPath;
-
 					// A bullet may have several paths and each gets its own line.
 					foreach (List<CelestialObject.PathPoint> singlePath in aBullet.GetPaths()) {
 						
