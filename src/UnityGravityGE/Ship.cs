@@ -448,7 +448,7 @@ namespace UnityGravityGE
 				// Scale changes at 0.8 per second, so a full grow or shrink between 0 and 1 takes
 				// 1.25 seconds; shrinkShield is -1 when shrinking, 1 when growing and 0 when
 				// still.
-				shieldScale -= 0.8f * (float)Time.deltaTime;
+				shieldScale -= 0.8f * Time.deltaTime;
 
 				if (shieldScale <= 0f)
 				{
@@ -459,7 +459,7 @@ namespace UnityGravityGE
 			}
 			else if (shrinkShield == 1)
 			{
-				shieldScale += 0.8f * (float)Time.deltaTime;
+				shieldScale += 0.8f * Time.deltaTime;
 
 				if (shieldScale >= 1f)
 				{
@@ -522,7 +522,7 @@ namespace UnityGravityGE
 					* Quaternion.Euler((float)CurrentFiringSolution.AimUpAngle, 0f, 0f);
 				
 				displayCrossHair.transform.localScale = new Vector3((float)Diameter, (float)Diameter, (float)Diameter);
-				displayCrossHair.transform.position = new Vector3((float)X + (float) X2, (float)Y + (float) Y2, (float)Z + (float) Z2);
+				displayCrossHair.transform.position = new Vector3((float)X + X2, (float)Y + Y2, (float)Z + Z2);
 				displayCrossHair.transform.rotation = Quaternion.Euler(0f, 0f, (float)CurrentFiringSolution.Angle + 90f)
 					* Quaternion.Euler(-(float)CurrentFiringSolution.AimUpAngle, 0f, 0f);
 
@@ -537,16 +537,16 @@ namespace UnityGravityGE
 
 				// make "can be clicked" beam
 				float beamScale = Mathf.Max((float)(0.3 * 2 * Diameter), 3f);
-				float beamScale2 = Mathf.Max((float)(4 * 2 * Diameter), 25f);
+				float beamLength = Mathf.Max((float)(4 * 2 * Diameter), 25f);
 
 				// Lightbeam 1 ( single L R)						
-				shipBeamFull.transform.localScale = new Vector3(beamScale, beamScale, beamScale2);
+				shipBeamFull.transform.localScale = new Vector3(beamScale, beamScale, beamLength);
 				// The beam is moved forward by its own length along z.
-				shipBeamFull.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamScale2);
+				shipBeamFull.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamLength);
 				
 				// Lightbeam 2 (R G B)								
-				shipBeamHalf.transform.localScale = new Vector3(beamScale, beamScale, beamScale2);
-				shipBeamHalf.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamScale2);
+				shipBeamHalf.transform.localScale = new Vector3(beamScale, beamScale, beamLength);
+				shipBeamHalf.transform.position = new Vector3((float)X, (float)Y, (float)Z + beamLength);
 
 				if (Game.CurrentGame.CurrentInputMode == Game.InputMode.Aim 
 					&& Game.CurrentGame.CurrentShip != null && Game.CurrentGame.CurrentShip.Id == Id)
@@ -815,8 +815,6 @@ namespace UnityGravityGE
 			{
 				foreach (BulletModel aBullet in RecentBullets)
 				{
-					bool showLineVal = aBullet.doPath;
-
 					// A bullet may have several paths and each gets its own line.
 					foreach (List<CelestialObject.PathPoint> singlePath in aBullet.GetPaths()) {
 						
