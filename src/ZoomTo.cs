@@ -828,7 +828,7 @@ public class ZoomTo : MonoBehaviour
 
 
 
-	public void DoCameraPositionForGoSomwhere(Vector3 whereToGo, Vector3 whereToLook , ZoomModes locationWhenThere)
+	public void DoCameraPositionForGoSomewhere(Vector3 whereToGo, Vector3 whereToLook , ZoomModes locationWhenThere)
 
 	{
 
@@ -932,7 +932,7 @@ public class ZoomTo : MonoBehaviour
 
 			{
 
-				DoCameraPositionForGoSomwhere(OptionsTarget.transform.position,OptionsLookTarget.transform.position,ZoomModes.AtOptions);
+				DoCameraPositionForGoSomewhere(OptionsTarget.transform.position,OptionsLookTarget.transform.position,ZoomModes.AtOptions);
 
 			}
 			else
@@ -940,7 +940,7 @@ public class ZoomTo : MonoBehaviour
 
 			{
 
-				DoCameraPositionForGoSomwhere(ScoreboardTarget.transform.position,OptionsLookTarget.transform.position,ZoomModes.AtScoreboard);
+				DoCameraPositionForGoSomewhere(ScoreboardTarget.transform.position,OptionsLookTarget.transform.position,ZoomModes.AtScoreboard);
 
 			}
 
