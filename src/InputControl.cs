@@ -8,7 +8,7 @@ using UnityGravityGE;
 
 public class InputControl : MonoBehaviour {
 
-	private const float VertSenstitivtyFactor = 0.5f;
+	private const float VertSensitivityFactor = 0.5f;
 	
 	public AudioSource SoundSource;
 	public AudioClip SoundGuiBleep1;
@@ -590,8 +590,8 @@ public class InputControl : MonoBehaviour {
 					// movement compared with mouse axes.
 					Game.CurrentGame.CurrentShip.CurrentFiringSolution.Angle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel * touchScale * touchDeltaX;
 					// Vertical aim is half as sensitive as horizontal because of
-					// VertSenstitivtyFactor.
-					Game.CurrentGame.CurrentShip.CurrentFiringSolution.AimUpAngle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel *  touchScale * VertSenstitivtyFactor * touchDeltaY;
+					// VertSensitivityFactor.
+					Game.CurrentGame.CurrentShip.CurrentFiringSolution.AimUpAngle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel *  touchScale * VertSensitivityFactor * touchDeltaY;
 
 					mainTouchX = Input.GetTouch(0).position.x;
 					mainTouchY = Input.GetTouch(0).position.y;
@@ -603,7 +603,7 @@ public class InputControl : MonoBehaviour {
 						float deltaX = Input.GetAxis("Mouse X");;
 						Game.CurrentGame.CurrentShip.CurrentFiringSolution.Angle -= AppManager.GameOptions.ControlSensitivityLevel * touchScale * deltaX;
 						float deltaY = Input.GetAxis("Mouse Y");;
-						Game.CurrentGame.CurrentShip.CurrentFiringSolution.AimUpAngle -= AppManager.GameOptions.ControlSensitivityLevel * VertSenstitivtyFactor * touchScale * deltaY;
+						Game.CurrentGame.CurrentShip.CurrentFiringSolution.AimUpAngle -= AppManager.GameOptions.ControlSensitivityLevel * VertSensitivityFactor * touchScale * deltaY;
 						panDragging += Mathf.Abs(deltaX) + Mathf.Abs(deltaY);
 						lastPanDraggingTime = Time.time;
 					}
@@ -649,7 +649,7 @@ public class InputControl : MonoBehaviour {
 					float deltaX = Input.GetTouch(0).position.x - mainTouchX;
 					float deltaY = Input.GetTouch(0).position.y - mainTouchY;
 					Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveAngle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel * touchScale * deltaX;
-					Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveUpAngle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel * touchScale * VertSenstitivtyFactor * deltaY;
+					Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveUpAngle -= 0.05f * AppManager.GameOptions.ControlSensitivityLevel * touchScale * VertSensitivityFactor * deltaY;
 					mainTouchX = Input.GetTouch(0).position.x;
 					mainTouchY = Input.GetTouch(0).position.y;
 					panDragging += Mathf.Abs(deltaX) + Mathf.Abs(deltaY);
@@ -660,7 +660,7 @@ public class InputControl : MonoBehaviour {
 						float deltaX = Input.GetAxis("Mouse X");
 						Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveAngle -= AppManager.GameOptions.ControlSensitivityLevel * touchScale * deltaX;
 						float deltaY = Input.GetAxis("Mouse Y");
-						Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveUpAngle -= AppManager.GameOptions.ControlSensitivityLevel * touchScale * VertSenstitivtyFactor * deltaY;
+						Game.CurrentGame.CurrentShip.CurrentFiringSolution.MoveUpAngle -= AppManager.GameOptions.ControlSensitivityLevel * touchScale * VertSensitivityFactor * deltaY;
 						panDragging += Mathf.Abs(deltaX) + Mathf.Abs(deltaY);
 						lastPanDraggingTime = Time.time;
 					}

@@ -635,7 +635,7 @@ public class ZoomTo : MonoBehaviour
 
 		distance =0;
 
-		tempFloat = 3f ;
+		distanceScale = 3f ;
 
 		if (Game.CurrentGame==null)
 
@@ -647,7 +647,7 @@ public class ZoomTo : MonoBehaviour
 
 		double angle;
 
-		double AimUpAngle;
+		double upAngle;
 
 	 	if (Game.CurrentGame.CurrentInputMode == Game.InputMode.Aim)
 
@@ -655,7 +655,7 @@ public class ZoomTo : MonoBehaviour
 
 			angle = tempTargetShip.CurrentFiringSolution.AngleRad;
 
-			AimUpAngle = tempTargetShip.CurrentFiringSolution.AimUpAngleRad;
+			upAngle = tempTargetShip.CurrentFiringSolution.AimUpAngleRad;
 
 		}
 
@@ -665,7 +665,7 @@ public class ZoomTo : MonoBehaviour
 
 				angle = tempTargetShip.CurrentFiringSolution.MoveAngleRad;
 
-				AimUpAngle = tempTargetShip.CurrentFiringSolution.MoveUpAngleRad;
+				upAngle = tempTargetShip.CurrentFiringSolution.MoveUpAngleRad;
 
 		}
 
@@ -677,11 +677,11 @@ public class ZoomTo : MonoBehaviour
 
 		{
 
-		 X2 = (float) tempTargetShip.X + (float)(tempFloat  * -8 * System.Math.Cos(angle)) ;
+		 X2 = (float) tempTargetShip.X + (float)(distanceScale  * -8 * System.Math.Cos(angle)) ;
 
-	     Y2 = (float) tempTargetShip.Y + (float)(tempFloat * -8 * System.Math.Sin(angle)) ;
+	     Y2 = (float) tempTargetShip.Y + (float)(distanceScale * -8 * System.Math.Sin(angle)) ;
 
-	     Z2 = (float) tempTargetShip.Z + tempFloat*8f;
+	     Z2 = (float) tempTargetShip.Z + distanceScale*8f;
 
 		}
 
@@ -691,13 +691,13 @@ public class ZoomTo : MonoBehaviour
 
 		 // Raising the up angle (aim, or move in Move mode) swings the camera over the ship. At 0 it
 		 // is 24 back and 24 up. At pi/2 it sits level with the ship with no horizontal offset.
-		 tempFloat2 = (float) ( tempFloat * -8f * System.Math.Cos(AimUpAngle));
+		 horizontalOffset = (float) ( distanceScale * -8f * System.Math.Cos(upAngle));
 
-		X2 = (float) tempTargetShip.X + (float)(tempFloat2 * System.Math.Cos(angle)) ;
+		X2 = (float) tempTargetShip.X + (float)(horizontalOffset * System.Math.Cos(angle)) ;
 
-				     Y2 = (float) tempTargetShip.Y + (float)(tempFloat2 * System.Math.Sin(angle)) ;
+				     Y2 = (float) tempTargetShip.Y + (float)(horizontalOffset * System.Math.Sin(angle)) ;
 
-				     Z2 = (float) tempTargetShip.Z +  (float)(tempFloat *8f - tempFloat  * 8f * System.Math.Sin(AimUpAngle));
+				     Z2 = (float) tempTargetShip.Z +  (float)(distanceScale *8f - distanceScale  * 8f * System.Math.Sin(upAngle));
 
 
 
@@ -875,7 +875,7 @@ public class ZoomTo : MonoBehaviour
 
 	float  X2 , Y2 , Z2;
 
-	float tempFloat, tempFloat2;
+	float distanceScale, horizontalOffset;
 
 	float tempTargetAngle;
 
