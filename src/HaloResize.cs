@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class HaloResize : MonoBehaviour
 {
-    float D;
+    float R;
 	float H;
-	float R;
+	float D;
 	float P;
 	float DtoR = 1.0f;
 	public GameObject RefSphere;
@@ -25,26 +25,26 @@ public class HaloResize : MonoBehaviour
 	void Update()
 	{
 		//calculate Halo based on distance from reference object
-		R = (RefSphere.transform.position - Camera.mainCamera.transform.position).magnitude;
+		D = (RefSphere.transform.position - Camera.mainCamera.transform.position).magnitude;
 		
 		//resize halo
-		if ((R) > 0)
+		if ((D) > 0)
 		{
-			D = RefSphere.transform.localScale.x * 0.5f;
+			R = RefSphere.transform.localScale.x * 0.5f;
             H = haloHeight * RefSphere.transform.localScale.x * 0.5f;
-			P = sizeFactor * (D + H);
-			// Clamp01 keeps Acos defined when the camera is inside the sphere (R < D): theta
+			P = sizeFactor * (R + H);
+			// Clamp01 keeps Acos defined when the camera is inside the sphere (D < R): theta
 			// becomes 0 and x becomes 0.
-			theta = Mathf.Acos(Mathf.Clamp01(D / R));
+			theta = Mathf.Acos(Mathf.Clamp01(R / D));
 			
-			x = P * Mathf.Sin(theta) / D;
-			y = P / R;
+			x = P * Mathf.Sin(theta) / R;
+			y = P / D;
 			//apply transformation
 			gameObject.transform.localScale = new Vector3(x, y, x);
 		}
 		else
 		{
-			// Zero distance would divide by zero in P / R, so the halo is hidden.
+			// Zero distance would divide by zero in P / D, so the halo is hidden.
 			gameObject.transform.localScale = new Vector3(0, 0, 0);
 		}
 	}
