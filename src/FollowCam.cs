@@ -34,7 +34,7 @@ public class FollowCam : MonoBehaviour {
     public float Zoom; //not used for this game, but for camera zooms    
     float newZoom;
 
-    Vector3 tempFwd;
+    Vector3 tempDirection;
 
     bool isChangingView;
     Vector3 lookAtTarget;
@@ -176,20 +176,20 @@ public class FollowCam : MonoBehaviour {
         transform.LookAt(lookAtTarget, LookUpVector);
 
         transform.position = TargetObject.transform.position;
-        tempFwd = transform.forward;
-        tempFwd.Normalize();
+        tempDirection = transform.forward;
+        tempDirection.Normalize();
         // Offsets blend from the current to the new values by timeFactor; after arrival both ends
         // are equal, so timeFactor staying at 1 has no further effect, and an instant change
         // resets it to 0 so its own values apply.
-        transform.position = transform.position - Mathf.Lerp(DistanceBack, newDistanceBack, timeFactor) * tempFwd;
+        transform.position = transform.position - Mathf.Lerp(DistanceBack, newDistanceBack, timeFactor) * tempDirection;
 
-        tempFwd = transform.up;
-        tempFwd.Normalize();
+        tempDirection = transform.up;
+        tempDirection.Normalize();
         // Up and right are taken after LookAt, so the offsets are in the camera's own frame.
-        transform.position = transform.position - Mathf.Lerp(DisplaceVector.y, newDisplaceVector.y, timeFactor) * tempFwd;
+        transform.position = transform.position - Mathf.Lerp(DisplaceVector.y, newDisplaceVector.y, timeFactor) * tempDirection;
 
-        tempFwd = transform.right;
-        tempFwd.Normalize();
-        transform.position = transform.position - Mathf.Lerp(DisplaceVector.x, newDisplaceVector.x, timeFactor) * tempFwd;
+        tempDirection = transform.right;
+        tempDirection.Normalize();
+        transform.position = transform.position - Mathf.Lerp(DisplaceVector.x, newDisplaceVector.x, timeFactor) * tempDirection;
 	}
 }

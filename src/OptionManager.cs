@@ -220,13 +220,13 @@ public class OptionManager : MonoBehaviour {
 			freeText = "Last team standing. Select each ship in turn by clicking the coloured beams and aim your shots carefully, adjusting for gravity of planets and stars. Change weapons when aiming and think strategicaly about positioning. Destroy all the other mammoth-ships to win.";
 		}
 		
-		string freeText2 = string.Empty;
+		string leadingBreaks = string.Empty;
 		
-		freeText2 = "\r\n\r\n\r\n";
+		leadingBreaks = "\r\n\r\n\r\n";
 		
 		// Three leading line breaks push the briefing text below the title. AddLineBreaks wraps it
 		// at 31, the same width used for the campaign victory text.
-		OptionFreeText.GetComponent<TextMesh>().text = freeText2 + MiscHelperMethods.AddLineBreaks(freeText, 31);
+		OptionFreeText.GetComponent<TextMesh>().text = leadingBreaks + MiscHelperMethods.AddLineBreaks(freeText, 31);
 	}
 	
 	private void SetupForInGameScoreboard() {

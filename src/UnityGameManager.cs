@@ -109,13 +109,13 @@ public class UnityGameManager : MonoBehaviour
         //Set skybox
         int index = Random.Range(0, skyboxMats.Length);
         RenderSettings.skybox = skyboxMats[index];
-        Color tCol = new Color(Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f));
+        Color randomColour = new Color(Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f));
         // The tint is grey moved at most 60% toward a random colour, e.g. t=0.5 with pure red
         // gives (0.75, 0.25, 0.25).
-        Color tCol2 = Color.Lerp(Color.grey, tCol, Random.Range(0f, .6f));
+        Color tint = Color.Lerp(Color.grey, randomColour, Random.Range(0f, .6f));
         // This sets the tint on the shared material asset, so the change reaches everything using
         // that skybox.
-        RenderSettings.skybox.SetColor("_Tint", tCol2);
+        RenderSettings.skybox.SetColor("_Tint", tint);
 
         Debug.Log("UnityGameMamager.StartGame: Setup game canvas");
 
