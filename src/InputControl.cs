@@ -466,8 +466,7 @@ public class InputControl : MonoBehaviour {
 			if (Input.GetMouseButtonDown(0) || Input.touchCount == 1) {
 				RegisterIconClick();
 				Game.CurrentGame.NextSubGame();
-				UnityEngine.Component _mainCamera = UnityEngine.Camera.main.GetComponent<ZoomTo>();
-				((ZoomTo)_mainCamera).ZoomOutFast();
+				UnityEngine.Camera.main.GetComponent<ZoomTo>().ZoomOutFast();
 			}
 		} else if (Game.CurrentGame.CurrentInputMode == Game.InputMode.ZoomOut) {
 			ZoomOutGui();

@@ -30,8 +30,6 @@ public class InputManager : MonoBehaviour {
 		// A pinch counts only when both fingers moved this frame; the branches are exclusive, so
 		// pinch wins over wheel and wheel over keys.
 		if (Input.touchCount == 2 && Input.GetTouch( 0).phase == TouchPhase.Moved && Input.GetTouch( 1).phase == TouchPhase.Moved) { 
-			Vector2 curMid = new Vector2((Input.GetTouch( 0).position.x+Input.GetTouch( 1).position.x)/2, (Input.GetTouch( 0).position.y-Input.GetTouch( 1).position.y)/2);
-
 			Vector2 curDelta = Input.GetTouch( 0).position - Input.GetTouch( 1).position;
 			// Finger spacing before this frame, found by subtracting each touch's own movement.
 			Vector2 prevDelta = Input.GetTouch (0).position -Input.GetTouch (0).deltaPosition- (Input.GetTouch (1).position-Input.GetTouch (1).deltaPosition);

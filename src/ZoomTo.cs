@@ -627,9 +627,7 @@ public class ZoomTo : MonoBehaviour
 
 
 		 // TargetObject must carry a ShipRef whose ship is set.
-		 ShipRef r = TargetObject.GetComponent<ShipRef>();
-
-		tempTargetShip = r.theShip;
+		tempTargetShip = TargetObject.GetComponent<ShipRef>().theShip;
 
 
 
