@@ -1021,7 +1021,7 @@ public class InputControl : MonoBehaviour {
 			// Only the last 31 logged events are shown, from index maxIndex - 30 to maxIndex.
 			int maxIndex = InputEventList.Count - 1;
 			int take = 30;
-			int startIndex = System.Math.Max((int)(maxIndex - take), 0);
+			int startIndex = System.Math.Max(maxIndex - take, 0);
 			for (int i = startIndex; i <= maxIndex; i++) {
 				sb.Append("GUI:").Append(i.ToString()).Append(":").AppendLine(InputEventList[i]);
 			}
