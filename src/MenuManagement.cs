@@ -65,35 +65,35 @@ public class MenuManagement : MonoBehaviour {
             // still loads.
             if (eventValue == "expert")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 8);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.ExpertQuick);
             }
             else if (eventValue == "basic")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 4);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.EasyQuick);
             }
             else if (eventValue == "easy")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 3);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.VeryEasyQuick);
             }
             else if (eventValue == "master")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 9);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.MasterQuick);
             }
             else if (eventValue == "bang")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 5);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.ExplosiveQuick);
             }
             else if (eventValue == "classic")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 7);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.StandardQuick);
             }
             else if (eventValue == "sniper")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 6);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.SniperQuick);
             }
             else if (eventValue == "debug")
             {
-                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 10);
+                UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)CylaTro.GameSettings.GameTypes.DebugQuick);
             }
             Application.LoadLevel("MainScene");
         }else if (eventId ==4){

@@ -545,7 +545,7 @@ public class SectorGui : MonoBehaviour {
 	{
 		// Launches the level picked with LevelGui.
 		UnityGameManager.SetCampaign(selectedLevel);      
-        UnityGameManager.MenuGameSettings.SetValueOfIndex(11, 2);
+        UnityGameManager.MenuGameSettings.SetValueOfIndex(11, (int)GameSettings.GameTypes.Campaign);
         // "MainScene" must be in the build's scene list.
         Application.LoadLevel("MainScene");
 	}
