@@ -29,400 +29,400 @@ namespace CylaTro {
 
             // Uses the field defaults: a play-area region that avoids edges, with centre X and Y
             // of 100, which ResetCenter moves to 200. Unknown names fall back to this entry.
-            var tempGeom = new LayoutGeom();
-            allLayoutGeoms.Add("default", tempGeom);
+            var geom = new LayoutGeom();
+            allLayoutGeoms.Add("default", geom);
 
-            tempGeom = new LayoutGeom();
+            geom = new LayoutGeom();
             // The radius comes from the reference body at placement time, so no Radius is set
             // here.
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Zone;
-            tempGeom.AvoidEdges = false;
+            geom.GeomType = LayoutGeom.GeomTypes.Zone;
+            geom.AvoidEdges = false;
 
-            allLayoutGeoms.Add("zone", tempGeom);
+            allLayoutGeoms.Add("zone", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            tempGeom.AvoidEdges = false;
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            geom.AvoidEdges = false;
             // The play area placer ignores the centre except for the InnerRadius test. With
             // InnerRadius 0, any point is accepted.
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playarea", tempGeom);
+            allLayoutGeoms.Add("playarea", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            tempGeom.AvoidEdges = true;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            geom.AvoidEdges = true;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playareaship", tempGeom);
+            allLayoutGeoms.Add("playareaship", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.PlayArea;
-            tempGeom.AvoidEdges = true;
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.PlayArea;
+            geom.AvoidEdges = true;
             // Play-area points must lie more than 70 from the centre, which ResetCenter puts at
             // (100,100,0) with zero offset. This pushes bodies toward the edges.
-            tempGeom.InnerRadius = new RandomDouble(70);
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom.InnerRadius = new RandomDouble(70);
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
 
-            allLayoutGeoms.Add("playareaedges", tempGeom);
+            allLayoutGeoms.Add("playareaedges", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
             // A full ball of radius 150 with no inner hole, since InnerRadius defaults to 0. The
             // strict "greater than 0" test only rejects the exact centre.
-            tempGeom.Radius = new RandomDouble(150, 150);
+            geom.Radius = new RandomDouble(150, 150);
 
-            allLayoutGeoms.Add("cluster", tempGeom);
+            allLayoutGeoms.Add("cluster", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(150, 150);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(150, 150);
             // The ClusterA-B presets are shells: a point is kept when A < distance < B from the
             // centre.
-            tempGeom.InnerRadius = new RandomDouble(50, 50);
+            geom.InnerRadius = new RandomDouble(50, 50);
 
-            allLayoutGeoms.Add("cluster50-150", tempGeom);
+            allLayoutGeoms.Add("cluster50-150", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(150, 150);
-            tempGeom.InnerRadius = new RandomDouble(30, 30);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(150, 150);
+            geom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-150", tempGeom);
+            allLayoutGeoms.Add("cluster30-150", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(180, 180);
-            tempGeom.InnerRadius = new RandomDouble(30, 30);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(180, 180);
+            geom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-180", tempGeom);
+            allLayoutGeoms.Add("cluster30-180", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(30);
-            tempGeom.InnerRadius = new RandomDouble(0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(30);
+            geom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-30", tempGeom);
+            allLayoutGeoms.Add("cluster00-30", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(90);
-            tempGeom.InnerRadius = new RandomDouble(0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(90);
+            geom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-90", tempGeom);
+            allLayoutGeoms.Add("cluster00-90", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(120);
-            tempGeom.InnerRadius = new RandomDouble(0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(120);
+            geom.InnerRadius = new RandomDouble(0);
 
-            allLayoutGeoms.Add("cluster00-120", tempGeom);
+            allLayoutGeoms.Add("cluster00-120", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(180, 180);
-            tempGeom.InnerRadius = new RandomDouble(60, 60);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(180, 180);
+            geom.InnerRadius = new RandomDouble(60, 60);
 
-            allLayoutGeoms.Add("cluster60-180", tempGeom);
+            allLayoutGeoms.Add("cluster60-180", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(60, 60);
-            tempGeom.InnerRadius = new RandomDouble(30, 30);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(60, 60);
+            geom.InnerRadius = new RandomDouble(30, 30);
 
-            allLayoutGeoms.Add("cluster30-60", tempGeom);
+            allLayoutGeoms.Add("cluster30-60", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(180, 180);
-            tempGeom.InnerRadius = new RandomDouble(80, 80);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(180, 180);
+            geom.InnerRadius = new RandomDouble(80, 80);
 
-            allLayoutGeoms.Add("cluster80-180", tempGeom);
+            allLayoutGeoms.Add("cluster80-180", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
             // Centre Y -50 with height 100 covers Y offsets from -100 to 0, before the +100 from
             // ResetCenter.
-            tempGeom.CenterY = new RandomDouble(-50);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.XThickness = new RandomDouble(200);
-            tempGeom.YThickness = new RandomDouble(100);
-            tempGeom.ZThickness = new RandomDouble(200);
+            geom.CenterY = new RandomDouble(-50);
+            geom.CenterZ = new RandomDouble(0);
+            geom.XThickness = new RandomDouble(200);
+            geom.YThickness = new RandomDouble(100);
+            geom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backhalf", tempGeom);
+            allLayoutGeoms.Add("backhalf", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
             // Centre Y -80 with height 160 covers Y offsets from -160 to 0.
-            tempGeom.CenterY = new RandomDouble(-80);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.XThickness = new RandomDouble(200);
-            tempGeom.YThickness = new RandomDouble(160);
-            tempGeom.ZThickness = new RandomDouble(200);
+            geom.CenterY = new RandomDouble(-80);
+            geom.CenterZ = new RandomDouble(0);
+            geom.XThickness = new RandomDouble(200);
+            geom.YThickness = new RandomDouble(160);
+            geom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backhalfextended", tempGeom);
+            allLayoutGeoms.Add("backhalfextended", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
-            tempGeom.CenterY = new RandomDouble(0);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.XThickness = new RandomDouble(200);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
+            geom.CenterY = new RandomDouble(0);
+            geom.CenterZ = new RandomDouble(0);
+            geom.XThickness = new RandomDouble(200);
             // With ZThickness 200 and CompressZ on, Z is drawn in ±100 and then scaled by the
             // settings Z factor.
-            tempGeom.YThickness = new RandomDouble(30);
-            tempGeom.ZThickness = new RandomDouble(200);
+            geom.YThickness = new RandomDouble(30);
+            geom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("middlerowthin", tempGeom);
+            allLayoutGeoms.Add("middlerowthin", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Cuboid;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
-            tempGeom.CenterY = new RandomDouble(-70);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.XThickness = new RandomDouble(200);
-            tempGeom.YThickness = new RandomDouble(20);
-            tempGeom.ZThickness = new RandomDouble(200);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Cuboid;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
+            geom.CenterY = new RandomDouble(-70);
+            geom.CenterZ = new RandomDouble(0);
+            geom.XThickness = new RandomDouble(200);
+            geom.YThickness = new RandomDouble(20);
+            geom.ZThickness = new RandomDouble(200);
 
 
-            allLayoutGeoms.Add("backrowthin", tempGeom);
+            allLayoutGeoms.Add("backrowthin", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
             // The radius is drawn from a three-argument RandomDouble each time ResetValues runs,
             // so the spread changes from one layout to the next.
-            tempGeom.Radius = new RandomDouble(0, 80, 5);
+            geom.Radius = new RandomDouble(0, 80, 5);
 
-            allLayoutGeoms.Add("nearcenter", tempGeom);
+            allLayoutGeoms.Add("nearcenter", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
             // A radius of 1 places bodies almost exactly at the centre while still drawing at
             // random.
-            tempGeom.Radius = new RandomDouble(1);
+            geom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("atcenter", tempGeom);
+            allLayoutGeoms.Add("atcenter", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
             // X offset 200 becomes 300 after the +100 in ResetCenter.
-            tempGeom.CenterX = new RandomDouble(200, 200);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(20);
+            geom.CenterX = new RandomDouble(200, 200);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(20);
 
-            allLayoutGeoms.Add("farright", tempGeom);
+            allLayoutGeoms.Add("farright", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(-200, -200);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(20);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(-200, -200);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(20);
 
-            allLayoutGeoms.Add("farleft", tempGeom);
+            allLayoutGeoms.Add("farleft", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(100);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(1);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(100);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("middleright", tempGeom);
+            allLayoutGeoms.Add("middleright", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(-100);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(1);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(-100);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(1);
 
-            allLayoutGeoms.Add("middleleft", tempGeom);
+            allLayoutGeoms.Add("middleleft", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
-            tempGeom.CenterY = new RandomDouble(90);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.Radius = new RandomDouble(10);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
+            geom.CenterY = new RandomDouble(90);
+            geom.CenterZ = new RandomDouble(0);
+            geom.Radius = new RandomDouble(10);
 
-            allLayoutGeoms.Add("atmiddleedge", tempGeom);
+            allLayoutGeoms.Add("atmiddleedge", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(10);
-            tempGeom.CenterY = new RandomDouble(80);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.Radius = new RandomDouble(5);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(10);
+            geom.CenterY = new RandomDouble(80);
+            geom.CenterZ = new RandomDouble(0);
+            geom.Radius = new RandomDouble(5);
 
-            allLayoutGeoms.Add("atmiddleedgeish", tempGeom);
+            allLayoutGeoms.Add("atmiddleedgeish", geom);
 
-            tempGeom = new LayoutGeom();
+            geom = new LayoutGeom();
             // Point regions skip sampling and place every body on the centre, so several bodies
             // using this preset will overlap.
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Point;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0);
-            tempGeom.CenterY = new RandomDouble(0);
-            tempGeom.CenterZ = new RandomDouble(0);
+            geom.GeomType = LayoutGeom.GeomTypes.Point;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0);
+            geom.CenterY = new RandomDouble(0);
+            geom.CenterZ = new RandomDouble(0);
 
-            allLayoutGeoms.Add("point", tempGeom);
+            allLayoutGeoms.Add("point", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(90);
-            tempGeom.CenterY = new RandomDouble(90);
-            tempGeom.CenterZ = new RandomDouble(0);
-            tempGeom.Radius = new RandomDouble(10);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(90);
+            geom.CenterY = new RandomDouble(90);
+            geom.CenterZ = new RandomDouble(0);
+            geom.Radius = new RandomDouble(10);
 
-            allLayoutGeoms.Add("atcorner", tempGeom);
+            allLayoutGeoms.Add("atcorner", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
             // The .01 on both radii makes neighbouring shells share the boundary values, e.g.
             // 30.01 is the outer limit of "close" and the inner limit of "close1".
-            tempGeom.Radius = new RandomDouble(30.01);
-            tempGeom.InnerRadius = new RandomDouble(15.01);
+            geom.Radius = new RandomDouble(30.01);
+            geom.InnerRadius = new RandomDouble(15.01);
 
-            allLayoutGeoms.Add("close", tempGeom);
+            allLayoutGeoms.Add("close", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(60.01);
-            tempGeom.InnerRadius = new RandomDouble(30.01);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(60.01);
+            geom.InnerRadius = new RandomDouble(30.01);
 
-            allLayoutGeoms.Add("close1", tempGeom);
+            allLayoutGeoms.Add("close1", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(1, 5);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(1, 5);
 
-            allLayoutGeoms.Add("center", tempGeom);
+            allLayoutGeoms.Add("center", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(160, 160);
-            tempGeom.InnerRadius = new RandomDouble(100);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(160, 160);
+            geom.InnerRadius = new RandomDouble(100);
             // A shell between 100 and 160 that, in 3D, is cut to a slab within 10 of the reference
             // plane. In 2D only the shell test applies.
-            tempGeom.TruncateSphere = true;
-            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("ring", tempGeom);
+            geom.TruncateSphere = true;
+            geom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
             // A thin shell from 100 to 105: the shell test is strict on both sides, so the outer
             // radius must be above the inner one for any sample to be accepted.
-            tempGeom.Radius = new RandomDouble(105);
-            tempGeom.InnerRadius = new RandomDouble(100);
-            tempGeom.TruncateSphere = true;
-            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("ring100", tempGeom);
+            geom.Radius = new RandomDouble(105);
+            geom.InnerRadius = new RandomDouble(100);
+            geom.TruncateSphere = true;
+            geom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("ring100", geom);
 
-            tempGeom = new LayoutGeom();
-            tempGeom.GeomType = LayoutGeom.GeomTypes.Sphere;
-            tempGeom.AvoidEdges = false;
-            tempGeom.CenterX = new RandomDouble(0, 0);
-            tempGeom.CenterY = new RandomDouble(0, 0);
-            tempGeom.CenterZ = new RandomDouble(0, 0);
-            tempGeom.Radius = new RandomDouble(260);
-            tempGeom.InnerRadius = new RandomDouble(30);
-            tempGeom.TruncateSphere = true;
+            geom = new LayoutGeom();
+            geom.GeomType = LayoutGeom.GeomTypes.Sphere;
+            geom.AvoidEdges = false;
+            geom.CenterX = new RandomDouble(0, 0);
+            geom.CenterY = new RandomDouble(0, 0);
+            geom.CenterZ = new RandomDouble(0, 0);
+            geom.Radius = new RandomDouble(260);
+            geom.InnerRadius = new RandomDouble(30);
+            geom.TruncateSphere = true;
             // A wide flat disc from 30 to 260. With AvoidEdges off, points can land outside the
             // play area.
-            tempGeom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
-            allLayoutGeoms.Add("innerring", tempGeom);
+            geom.MaxHeightAboveRefPlane = new RandomDouble(10, 10);
+            allLayoutGeoms.Add("innerring", geom);
         }
 
 
