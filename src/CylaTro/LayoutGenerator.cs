@@ -45,8 +45,8 @@ namespace CylaTro
 			Layout layoutTutorial1 = new Layout();
 			
 			// Most tutorial layers hold exactly one entity at a fixed "point" geom. The point
-			// arguments appear to be coordinates, with an optional third value. ForceFirstLocation
-			// is set on the layers that must land exactly on those coordinates.
+			// arguments are the centre's X and Y, with an optional Z. ForceFirstLocation is set on
+			// the layers that must land exactly on those coordinates.
 			LayoutLayer layerShip = new LayoutLayer("ship", layoutTutorial1);
 			layerShip.AddEntity(LayoutEntity.GetEntity("ship1larger"));
 			layerShip.geom = LayoutGeom.GetGeom("atmiddleedgeish");
@@ -547,9 +547,8 @@ namespace CylaTro
 			
 			LayoutLayer layer2t9 = new LayoutLayer("target2", tutorial9Layout);
 			layer2t9.AddEntity(LayoutEntity.GetEntity("targetgiant"));
-			// The third point argument is nonzero only on some layers, for example 35 and -35
-			// here, and it varies between them. The shown code does not reveal what that value
-			// drives, so it is kept exactly as given.
+			// The third point argument, the centre's Z, is nonzero only on some layers, for
+			// example 35 and -35 here, and it varies between them.
 			layer2t9.geom = LayoutGeom.GetGeom("point", 0.0, -85.0, 35.0);
 			layer2t9.Number = new RandomInt(1);
 			layer2t9.VelocityFactor = new RandomDouble(1.0);
